@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class higlightControl : MonoBehaviour
+{
+	public LevelQuadrants levelQuadrants;
+	
+	private Transform mousePosition;
+	
+	private string orientation;
+	
+	private int position;
+	
+	private int range;
+
+	private GameObject _position1;
+
+	private GameObject _lPosition1;
+
+	private GameObject _rPosition1;
+
+	public virtual void turnToOrientation(string theOrientation)
+	{
+		if (theOrientation == "N")
+		{
+			Vector3 vector = base.transform.parent.localEulerAngles;
+			vector.z = 0f;
+			base.transform.parent.localEulerAngles = vector;
+		}
+		else if (theOrientation == "NE")
+		{
+			Vector3 vector2 = base.transform.parent.localEulerAngles;
+			vector2.z = 315f;
+			base.transform.parent.localEulerAngles = vector2;
+		}
+		else if (theOrientation == "E")
+		{
+			Vector3 vector3 = base.transform.parent.localEulerAngles;
+			vector3.z = 270f;
+			base.transform.parent.localEulerAngles = vector3;
+		}
+		else if (theOrientation == "SE")
+		{
+			Vector3 vector4 = base.transform.parent.localEulerAngles;
+			vector4.z = 225f;
+			base.transform.parent.localEulerAngles = vector4;
+		}
+		else if (theOrientation == "S")
+		{
+			Vector3 vector5 = base.transform.parent.localEulerAngles;
+			vector5.z = 180f;
+			base.transform.parent.localEulerAngles = vector5;
+		}
+		else if (theOrientation == "SW")
+		{
+			Vector3 vector6 = base.transform.parent.localEulerAngles;
+			vector6.z = 135f;
+			base.transform.parent.localEulerAngles = vector6;
+		}
+		else if (theOrientation == "W")
+		{
+			Vector3 vector7 = base.transform.parent.localEulerAngles;
+			vector7.z = 90f;
+			base.transform.parent.localEulerAngles = vector7;
+		}
+		else if (theOrientation == "NW")
+		{
+			Vector3 vector8 = base.transform.parent.localEulerAngles;
+			vector8.z = 45f;
+			base.transform.parent.localEulerAngles = vector8;
+		}
+	}
+
+	public virtual void findClosestQuadrantAndPosition()
+	{
+		Vector3 theCoordinates = LevelQuadrants.getClosestQuadrant(this.mousePosition.position);
+		this.orientation = LevelQuadrants.getOrientation(theCoordinates);
+		this.turnToOrientation(this.orientation);
+		this.range = this.mousePosition.GetComponent<mouseControl>().dragging();
+		if (this.range == 0)
+		{
+			this.position = LevelQuadrants.getPosition(theCoordinates);
+			this.highlightPosition(this.position);
+		}
+		else if (this.range < 10)
+		{
+			this.highlightRange(this.range);
+		}
+		else
+		{
+			this.highlightPosition(0);
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (Input.GetMouseButton(0) && this.mousePosition.GetComponent<mouseControl>().isDragging())
+		{
+			this.findClosestQuadrantAndPosition();
+		}
+		if (Input.GetMouseButtonUp(0))
+		{
+			this.highlightPosition(10);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public class ThornContents
+{
+	public bool IsPercentageDamage;
+	public float AttackDamage;
+	public float AttackEverySeconds;
+	public ThornContents()
+	{
+	}
+}
