@@ -93,6 +93,8 @@ public abstract class GUIControl
 	[NonSerialized]
 	public static int MaxWindLevel;
 
+	public static int WindLevel { get { return MaxWindLevel; } }
+
 	[NonSerialized]
 	public static bool WindFound;
 
@@ -179,4 +181,12 @@ public abstract class GUIControl
 
 	[NonSerialized]
 	public static int UsedLanguage;
+
+	public const int IN_GAME = 1;
+
+	public enum states { TUTORIAL = -1, PLAYING = IN_GAME }
+
+	public static class GameState { public const int InGame = IN_GAME; }
+
+	public static class States { public const int Running = IN_GAME; }
 }

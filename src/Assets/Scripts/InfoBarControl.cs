@@ -535,7 +535,7 @@ public class InfoBarControl : MonoBehaviour
                 }
                 value = (int)((weaponControl)((weaponOrb)_selectedObject.GetComponent(typeof(weaponOrb))).activeWeapon.GetComponent(typeof(weaponControl))).weaponData.damage;
                 ((TextMesh)_text3.GetComponentInChildren(typeof(TextMesh))).text = value.ToString();
-                effect = ((weaponOrb)_selectedObject.GetComponent(typeof(weaponOrb))).weaponAttack.effectKind;
+                effect = (int)((weaponOrb)_selectedObject.GetComponent(typeof(weaponOrb))).weaponAttack.effectKind;
                 SetMonsterEffectImage(effect);
             }
             else

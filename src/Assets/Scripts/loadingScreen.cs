@@ -23,7 +23,7 @@ public class loadingScreen : MonoBehaviour {
 		SaveControl.SetAxeOrbLevel(slotToUse, GUIControl.MaxAxeOrbLevel);
 		SaveControl.SetBallistaOrbLevel(slotToUse, GUIControl.MaxBallistaOrbLevel);
 		SaveControl.SetCatapultOrbLevel(slotToUse, GUIControl.MaxCatapultOrbLevel);
-		string[] lastOrbs = GUIControl.LastUsedOrbs;
+		int[] lastOrbs = GUIControl.LastUsedOrbs;
 		SaveControl.SetLastWeaponsUsed(slotToUse, lastOrbs);
 		SaveControl.SetBarricadeLevel(slotToUse, GUIControl.MaxBarricadeLevel);
 		SaveControl.SetThornLevel(slotToUse, GUIControl.MaxThornLevel);
@@ -32,7 +32,7 @@ public class loadingScreen : MonoBehaviour {
 		SaveControl.SetIceSpellLevel(slotToUse, GUIControl.MaxIceSpell);
 		SaveControl.SetLightningSpellLevel(slotToUse, GUIControl.MaxLightningSpell);
 		SaveControl.SetCharmSpellLevel(slotToUse, GUIControl.MaxCharmSpell);
-		string[] lastDefenses = GUIControl.LastUsedDefenses;
+		int[] lastDefenses = GUIControl.LastUsedDefenses;
 		SaveControl.SetLastDefensesUsed(slotToUse, lastDefenses);
 		SaveControl.SetFireOrbLevel(slotToUse, GUIControl.MaxFireLevel);
 		SaveControl.SetIceOrbLevel(slotToUse, GUIControl.MaxIceLevel);
@@ -40,7 +40,7 @@ public class loadingScreen : MonoBehaviour {
 		SaveControl.SetEarthOrbLevel(slotToUse, GUIControl.MaxEarthLevel);
 		SaveControl.SetShadowOrbLevel(slotToUse, GUIControl.MaxShadowLevel);
 		SaveControl.SetLightOrbLevel(slotToUse, GUIControl.MaxLightLevel);
-		string[] lastElementals = GUIControl.LastUsedElementals;
+		int[] lastElementals = GUIControl.LastUsedElementals;
 		SaveControl.SetLastElementalsUsed(slotToUse, lastElementals);
 		SaveControl.SetTigerLevel(slotToUse, GUIControl.MaxTigerLevel);
 		SaveControl.SetDragonLevel(slotToUse, GUIControl.MaxDragonLevel);

@@ -143,6 +143,7 @@ public class BansheeState2 :MonoBehaviour{
 	string _lastOrientation;
 	
 	public void AttackTarget(  ){
+		_attackFinished = true;
 		
 	}
 	
@@ -384,6 +385,7 @@ public class BansheeState2 :MonoBehaviour{
 	public string RandomNextOrientation( string theOrientation ){
 		int random = Random.Range( 0 , 2);
 		bool left = random == 0;
+		_movingLeft = left;
 		
 		string theNextOrientation = null;
 			

@@ -444,7 +444,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 {
 
 
-                    Vector3 theButtonPosition = getShapeArea(defenseButton1_A);
+                    Vector4 theButtonPosition = getShapeArea(defenseButton1_A);
                     float defBWidth = theButtonPosition.z - theButtonPosition.x;
                     float defBHeight = theButtonPosition.w - theButtonPosition.y;
                     Vector3 objScreenPostion = Camera.main.WorldToScreenPoint(defenseGUI.getPosition(1));
@@ -490,7 +490,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 if (defenseButton2_A != null)
                 {
 
-                    Vector3 theButtonPosition = getShapeArea(defenseButton2_A);
+                    Vector4 theButtonPosition = getShapeArea(defenseButton2_A);
                     float defBWidth = theButtonPosition.z - theButtonPosition.x;
                     float defBHeight = theButtonPosition.w - theButtonPosition.y;
                     Vector3 objScreenPostion = Camera.main.WorldToScreenPoint(defenseGUI.getPosition(2));
@@ -535,7 +535,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 if (defenseButton3_A != null)
                 {
 
-                    Vector3 theButtonPosition = getShapeArea(defenseButton3_A);
+                    Vector4 theButtonPosition = getShapeArea(defenseButton3_A);
                     float defBWidth = theButtonPosition.z - theButtonPosition.x;
                     float defBHeight = theButtonPosition.w - theButtonPosition.y;
                     Vector3 objScreenPostion = Camera.main.WorldToScreenPoint(defenseGUI.getPosition(3));

@@ -3,6 +3,7 @@ using System;
 public enum DefensesEnumeration
 {
 	None = 0,
+	NoType = None,
 	WallDefense = 1,
 	ThornDefense = 2,
 	BloodyThornDefense = 3,

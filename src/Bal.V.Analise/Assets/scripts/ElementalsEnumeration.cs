@@ -3,6 +3,7 @@ using System;
 public enum ElementalsEnumeration
 {
 	None = 0,
+	NoType = None,
 	FireOrb = 1,
 	IceOrb = 2,
 	AirOrb = 3,

@@ -3,6 +3,7 @@ using System;
 public enum WeaponsEnumeration
 {
 	None = 0,
+	NoType = None,
 	ArrowOrb = 1,
 	MageOrb = 2,
 	SpearOrb = 3,

@@ -28,7 +28,9 @@ public class WeaponAttack {
 	public bool multiRange;
 	public bool AttacksAllQuadrants;
 	
-	public int effectKind;
+	public EffectType effectKind;
+	
+	public enum EffectType { None = 0, Fire = 1, Ice = 2, Earth = 4 }
 	
 	
 	private float damageEffectMultiplier;

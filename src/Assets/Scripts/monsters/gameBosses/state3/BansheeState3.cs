@@ -621,6 +621,7 @@ public class BansheeState3 : MonoBehaviour
 		{
 			lefted = false;
 		}
+		_movingLeft = lefted;
 		
 		if (theOrientation == "N")
 		{

@@ -1,0 +1,121 @@
+// The player's typed commands, each stepping the frames its input needs at 30 frames a second.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using Host = UnityEngine.Player;
+
+namespace GamePlayer
+{
+	public static class Commands
+	{
+		public const float Frame = 1f / 30f;
+		const int DragFrames = 10;
+
+		public static string Run(string line)
+		{
+			string[] p = line.Split(new[] { ' ' }, 2);
+			string[] a = p.Length > 1 ? p[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+			switch (p[0])
+			{
+				case "click": Click(F(a[0]), F(a[1])); return "";
+				case "drag": Drag(F(a[0]), F(a[1]), F(a[2]), F(a[3])); return "";
+				case "type": Type(p.Length > 1 ? p[1] : ""); return "";
+				case "scroll": Scroll(F(a[0])); return "";
+				case "tilt": Tilt(F(a[0]), F(a[1]), F(a[2])); return "";
+				case "wait": Wait(F(a[0])); return "";
+				case "show": return Show();
+				default: throw new FormatException();
+			}
+		}
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		public static void Step(int frames)
+		{
+			for (int i = 0; i < frames; i++) Host.Step(Frame);
+		}
+
+		public static void Wait(float seconds) { Step(Mathf.RoundToInt(seconds / Frame)); }
+
+		// A press in one frame and the release in the next.
+		public static void Click(float x, float y)
+		{
+			Host.SetMouse(x, y);
+			Host.SetButton(0, true);
+			Step(1);
+			Host.SetButton(0, false);
+			Step(1);
+		}
+
+		// A press, a move over several frames with the button held, and the release.
+		public static void Drag(float x1, float y1, float x2, float y2)
+		{
+			Host.SetMouse(x1, y1);
+			Host.SetButton(0, true);
+			Step(1);
+			for (int i = 1; i <= DragFrames; i++)
+			{
+				Host.SetMouse(x1 + (x2 - x1) * i / DragFrames, y1 + (y2 - y1) * i / DragFrames);
+				Step(1);
+			}
+			Host.SetButton(0, false);
+			Step(1);
+		}
+
+		public static void Type(string text)
+		{
+			Host.TypeText(text.Replace("\\b", "\b").Replace("\\n", "\n"));
+			Step(1);
+		}
+
+		public static void Scroll(float amount)
+		{
+			Host.Scroll(amount);
+			Step(1);
+		}
+
+		public static void Tilt(float x, float y, float z)
+		{
+			Host.SetGyro(Quaternion.Euler(x, y, z));
+			Step(1);
+		}
+
+		// The scene's name and every active object that shows something: its name, screen position and text.
+		public static string Show()
+		{
+			var sb = new StringBuilder();
+			sb.Append("Scene ").Append(Host.SceneName(Application.loadedLevel));
+			if (Host.LoadedScenes.Count > 0) sb.Append(" (last built: ").Append(Host.LoadedScenes.Last()).Append(')');
+			sb.Append('\n');
+			foreach (var go in Host.SceneObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				var renderer = go.GetComponent<Renderer>();
+				var mesh = go.GetComponent<TextMesh>();
+				var gui = go.GetComponent<GUIText>();
+				string text = mesh != null ? mesh.text : gui != null && gui.enabled ? gui.text : null;
+				if ((renderer == null || !renderer.enabled) && string.IsNullOrEmpty(text)) continue;
+				Vector3 s = ScreenPosition(go.transform.position);
+				sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} at ({1:0}, {2:0})", go.name, s.x, s.y);
+				if (!string.IsNullOrEmpty(text)) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+				sb.Append('\n');
+			}
+			return sb.ToString();
+		}
+
+		// Where an object shows on the screen, through the first camera that sees it.
+		public static Vector3 ScreenPosition(Vector3 world)
+		{
+			foreach (var go in Host.SceneObjects())
+			{
+				var cam = go.GetComponent<Camera>();
+				if (cam == null || !cam.enabled || !go.activeInHierarchy) continue;
+				Vector3 s = cam.WorldToScreenPoint(world);
+				if (s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height && s.z >= 0) return s;
+			}
+			return Camera.main != null ? Camera.main.WorldToScreenPoint(world) : world;
+		}
+	}
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The objects on the field that monsters attack (barricades, mountains, the summoned tiger and dragon) by orientation
+// and position (1 inner to 3 outer, as in LevelQuadrants), and the castle in the center.
+public abstract class ObjectsInLevel
+{
+	private static string[] _orientations = new string[] { "N", "NE", "E", "SE", "S", "SW", "W", "NW" };
+
+	private static List<GameObject>[] _objects = new List<GameObject>[24];
+
+	private static GameObject _castle;
+
+	private static float _castleRadius;
+
+	static ObjectsInLevel()
+	{
+		InitArrays();
+	}
+
+	public static void InitArrays()
+	{
+		for (int i = 0; i < _objects.Length; i++)
+		{
+			_objects[i] = new List<GameObject>();
+		}
+	}
+
+	private static List<GameObject> getObjectsList(string orientation, int position)
+	{
+		int index = Array.IndexOf(_orientations, orientation);
+		return (index < 0 || position < 1 || position > 3) ? null : _objects[index * 3 + position - 1];
+	}
+
+	public static void AddObject(GameObject newObject, string orientation, int position)
+	{
+		List<GameObject> list = getObjectsList(orientation, position);
+		if (list != null && !list.Contains(newObject))
+		{
+			list.Add(newObject);
+		}
+	}
+
+	public static void DropObject(GameObject oldObject, string orientation, int position)
+	{
+		List<GameObject> list = getObjectsList(orientation, position);
+		if (list != null)
+		{
+			list.Remove(oldObject);
+		}
+	}
+
+	public static GameObject[] GetAllObjectsFrom(string orientation, int position)
+	{
+		List<GameObject> list = getObjectsList(orientation, position);
+		return (list == null) ? new GameObject[0] : list.ToArray();
+	}
+
+	public static void AddCastle(GameObject castle)
+	{
+		_castle = castle;
+	}
+
+	public static void SetCastleRadius(float radius)
+	{
+		_castleRadius = radius;
+	}
+
+	public static GameObject GetCastle()
+	{
+		return _castle;
+	}
+
+	// The closest object in the way from a point to the castle along an orientation (at the point's position or nearer
+	// to the castle), null when there is none.
+	public static GameObject GetRawClosestObjectFrom(Vector3 from, string orientation)
+	{
+		GameObject closest = null;
+		float closestDistance = float.MaxValue;
+		int fromPosition = LevelQuadrants.getPosition(LevelQuadrants.getClosestQuadrant(from));
+		for (int position = 1; position <= fromPosition; position++)
+		{
+			GameObject[] objects = GetAllObjectsFrom(orientation, position);
+			for (int i = 0; i < objects.Length; i++)
+			{
+				float distance = GetDistanceFromObject(from, objects[i], orientation);
+				if (distance < closestDistance)
+				{
+					closest = objects[i];
+					closestDistance = distance;
+				}
+			}
+		}
+		return closest;
+	}
+
+	// The same, or the castle when nothing is in the way.
+	public static GameObject GetClosestObjectFrom(Vector3 from, string orientation)
+	{
+		GameObject closest = GetRawClosestObjectFrom(from, orientation);
+		return (closest != null) ? closest : _castle;
+	}
+
+	// Where an attack coming along the orientation hits the object: the castle's edge on that side, or the object itself.
+	public static Vector3 GetPositionFromObject(GameObject theObject, string orientation)
+	{
+		if (theObject == null)
+		{
+			return Vector3.zero;
+		}
+		Vector3 position = theObject.transform.position;
+		if (theObject == _castle && Array.IndexOf(_orientations, orientation) >= 0)
+		{
+			float x = orientation.Contains("E") ? 1f : (orientation.Contains("W") ? -1f : 0f);
+			float y = orientation.Contains("N") ? 1f : (orientation.Contains("S") ? -1f : 0f);
+			position += new Vector3(x, y, 0f).normalized * _castleRadius;
+		}
+		return position;
+	}
+
+	public static float GetDistanceFromObject(Vector3 from, GameObject theObject, string orientation)
+	{
+		return (theObject == null) ? float.MaxValue : Vector3.Distance(from, GetPositionFromObject(theObject, orientation));
+	}
+}

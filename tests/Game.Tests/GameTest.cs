@@ -1,0 +1,54 @@
+// Each test starts from nothing: no scene, empty PlayerPrefs in a temporary file, the game's statics as at
+// start-up, and the player's scene builders registered. Tests run one at a time.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public abstract class GameTest
+	{
+		protected GameTest()
+		{
+			string prefs = Path.Combine(Path.GetTempPath(), "castle-defense-tests-" + Environment.ProcessId + ".txt");
+			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+			File.Delete(prefs);
+			ResetStatics();
+			Host.Reset();
+			Scenes.RegisterAll();
+		}
+
+		// The game's static fields as they were before any test ran; each test puts them back (arrays and lists copied).
+		static readonly (FieldInfo field, object value)[] initial = typeof(GUIControl).Assembly.GetTypes()
+			.Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly)
+			.Select(f => (f, Copy(f.GetValue(null))))
+			.ToArray();
+
+		static object Copy(object value)
+		{
+			if (value is Array) return ((Array)value).Clone();
+			if (value is System.Collections.IList && value.GetType().IsGenericType)
+				return Activator.CreateInstance(value.GetType(), value);
+			return value;
+		}
+
+		static void ResetStatics()
+		{
+			foreach (var (field, value) in initial) field.SetValue(null, Copy(value));
+		}
+
+		protected static void NoErrors()
+		{
+			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+		}
+	}
+}
