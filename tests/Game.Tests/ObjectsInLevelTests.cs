@@ -14,14 +14,18 @@ namespace Game.Tests
 		{
 			Build.Script<levelPositions>(Build.Object("Level", Vector3.zero));
 			var gui = Build.Object("GUICamera", Vector3.zero);
-			Build.Script<GUIButtons>(gui);
 			gui.SetActive(false);
+			Build.Script<GUIButtons>(gui);
 			var castle = Build.Object("Castle", Vector3.zero);
 			castle.tag = "castle";
 			Build.Script<healthControl>(castle, h => h.healthPoints = 100);
 			Build.Script<castleControl>(castle, c =>
 			{
 				c.GUICamera = gui;
+				c.HornAudio = Build.Object("Horn", Vector3.zero, castle.transform);
+				c.HornAudio.AddComponent<AudioSource>();
+				c.LevelAudio = Build.Object("Song", Vector3.zero, castle.transform);
+				c.LevelAudio.AddComponent<AudioSource>();
 				c.CastleColliderRadius = 3;
 				c.DamagedParticles1 = Build.Object("Damaged1", Vector3.zero, castle.transform);
 				c.DamagedParticles2 = Build.Object("Damaged2", Vector3.zero, castle.transform);
