@@ -17,6 +17,9 @@ namespace UnityEngine
 		static readonly HashSet<long> overlaps = new HashSet<long>();
 		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
 		static bool loading;
+		static GameObject[] sceneCache;
+		static int cacheVersion = -1;
+		internal static int version;
 
 		// The scenes built so far, last one last; exceptions thrown by the game's messages; addresses opened.
 		public static readonly List<string> LoadedScenes = new List<string>();
@@ -36,6 +39,7 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject go)
 		{
 			go.isPrefab = true;
+			version++;
 			return go;
 		}
 
@@ -91,12 +95,17 @@ namespace UnityEngine
 			foreach (var go in SceneObjects()) if (go.transform.parent == null) AwakeTree(go);
 		}
 
-		internal static void Register(GameObject go) { objects.Add(go); }
+		internal static void Register(GameObject go) { objects.Add(go); version++; }
 
 		// The running scene's objects, prefabs left out.
 		public static IEnumerable<GameObject> SceneObjects()
 		{
-			return objects.Where(go => go.inScene).ToArray();
+			if (sceneCache == null || version != cacheVersion)
+			{
+				sceneCache = objects.Where(go => go.inScene).ToArray();
+				cacheVersion = version;
+			}
+			return sceneCache;
 		}
 
 		internal static void QueueDestroy(Object obj)
@@ -112,6 +121,7 @@ namespace UnityEngine
 			foreach (var c in go.components) c.destroyed = true;
 			go.transform.SetParentRaw(null);
 			objects.Remove(go);
+			version++;
 		}
 
 		internal static void AwakeTree(GameObject go)

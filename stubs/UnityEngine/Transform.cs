@@ -38,6 +38,7 @@ namespace UnityEngine
 			if (_parent != null) _parent.children.Remove(this);
 			_parent = value;
 			if (value != null) value.children.Add(this);
+			Player.version++;
 		}
 
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
