@@ -1,0 +1,58 @@
+// The kingdom scene before a level: the loadout (weapon orbs, elementals, defenses), the unlock banners and the
+// level's start, played through the player's builder, frames and input.
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+namespace Game.Tests
+{
+	public class KingdomTests : GameTest
+	{
+		// Level 2 of Kingdom1, reached as LoadingScreen would add it, with the given weapon orbs owned.
+		static void LoadLevel(int level, int orbs)
+		{
+			GUIControl.levelToLoad = level;
+			GUIControl.highestLevelLoaded = level;
+			GUIControl.sceneToLoad = "Kingdom1";
+			if (orbs > 1) GUIControl.MaxMageOrbLevel = 1;
+			if (orbs > 2) GUIControl.MaxSpearOrbLevel = 1;
+			if (orbs > 3) GUIControl.MaxAxeOrbLevel = 1;
+			Host.LoadScene("Kingdom1");
+			Commands.Wait(0.5f);
+		}
+
+		static string[] Active(string prefix)
+		{
+			return Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith(prefix)).Select(go => go.name).OrderBy(n => n).ToArray();
+		}
+
+		// J11: the loadout opens with four orbs; drag the mage orb to the south slot, tap the spear in, tap the arrow out,
+		// drag the axe to the north slot; Start puts those orbs round the castle.
+		[Fact]
+		public void WeaponOrbsArePickedAndSetRoundTheCastle()
+		{
+			LoadLevel(2, 4);
+			Assert.Equal(0, GUIControl.currentState);
+			Assert.Equal(new[] { "ArrowOrb(Clone)", "AxeOrb(Clone)", "MageOrb(Clone)", "SpearOrb(Clone)" }, Active("").Where(n => n.Contains("Orb(")).ToArray());
+
+			Commands.Drag(435, 128, 512, 269);
+			Assert.Equal(new[] { 0, 1, -1 }, GUIControl.LastUsedOrbs);
+			Commands.Click(474, 128);
+			Assert.Equal(new[] { 0, 1, 2 }, GUIControl.LastUsedOrbs);
+			Commands.Click(512, 499);
+			Assert.Equal(new[] { -1, 1, 2 }, GUIControl.LastUsedOrbs);
+			Commands.Drag(550, 128, 512, 499);
+			Assert.Equal(new[] { 3, 1, 2 }, GUIControl.LastUsedOrbs);
+
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.Equal(new[] { "AxeOrb(Clone)", "MageOrb(Clone)", "SpearOrb(Clone)" }, Active("").Where(n => n.Contains("Orb(")).ToArray());
+			Assert.Equal("N", Host.SceneObjects().First(go => go.name == "AxeOrb(Clone)").GetComponent<weaponOrb>().weaponAttack.orientation);
+			System.Console.WriteLine(Commands.Show());
+			NoErrors();
+		}
+	}
+}
