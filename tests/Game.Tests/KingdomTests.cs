@@ -51,7 +51,39 @@ namespace Game.Tests
 			Assert.Equal(1, GUIControl.currentState);
 			Assert.Equal(new[] { "AxeOrb(Clone)", "MageOrb(Clone)", "SpearOrb(Clone)" }, Active("").Where(n => n.Contains("Orb(")).ToArray());
 			Assert.Equal("N", Host.SceneObjects().First(go => go.name == "AxeOrb(Clone)").GetComponent<weaponOrb>().weaponAttack.orientation);
-			System.Console.WriteLine(Commands.Show());
+			NoErrors();
+		}
+
+		// J12: with four elementals the chest opens on them; tap ice into the tray, drag earth to its third slot,
+		// drag fire back out; Return, then Start gives the elemental tray those three.
+		[Fact]
+		public void ElementalsArePickedInTheChest()
+		{
+			GUIControl.MaxFireLevel = 1;
+			GUIControl.MaxIceLevel = 1;
+			GUIControl.MaxWindLevel = 1;
+			GUIControl.MaxEarthLevel = 1;
+			LoadLevel(3, 1);
+			Assert.Equal(new[] { 0, -1, -1 }, GUIControl.LastUsedElementals);
+			Commands.Click(38, 38);
+			Commands.Wait(0.5f);
+
+			Commands.Click(475, 512);
+			Assert.Equal(new[] { 0, 1, -1 }, GUIControl.LastUsedElementals);
+			Commands.Drag(512, 410, 236, 32);
+			Assert.Equal(new[] { 0, 1, 3 }, GUIControl.LastUsedElementals);
+			Commands.Drag(128, 32, 400, 450);
+			Assert.Equal(new[] { 1, 3, -1 }, GUIControl.LastUsedElementals);
+
+			Commands.Click(38, 38);
+			Commands.Wait(1.5f);
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			Assert.Equal(1, GUIControl.currentState);
+			var tray = GameObject.Find("GUICamera").GetComponent<ElementalTraysGUI>();
+			Assert.Equal("IceOrbIcon(Clone)", tray.GetTheButton(1).name);
+			Assert.Equal("EarthOrbIcon(Clone)", tray.GetTheButton(2).name);
+			Assert.Null(tray.GetTheButton(3));
 			NoErrors();
 		}
 	}
