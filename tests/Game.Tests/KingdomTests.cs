@@ -86,5 +86,41 @@ namespace Game.Tests
 			Assert.Null(tray.GetTheButton(3));
 			NoErrors();
 		}
+
+		// J13: with four defenses the chest opens on them; tap the thorns into the tray, drag the ice spell to its
+		// third slot; Return, then Start gives the defense tray those three. On level 6, before the tiger is found,
+		// the tiger takes the last place by itself.
+		[Fact]
+		public void DefensesArePickedInTheChest()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			GUIControl.MaxThornLevel = 1;
+			GUIControl.MaxFireSpell = 1;
+			GUIControl.MaxIceSpell = 1;
+			LoadLevel(3, 1);
+			Commands.Click(986, 38);
+			Commands.Wait(0.5f);
+			Commands.Click(438, 486);
+			Assert.Equal(new[] { 0, 6, -1 }, GUIControl.LastUsedDefenses);
+			Commands.Drag(549, 486, 788, 32);
+			Assert.Equal(new[] { 0, 6, 9 }, GUIControl.LastUsedDefenses);
+			Commands.Click(986, 38);
+			Commands.Wait(1.5f);
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			var tray = GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>();
+			Assert.Equal(new[] { "BarricadeIcon(Clone)", "ThornsOfNatureIcon(Clone)", "IceSpellIcon(Clone)" },
+				new[] { tray.GetTheButton(1).name, tray.GetTheButton(2).name, tray.GetTheButton(3).name });
+			NoErrors();
+
+			Host.Reset();
+			Scenes.RegisterAll();
+			GUIControl.LastUsedDefenses = new[] { 0, -1, -1 };
+			GUIControl.MaxThornLevel = 0;
+			LoadLevel(6, 1);
+			Assert.Equal(new[] { 0, 8, 12 }, GUIControl.LastUsedDefenses);
+			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
+			NoErrors();
+		}
 	}
 }
