@@ -90,6 +90,7 @@ namespace GamePlayer
 				AddLevelPieces(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
+			AddSpellEffects(scene);
 
 			// The loadout: the elemental and defense selectors, then the orb selector that opens them.
 			scene.MagicOrbSelector = KingdomMagicOrbSelector(scene);
@@ -448,6 +449,8 @@ namespace GamePlayer
 		static partial void AddElemental(GameObject icon, GameObject element, int index);
 		// a defense's tray button and the object it creates; index as DefensesSelector.GetTheDefenseIcon.
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
+		// what burns and slows the monsters set on fire or frozen (theMagicEffectControl), Scenes.Kingdom.Trays.cs.
+		static partial void AddSpellEffects(KingdomScene scene);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
 	}

@@ -116,6 +116,17 @@ public abstract class ObjectsInLevel
 			float y = orientation.Contains("N") ? 1f : (orientation.Contains("S") ? -1f : 0f);
 			position += new Vector3(x, y, 0f).normalized * _castleRadius;
 		}
+		else if (position.x == LevelQuadrants.x_center && position.y == LevelQuadrants.y_center)
+		{
+			// A barricade is made at the centre and turned to its side (BarricadeCreator): it stands on the quadrant it was added at.
+			for (int i = 0; i < _objects.Length; i++)
+			{
+				if (_objects[i].Contains(theObject))
+				{
+					position = LevelQuadrants.getFromQuadrant(_orientations[i / 3], i % 3 + 1);
+				}
+			}
+		}
 		return position;
 	}
 

@@ -1,0 +1,117 @@
+// A level's trays: walls and thorns bought from the defense tray, the fire and ice seals, the lightning spark and the
+// elements dropped on the weapon orbs, played through the kingdom's builder, frames and input.
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+namespace Game.Tests
+{
+	public class TraysTests : GameTest
+	{
+		// The main camera ends zoomed out to 30 units: a point of the field on the screen.
+		static Vector2 Screen(float x, float y) { return new Vector2(512 + x * 12.8f, 384 + y * 12.8f); }
+
+		// Level 8 of Kingdom1, owning three items or fewer so that it starts by itself, once the camera has zoomed out
+		// (mouseControl follows the pointer only then).
+		static void StartLevel()
+		{
+			GUIControl.levelToLoad = 8;
+			GUIControl.highestLevelLoaded = 8;
+			GUIControl.sceneToLoad = "Kingdom1";
+			Host.LoadScene("Kingdom1");
+			Commands.Wait(3);
+			Assert.Equal(1, GUIControl.currentState);
+		}
+
+		// Press a tray button, hold it until the tray lets it go, carry it over the field and let go there.
+		static void HoldAndDrop(float x, float y, Vector2 to)
+		{
+			Host.SetMouse(x, y);
+			Host.SetButton(0, true);
+			Commands.Wait(0.4f);
+			Host.SetMouse(to.x, to.y);
+			Commands.Step(3);
+			Host.SetButton(0, false);
+			Commands.Step(2);
+		}
+
+		// The plainest monster, as monsterSpawner sets one walking in from a side (the real ones are issue 6's, not
+		// built yet): monsterControl with its data, its shape and health bars.
+		static monsterControl Monster(string orientation, Vector3 at, float hp, float speed)
+		{
+			var go = Build.Object("Monster", at);
+			go.AddComponent<BoxCollider>();
+			var shape = Build.Sprite("Shape", at, new Vector3(2, 2, 1), go.transform, false);
+			shape.tag = "shape";
+			var atlas = new Material();
+			Build.Script<animationControl>(shape, a => { a.atlas1 = atlas; a.atlas2 = atlas; a.atlas3 = atlas; a.framesPerSecond = 8; a.atlasTileX = 8; a.atlasTileY = 8; });
+			var bar = Build.Sprite("GUI_hp_blue_small_mesh", at, new Vector3(1, 0.2f, 1), go.transform, false);
+			bar.tag = "hpBar";
+			var green = Build.Sprite("GUI_hp_green_small_mesh", at, new Vector3(1, 0.2f, 1), go.transform, false);
+			foreach (var name in new[] { "particles_Blood_Animated", "particles_Blood_Floor" })
+			{
+				var blood = Build.Sprite(name, at, Vector3.one, go.transform, false);
+				blood.AddComponent<ParticleSystem>();
+			}
+			var number = Build.Text("DamageNumber", Vector3.zero, "");
+			Build.Script<GenericAnimations>(number);
+			Build.Script<DestroyAfterTime>(number, d => d.SecondsToDestroy = 1);
+			var monster = Build.Script<monsterControl>(go, m =>
+			{
+				m.monsterData = new MonsterData();
+				m.monsterData.monsterHP = hp;
+				m.monsterData.mov = speed;
+				m.monsterData.attackRange = 2;
+				m.monsterData.monsterAttackDelay = 1;
+				m.monsterData.monsterAttack = 10;
+				m.monsterEffect = new MonsterEffect();
+				m.monsterSound = new MonsterSound();
+				m.monsterHPBarRed = green;
+				m.DamageNumbers = Build.Prefab(number);
+			});
+			monster.monsterData.setPosition(3);
+			monster.monsterData.setOrigin(orientation);
+			monster.monsterData.monsterState = 1;
+			return monster;
+		}
+
+		// J26: with money the barricade and the thorns are held out of the tray and dropped on the east side; a monster
+		// coming from the east is hurt by the thorns, stops at the barricade and hits it until it breaks, then walks
+		// on. With too little money the barricade's button is off and a drag makes nothing.
+		[Fact]
+		public void WallsAndThornsAreBoughtFromTheTray()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			GUIControl.MaxThornLevel = 1;
+			StartLevel();
+			HoldAndDrop(880, 32, Screen(15.3f, 0));
+			Assert.Equal(80, MoneyControl.getMoney());
+			var barricade = ObjectsInLevel.GetAllObjectsFrom("E", 2).Single().GetComponent<BarricadeControl>();
+			HoldAndDrop(842, 32, Screen(21.6f, 0));
+			Assert.Equal(55, MoneyControl.getMoney());
+			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 2));
+
+			var monster = Monster("E", new Vector3(25, 0, -1), 200, 2);
+			Commands.Wait(6);
+			Assert.True(monster.GetHP() < 200);
+			Assert.True(barricade.GetHealth() < 30);
+			float stoppedAt = monster.transform.position.x;
+			Assert.InRange(stoppedAt, 16, 18);
+			Commands.Wait(3);
+			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("E", 2));
+			Commands.Wait(1);
+			Assert.True(monster.transform.position.x < stoppedAt - 1);
+
+			MoneyControl.setMoney(10);
+			Commands.Step(1);
+			var button = Host.SceneObjects().Where(go => go.name == "Button_asset" && go.activeInHierarchy).OrderBy(go => -go.transform.position.x).First();
+			Assert.False(button.renderer.enabled);
+			HoldAndDrop(880, 32, Screen(-15.3f, 0));
+			Assert.Equal(10, MoneyControl.getMoney());
+			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("W", 2));
+			NoErrors();
+		}
+	}
+}
