@@ -113,5 +113,49 @@ namespace Game.Tests
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("W", 2));
 			NoErrors();
 		}
+
+		static GameObject[] With<T>() where T : Component
+		{
+			return Host.SceneObjects().Where(go => go.GetComponent<T>() != null).ToArray();
+		}
+
+		// J27: the fire seal dragged to the east's inner quadrant costs its price; the ice seal dropped on the same
+		// quadrant is refused (UsedDefenses) and costs nothing. A monster walking over the fire seal is hit, then keeps
+		// burning; the ice seal on the west slows the monster that walks over it.
+		[Fact]
+		public void SealsBurnAndSlowTheMonstersOfTheirQuadrant()
+		{
+			GUIControl.MaxFireSpell = 1;
+			GUIControl.MaxIceSpell = 1;
+			StartLevel();
+			HoldAndDrop(880, 32, Screen(9.2f, 0));
+			Assert.Equal(70, MoneyControl.getMoney());
+			Assert.Equal(new Vector3(9.2f, 0, -0.2f), With<FireSpellControl>().Single().transform.position);
+			HoldAndDrop(830, 32, Screen(9.2f, 0));
+			Assert.Equal(70, MoneyControl.getMoney());
+			Assert.Empty(With<IceSpellControl>());
+
+			var burning = Monster("E", new Vector3(13, 0, -1), 200, 0.8f);
+			Commands.Wait(2.5f);
+			float hit = burning.GetHP();
+			Assert.True(hit <= 190);
+			Commands.Wait(2);
+			Assert.True(burning.GetHP() < hit);
+
+			HoldAndDrop(830, 32, Screen(-9.2f, 0));
+			Assert.Equal(40, MoneyControl.getMoney());
+			var slowed = Monster("W", new Vector3(-14, 0, -1), 200, 2);
+			Commands.Wait(0.2f);
+			float x = slowed.transform.position.x;
+			Commands.Wait(0.5f);
+			float before = slowed.transform.position.x - x;
+			Commands.Wait(2);
+			x = slowed.transform.position.x;
+			Commands.Wait(0.5f);
+			float after = slowed.transform.position.x - x;
+			Assert.True(after < before * 0.7f);
+			Assert.True(slowed.GetHP() < 200);
+			NoErrors();
+		}
 	}
 }
