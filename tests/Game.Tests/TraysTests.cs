@@ -157,5 +157,38 @@ namespace Game.Tests
 			Assert.True(slowed.GetHP() < 200);
 			NoErrors();
 		}
+
+		// J28: pressing the lightning icon buys a spark that follows the pointer; held over three monsters close together
+		// on the east it strikes the nearest and chains to the two others, stunning them where they stand; a monster
+		// farther out is left alone. Letting go removes the spark.
+		[Fact]
+		public void LightningSparkStunsAChainOfMonsters()
+		{
+			GUIControl.MaxLightningSpell = 1;
+			StartLevel();
+			var first = Monster("E", new Vector3(14, 0, -1), 100, 0.5f);
+			var second = Monster("E", new Vector3(15, 1.5f, -1), 100, 0.5f);
+			var third = Monster("E", new Vector3(16, -1.5f, -1), 100, 0.5f);
+			var away = Monster("E", new Vector3(23, 0, -1), 100, 0.5f);
+			Commands.Wait(1);
+
+			Host.SetMouse(880, 32);
+			Host.SetButton(0, true);
+			Commands.Step(1);
+			Assert.Equal(60, MoneyControl.getMoney());
+			Host.SetMouse(Screen(14, 0).x, Screen(14, 0).y);
+			Commands.Wait(0.6f);
+			Host.SetButton(0, false);
+			Commands.Step(2);
+			Assert.Empty(With<LightningSpellControl>());
+
+			Assert.Equal(new[] { 80f, 90f, 90f, 100f }, new[] { first.GetHP(), second.GetHP(), third.GetHP(), away.GetHP() });
+			Assert.Equal(new[] { true, true, true, false }, new[] { first, second, third, away }.Select(m => m.IsMonsterStunned()).ToArray());
+			float x = first.transform.position.x;
+			Commands.Wait(1);
+			Assert.InRange(first.transform.position.x, x - 0.15f, x + 0.15f);
+			Assert.True(away.transform.position.x < 22.8f);
+			NoErrors();
+		}
 	}
 }
