@@ -25,12 +25,14 @@ namespace Game.Tests
 			Assert.Equal(1, GUIControl.currentState);
 		}
 
-		// Press a tray button, hold it until the tray lets it go, carry it over the field and let go there.
-		static void HoldAndDrop(float x, float y, Vector2 to)
+		// Press a tray button, hold it (the defense tray lets a button go after 0.3 s), carry it over the field, stay
+		// there a moment and let go.
+		static void DragTo(float x, float y, Vector2 to, float hold)
 		{
 			Host.SetMouse(x, y);
 			Host.SetButton(0, true);
-			Commands.Wait(0.4f);
+			Commands.Step(1);
+			Commands.Wait(hold);
 			Host.SetMouse(to.x, to.y);
 			Commands.Step(3);
 			Host.SetButton(0, false);
@@ -86,10 +88,10 @@ namespace Game.Tests
 			GUIControl.MaxBarricadeLevel = 1;
 			GUIControl.MaxThornLevel = 1;
 			StartLevel();
-			HoldAndDrop(880, 32, Screen(15.3f, 0));
+			DragTo(880, 32, Screen(15.3f, 0), 0.4f);
 			Assert.Equal(80, MoneyControl.getMoney());
 			var barricade = ObjectsInLevel.GetAllObjectsFrom("E", 2).Single().GetComponent<BarricadeControl>();
-			HoldAndDrop(842, 32, Screen(21.6f, 0));
+			DragTo(842, 32, Screen(21.6f, 0), 0.4f);
 			Assert.Equal(55, MoneyControl.getMoney());
 			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 2));
 
@@ -108,7 +110,7 @@ namespace Game.Tests
 			Commands.Step(1);
 			var button = Host.SceneObjects().Where(go => go.name == "Button_asset" && go.activeInHierarchy).OrderBy(go => -go.transform.position.x).First();
 			Assert.False(button.renderer.enabled);
-			HoldAndDrop(880, 32, Screen(-15.3f, 0));
+			DragTo(880, 32, Screen(-15.3f, 0), 0.4f);
 			Assert.Equal(10, MoneyControl.getMoney());
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("W", 2));
 			NoErrors();
@@ -128,10 +130,10 @@ namespace Game.Tests
 			GUIControl.MaxFireSpell = 1;
 			GUIControl.MaxIceSpell = 1;
 			StartLevel();
-			HoldAndDrop(880, 32, Screen(9.2f, 0));
+			DragTo(880, 32, Screen(9.2f, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Equal(new Vector3(9.2f, 0, -0.2f), With<FireSpellControl>().Single().transform.position);
-			HoldAndDrop(830, 32, Screen(9.2f, 0));
+			DragTo(830, 32, Screen(9.2f, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Empty(With<IceSpellControl>());
 
@@ -142,7 +144,7 @@ namespace Game.Tests
 			Commands.Wait(2);
 			Assert.True(burning.GetHP() < hit);
 
-			HoldAndDrop(830, 32, Screen(-9.2f, 0));
+			DragTo(830, 32, Screen(-9.2f, 0), 0.4f);
 			Assert.Equal(40, MoneyControl.getMoney());
 			var slowed = Monster("W", new Vector3(-14, 0, -1), 200, 2);
 			Commands.Wait(0.2f);
@@ -188,6 +190,38 @@ namespace Game.Tests
 			Commands.Wait(1);
 			Assert.InRange(first.transform.position.x, x - 0.15f, x + 0.15f);
 			Assert.True(away.transform.position.x < 22.8f);
+			NoErrors();
+		}
+
+		static GameObject Active(string name)
+		{
+			return Host.SceneObjects().Single(go => go.name == name && go.activeInHierarchy);
+		}
+
+		// J29: fire dragged from the elemental tray onto the arrow orb (north) adds its effect to that orb and starts the
+		// button's cooldown, so a second drag does nothing; light dropped on the mage orb (south) strikes the monsters
+		// of its lane (10, and they take 1.2 times the damage while lit).
+		[Fact]
+		public void ElementDroppedOnAnOrbAddsItsEffect()
+		{
+			GUIControl.MaxFireLevel = 1;
+			GUIControl.MaxLightLevel = 1;
+			StartLevel();
+			var arrow = Active("ArrowOrb(Clone)").GetComponent<weaponOrb>();
+			var mage = Active("MageOrb(Clone)").GetComponent<weaponOrb>();
+			DragTo(145, 32, Screen(0, 4.5f), 0);
+			Assert.Equal(WeaponAttack.EffectType.Fire, arrow.weaponAttack.effectKind);
+			Assert.Equal(2, arrow.weaponAttack.damageAddition);
+			Assert.Single(Host.SceneObjects().Where(go => go.name == "CooldownIndicator" && go.activeInHierarchy));
+			DragTo(145, 32, Screen(0, -4.5f), 0);
+			Assert.Equal(WeaponAttack.EffectType.None, mage.weaponAttack.effectKind);
+
+			var monster = Monster("S", new Vector3(0, -23, -1), 100, 0.3f);
+			DragTo(182, 32, Screen(0, -4.5f), 0);
+			Assert.NotNull(mage.GetComponent<LightOrbModifier>());
+			Commands.Wait(3);
+			Assert.Equal(100 - 10 * 1.2f, monster.GetHP());
+			Assert.NotNull(monster.GetComponent<LightMonsterModifier>());
 			NoErrors();
 		}
 	}
