@@ -122,5 +122,45 @@ namespace Game.Tests
 			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
 			NoErrors();
 		}
+
+		// J14: on level 7, reached for the first time, the ice banner comes in and holds the level; a tap sends it
+		// away, finds the ice elemental, and the level (three items or fewer) starts by itself.
+		[Fact]
+		public void UnlockBannerFindsItsItem()
+		{
+			LoadLevel(7, 1);
+			Commands.Wait(0.5f);
+			Assert.Equal(new[] { "BannerText(Clone)" }, Active("BannerText"));
+			Assert.Equal("New elemental: Ice!", GameObject.Find("BannerText(Clone)").GetComponent<TextMesh>().text);
+			Assert.Equal(0, GUIControl.currentState);
+			Assert.False(GUIControl.IceFound);
+
+			Commands.Click(512, 384);
+			Commands.Wait(1);
+			Assert.True(GUIControl.IceFound);
+			Assert.Empty(Active("Banner"));
+			Assert.Equal(1, GUIControl.currentState);
+			NoErrors();
+		}
+
+		// J15: Start turns on the current level only, sets the trays (the elemental tray stays hidden before level 3)
+		// and the start money; the level runs.
+		[Fact]
+		public void StartSetsUpTheLevel()
+		{
+			MoneyControl.setMoney(0);
+			LoadLevel(2, 4);
+			Assert.DoesNotContain(GameObject.Find("_GameControl").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			var levels = GameObject.Find("_GameControl").transform.Cast<Transform>();
+			Assert.Equal(new[] { "Level02" }, levels.Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray());
+			Assert.Equal(10, levels.Count());
+			Assert.Equal(100, MoneyControl.getMoney());
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(GameObject.Find("GUICamera").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
+			Assert.NotNull(GameObject.Find("Def_Tray"));
+			NoErrors();
+		}
 	}
 }
