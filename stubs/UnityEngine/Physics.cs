@@ -114,6 +114,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// Unity's default raycast mask leaves out layer 2, "Ignore Raycast".
+		public const int IgnoreRaycastLayer = 2;
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			var ray = new Ray(origin, direction);
@@ -121,7 +124,7 @@ namespace UnityEngine
 			float best = float.PositiveInfinity;
 			foreach (var go in Player.SceneObjects())
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || go.layer == IgnoreRaycastLayer) continue;
 				foreach (var c in go.GetComponents<Collider>())
 				{
 					if (!c.enabled) continue;
