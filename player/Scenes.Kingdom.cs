@@ -156,7 +156,7 @@ namespace GamePlayer
 		{
 			var mouse = Build.Object("mousePosition", new Vector3(0, 0, -10));
 			mouse.tag = "GameController";
-			mouse.layer = Physics.IgnoreRaycastLayer;	// it follows the cursor: taps go through it to the field
+			mouse.layer = 2;	// Ignore Raycast: it follows the cursor, and taps go through it to the field
 			var collider = mouse.AddComponent<SphereCollider>();
 			collider.isTrigger = true;
 			Build.Script<mouseControl>(mouse, m =>

@@ -114,8 +114,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Unity's default raycast mask leaves out layer 2, "Ignore Raycast".
-		public const int IgnoreRaycastLayer = 2;
+		// The mask of layer 2, "Ignore Raycast", which Unity's default raycasts leave out.
+		public const int IgnoreRaycastLayer = 1 << 2;
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
@@ -124,7 +124,7 @@ namespace UnityEngine
 			float best = float.PositiveInfinity;
 			foreach (var go in Player.SceneObjects())
 			{
-				if (!go.activeInHierarchy || go.layer == IgnoreRaycastLayer) continue;
+				if (!go.activeInHierarchy || ((1 << go.layer) & IgnoreRaycastLayer) != 0) continue;
 				foreach (var c in go.GetComponents<Collider>())
 				{
 					if (!c.enabled) continue;
