@@ -133,7 +133,7 @@ namespace GamePlayer
 
 		static GameObject KingdomCastle(GameObject guiCamera)
 		{
-			var castle = Build.Sprite("Castle", Vector3.zero, new Vector3(5, 5, 1));
+			var castle = Build.Sprite("_Castle", Vector3.zero, new Vector3(5, 5, 1));
 			castle.tag = "castle";
 			Build.Script<healthControl>(castle, h => { h.castleTag = "castle"; h.healthPoints = 100; h.timeToRestart = 3; });
 			Build.Script<castleControl>(castle, c =>
@@ -173,7 +173,7 @@ namespace GamePlayer
 		// reach of its own raycasts and out of the main camera's (20 units from z = -20).
 		static GameObject KingdomGUICamera()
 		{
-			var gui = Build.Camera("GUICamera", new Vector3(0, 0, -10), 15).gameObject;
+			var gui = Build.Camera("GUI CAMERA", new Vector3(0, 0, -10), 15).gameObject;
 			var t = gui.transform;
 			Transform health = Build.Sprite("GUI_Castle_Life_mesh", new Vector3(-16, 13, 5), new Vector3(3, 1.5f, 1), t, false).transform;
 			Transform money = Build.Sprite("GUI_Gold_Coins_asset", new Vector3(-11, 13, 5), new Vector3(3, 1.5f, 1), t, false).transform;

@@ -80,7 +80,7 @@ namespace Game.Tests
 			Commands.Click(970, 714);
 			Commands.Wait(0.5f);
 			Assert.Equal(1, GUIControl.currentState);
-			var tray = GameObject.Find("GUICamera").GetComponent<ElementalTraysGUI>();
+			var tray = GameObject.Find("GUI CAMERA").GetComponent<ElementalTraysGUI>();
 			Assert.Equal("IceOrbIcon(Clone)", tray.GetTheButton(1).name);
 			Assert.Equal("EarthOrbIcon(Clone)", tray.GetTheButton(2).name);
 			Assert.Null(tray.GetTheButton(3));
@@ -108,7 +108,7 @@ namespace Game.Tests
 			Commands.Wait(1.5f);
 			Commands.Click(970, 714);
 			Commands.Wait(0.5f);
-			var tray = GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>();
+			var tray = GameObject.Find("GUI CAMERA").GetComponent<DefenseTraysGUI>();
 			Assert.Equal(new[] { "BarricadeIcon(Clone)", "ThornsOfNatureIcon(Clone)", "IceSpellIcon(Clone)" },
 				new[] { tray.GetTheButton(1).name, tray.GetTheButton(2).name, tray.GetTheButton(3).name });
 			NoErrors();
@@ -119,7 +119,7 @@ namespace Game.Tests
 			GUIControl.MaxThornLevel = 0;
 			LoadLevel(6, 1);
 			Assert.Equal(new[] { 0, 8, 12 }, GUIControl.LastUsedDefenses);
-			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
+			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUI CAMERA").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
 			NoErrors();
 		}
 
@@ -158,7 +158,7 @@ namespace Game.Tests
 			Assert.Equal(10, levels.Count());
 			Assert.Equal(100, MoneyControl.getMoney());
 			Assert.Equal(1, GUIControl.currentState);
-			Assert.False(GameObject.Find("GUICamera").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
+			Assert.False(GameObject.Find("GUI CAMERA").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
 			Assert.NotNull(GameObject.Find("Def_Tray"));
 			NoErrors();
 		}
