@@ -88,6 +88,7 @@ namespace GamePlayer
 				Build.Script<orbsToUse>(levelObject, o => o.orb1 = weaponOrbs[0]);
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
+				AddLevelWaves(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -101,6 +102,7 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddLevelResults(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -450,5 +452,9 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// a level's waves (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
+		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelResults(KingdomScene scene);
 	}
 }
