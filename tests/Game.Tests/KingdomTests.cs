@@ -153,7 +153,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(GameObject.Find("_GameControl").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 			Commands.Click(970, 714);
 			Commands.Wait(0.5f);
-			var levels = GameObject.Find("_GameControl").transform.Cast<Transform>();
+			var levels = GameObject.Find("_GameControl").transform.Cast<Transform>().Where(t => t.name.StartsWith("Level"));
 			Assert.Equal(new[] { "Level02" }, levels.Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray());
 			Assert.Equal(10, levels.Count());
 			Assert.Equal(100, MoneyControl.getMoney());
