@@ -72,7 +72,7 @@ namespace Game.Tests
 		{
 			StartLevel(1, "Kingdom1");
 			Commands.Wait(5);
-			var castle = Find("Castle");
+			var castle = Find("_Castle");
 			Assert.Equal(100, castle.GetComponent<castleControl>().currentHP);
 			Assert.True(Monsters().All(m => m.transform.position.magnitude < 20 && m.monsterData.monsterState == 1));
 			Commands.Wait(4);
