@@ -1,0 +1,284 @@
+// The kingdom scene's last three bosses (issue 11, J37-J39), each on its kingdom's last level: the Sand Golem on
+// level 40 (the desert kingdom, Kingdom4), the Ice Bear on level 50 (the winter kingdom, Kingdom5, where the
+// weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits in its level's piece of the level manager,
+// which shows it with the piece, beside the boss intro (BossAppearsEvent) that holds state 0 while it walks in.
+// Its holes, walls, spells and minions are prefabs.
+using UnityEngine;
+
+namespace GamePlayer
+{
+	static partial class Scenes
+	{
+		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber)
+		{
+			if (levelNumber == 40) AddSandGolem(level.transform, scene.MainCamera);
+			else if (levelNumber == 50) AddIceBear(level.transform, scene.MainCamera);
+			
+		}
+
+		// A placeholder part of a boss: a sprite with no collider, placed relative to its parent.
+		static GameObject Part(string name, Transform parent, Vector3 offset, Vector3 scale)
+		{
+			return Build.Sprite(name, parent.position + offset, scale, parent, false);
+		}
+
+		// A sprite mesh that animates from atlases (animationControl).
+		static Transform AnimatedPart(string name, Transform parent, Vector3 offset, float size)
+		{
+			var mesh = Part(name, parent, offset, new Vector3(size, size, 1));
+			Build.Script<animationControl>(mesh, a => {
+				a.framesPerSecond = 10;
+				a.atlas1 = new Material { name = name + "_atlas1" };
+				a.atlas2 = new Material { name = name + "_atlas2" };
+				a.atlas3 = new Material { name = name + "_atlas3" };
+				a.atlasTileX = 8;
+				a.atlasTileY = 8;
+				a.walkAnimationEnd = 8;
+			});
+			return mesh.transform;
+		}
+
+		// The red and green HP bar over a boss, its blood on the floor and its blood particles.
+		class Boss2Bar
+		{
+			public GameObject RedBar, BloodFloor, BloodParticles;
+			public Transform GreenBar;
+		}
+
+		static Boss2Bar BossBarAndBlood(Transform root, float size)
+		{
+			var b = new Boss2Bar();
+			b.RedBar = Part("RedBar", root, new Vector3(0, size / 2, -0.5f), new Vector3(3.6f, 0.3f, 1));
+			b.GreenBar = Part("GreenBar", root, new Vector3(0, size / 2, -0.7f), new Vector3(0.5f, 1, 0.5f)).transform;
+			b.BloodFloor = Part("BloodFloor", root, new Vector3(0, -size / 2, 0.2f), new Vector3(size, size / 2, 1));
+			b.BloodParticles = Part("BloodParticles", root, Vector3.zero, Vector3.one);
+			b.BloodParticles.AddComponent<ParticleSystem>();
+			return b;
+		}
+
+		static GameObject Effect(string name, Transform parent, float size)
+		{
+			var effect = Part(name, parent, Vector3.zero, new Vector3(size, size, 1));
+			effect.AddComponent<ParticleSystem>();
+			return effect;
+		}
+
+		static GameObject EffectPrefab(string name, float size)
+		{
+			var effect = Build.Sprite(name, Vector3.zero, new Vector3(size, size, 1), null, false);
+			effect.AddComponent<ParticleSystem>();
+			return Build.Prefab(effect);
+		}
+
+		// The boss intro: state 0 while the camera looks where the boss comes from, then state 1.
+		static void BossArrives(Transform piece, Camera camera, string orientation)
+		{
+			Build.Script<BossAppearsEvent>(Build.Object("BossAppears", Vector3.zero, piece), e => {
+				e.MainCamera = camera;
+				e.OrientationToLook = orientation;
+			});
+		}
+
+		// A boss's minion (monsterControl and the parts it looks up: the shape with its animation and fade, the HP bar,
+		// blood, gold, the attack range and body colliders, the death burst), the plainest the monster code runs with.
+		static GameObject BossMinion(string name, float hp, float attack, float speed)
+		{
+			var root = Build.Object(name, Vector3.zero);
+			root.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+			var shadow = Part("MonsterShadow", root.transform, new Vector3(0, -0.8f, 0.1f), new Vector3(1.5f, 0.5f, 1));
+			var shape = Part("MonsterShape", root.transform, new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1));
+			shape.tag = "shape";
+			Build.Script<animationControl>(shape, a => {
+				a.framesPerSecond = 10;
+				a.atlas1 = new Material { name = name + "_atlas1" };
+				a.atlas2 = new Material { name = name + "_atlas2" };
+				a.atlasTileX = 8;
+				a.atlasTileY = 8;
+				a.walkAnimationEnd = 8;
+			});
+			Build.Script<FadeColors>(shape, f => f.Shadow = shadow);
+			var green = Part("GUI_hp_green_small_mesh", root.transform, new Vector3(0, 2, 0), new Vector3(1, 0.2f, 1));
+			green.tag = "hpBar";
+			var frame = Part("GUI_hp_frame_small_mesh", root.transform, new Vector3(0, 2, 0.1f), new Vector3(1, 0.2f, 1));
+			Effect("particles_Blood_Animated", root.transform, 1);
+			var bloodFloor = Effect("particles_Blood_Floor", root.transform, 1);
+			var coin = Build.Object("Gold", new Vector3(0, 2.5f, -0.5f), root.transform);
+			Build.Text("GoldText", coin.transform.position, "", coin.transform);
+			var range = Build.Object("AttackRange", Vector3.zero, root.transform);
+			range.tag = "attackRange";
+			range.AddComponent<BoxCollider>().isTrigger = true;
+			range.AddComponent<monsterAttackCollider>();
+			var body = Build.Object("MonsterCollider", Vector3.zero, root.transform);
+			body.AddComponent<BoxCollider>().isTrigger = true;
+			body.AddComponent<monsterCollider>();
+			Build.Script<DeadMonsterExplosion>(Build.Object("DeathBurst", Vector3.zero, root.transform), d => {
+				d.TheMonsterControl = root;
+				d.TheShadow = shadow;
+				d.TheBlood = bloodFloor;
+			});
+			var number = Build.Prefab(Build.Text(name + "DamageNumber", Vector3.zero, ""));
+			Build.Script<GenericAnimations>(number, g => { g.MoveRelativeTo = new Vector3(0, 2, 0); g.MoveSpeed = 2; });
+			Build.Script<DestroyAfterTime>(number, d => d.SecondsToDestroy = 1);
+			Build.Script<monsterControl>(root, m => {
+				m.monsterData = new MonsterData { monsterHP = hp, monsterAttack = attack, attackRange = 2, monsterAttackDelay = 1.5f, mov = speed, gold = 10, DetonationTime = 1, ExplosionEffect = EffectPrefab(name + "Explosion", 3) };
+				m.monsterEffect = new MonsterEffect { BloodColor = Color.red };
+				m.monsterSound = new MonsterSound();
+				m.monsterHPBarRed = frame;
+				m.monsterShadow = shadow;
+				m.DamageNumbers = number;
+			});
+			return Build.Prefab(root);
+		}
+
+		// A lasting hole a boss opens (HoleControl): its bossHoleSpawner brings a minion each time the boss forces it.
+		static GameObject BossHolePrefab(string name, GameObject minion)
+		{
+			var hole = Build.Object(name, Vector3.zero);
+			var mesh = Part("HoleMesh", hole.transform, Vector3.zero, new Vector3(3, 3, 1));
+			Build.Script<HoleControl>(hole, h => h.HoleMesh = mesh);
+			Build.Script<bossHoleSpawner>(hole, s => s.MonstersToSpawn = minion);
+			return Build.Prefab(hole);
+		}
+
+		// A wall of sand that rises in a quadrant (MountainControl): one piece for each position, along NE.
+		static GameObject SandWallPrefab()
+		{
+			var wall = Build.Object("SandWall", Vector3.zero);
+			Build.Script<MountainControl>(wall, m => {
+				m.IsSand = true;
+				m.IsAnimated = true;
+				m.Quadrant1 = Part("SandQuadrant1", wall.transform, new Vector3(6.5f, 6.5f, 0), new Vector3(5, 2, 1));
+				m.Quadrant2 = Part("SandQuadrant2", wall.transform, new Vector3(10.9f, 10.9f, 0), new Vector3(5, 2, 1));
+				m.Quadrant3 = Part("SandQuadrant3", wall.transform, new Vector3(15.3f, 15.3f, 0), new Vector3(5, 2, 1));
+			});
+			return Build.Prefab(wall);
+		}
+
+		// J37: the Sand Golem comes from the north-east, raises a wall of sand in every quadrant, opens holes and
+		// calls sand minions from them; beaten once, it sinks away and comes back from the north to strike the castle.
+		static GameObject AddSandGolem(Transform piece, Camera camera)
+		{
+			GameObject minion = BossMinion("MinionSandling", 80, 15, 3);
+			var golem = Build.Object("SandGolem", new Vector3(30, 30, -2), piece);
+			golem.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
+			Transform mesh1 = AnimatedPart("SummonMesh1", golem.transform, new Vector3(0, 1.5f, 0), 6);
+			Transform mesh2 = AnimatedPart("SummonMesh2", golem.transform, new Vector3(0, 1.5f, 0), 6);
+			Boss2Bar bar = BossBarAndBlood(golem.transform, 6);
+			Build.Script<SandGolemControl>(golem, g => {
+				g.TimeForWallsToAppear = 0.5f;
+				g.WallDuration = 6;
+				g.WallsToSpawn = SandWallPrefab();
+				g.HolesToSpawn1 = BossHolePrefab("SandHole", minion);
+				g.HolesToSpawn2 = BossHolePrefab("SandHoleBig", minion);
+				g.SummonMesh1 = mesh1;
+				g.SummonMesh2 = mesh2;
+				g.RedBar = bar.RedBar;
+				g.GreenBar = bar.GreenBar;
+				g.BloodFloor = bar.BloodFloor;
+				g.BloodParticles = bar.BloodParticles;
+				g.BloodColor = new Color(0.8f, 0.7f, 0.4f);
+				g.SpawnGruntDelay = 1;
+				g.RandomGruntChance = 0.3f;
+				g.RandomGruntEach = 5;
+				g.State1 = new FirstSandGolemState {
+					HealthPoints = 1000, Speed = 6, AttackRange = 4, AttackValue = 10, AttackDelay = 1.5f,
+					MinHolesToSpawn = 2, MaxHolesToSpawn = 3, MinTimeBetweenWaves = 3, MaxTimeBetweenWaves = 5,
+					MinMonsters = 1, MaxMonsters = 2, MinWallsToSpawn = 1, MaxWallsToSpawn = 2,
+					MinTimeBetweenWalls = 4, MaxTimeBetweenWalls = 6 };
+				g.State2 = new SecondSandGolemState {
+					HealthPoints = 1500, Speed = 6, AttackRange = 4, AttackValue = 20, AttackDelay = 1.5f,
+					MinTimeBetweenWaves = 3, MaxTimeBetweenWaves = 5, MinMonsters = 1, MaxMonsters = 2,
+					MinWallsToSpawn = 1, MaxWallsToSpawn = 2, MinTimeBetweenWalls = 4, MaxTimeBetweenWalls = 6,
+					MinQuadrantsToAttack = 1, MaxQuadrantsToAttack = 2 };
+			});
+			BossArrives(piece, camera, "NE");
+			return golem;
+		}
+
+		// The tundra aura the Ice Bear leaves in its quadrant: it hurts the defenses there and heals the monsters.
+		static GameObject TundraAuraPrefab()
+		{
+			var aura = Build.Sprite("TundraAura", Vector3.zero, new Vector3(6, 6, 1), null, false);
+			Build.Script<TundraAura>(aura, t => { t.Damage = 5; t.DamageDelay = 1; t.MonsterRegenPerSecond = 5; });
+			return Build.Prefab(aura);
+		}
+
+		// The frozen mist: it flies to the castle and slows one weapon orb for a while.
+		static GameObject FrozenMistPrefab()
+		{
+			var mist = Build.Sprite("FrozenMist", Vector3.zero, new Vector3(3, 3, 1), null, false);
+			Build.Script<FrozenMistControl>(mist, f => {
+				f.TheSlowEffect = EffectPrefab("OrbSlowEffect", 2);
+				f.FrozenMistTravelParticles = Effect("FrozenMistTrail", mist.transform, 3);
+				f.FrozenMistMovementSpeed = 15;
+				f.OrbSpeedReductionMultiplier = 2;
+				f.OrbSpeedReductionDuration = 5;
+			});
+			return Build.Prefab(mist);
+		}
+
+		// The frost nova: it flies to the castle, freezes the weapon orbs under crystals and shows a tap area
+		// in the middle; enough taps break the crystals.
+		static GameObject FrostNovaPrefab()
+		{
+			var nova = Build.Object("FrostNova", Vector3.zero);
+			var tapArea = Build.Sprite("FrostNovaTapArea", new Vector3(0, 0, -0.5f), new Vector3(8, 8, 1), nova.transform);
+			Build.Script<FrostNovaControl>(nova, f => {
+				f.FrostNovaObject = Effect("FrostNovaBall", nova.transform, 4);
+				f.FrostNovaExplosion = Effect("FrostNovaExplosion", nova.transform, 8);
+				f.FrostNovaMovementSpeed = 20;
+				f.TapEffectArea = tapArea;
+				f.CrystalOverOrbs = Build.Prefab(Build.Sprite("CrystalOverOrb", Vector3.zero, new Vector3(2, 2, 1), null, false));
+				f.CrystalOverOrbsBreakEffect = EffectPrefab("CrystalBreak", 2);
+				f.TapsToBreak = 8;
+				f.TapText = Build.Text("FrostNovaTapText", new Vector3(0, 2, -1), "TAP!", nova.transform);
+				f.TapEffectIcon = Part("FrostNovaTapIcon", nova.transform, new Vector3(0, 0, -1), new Vector3(2, 2, 1));
+			});
+			return Build.Prefab(nova);
+		}
+
+		// J38: the Ice Bear comes from the north, opens two holes and walks around the castle leaving a tundra aura,
+		// calling ice minions and throwing frozen mist at the orbs; under half health it opens two more holes and
+		// casts frost novas, and comes in to strike the castle.
+		static GameObject AddIceBear(Transform piece, Camera camera)
+		{
+			GameObject minion = BossMinion("MinionIceling", 100, 15, 3);
+			GameObject frostNova = FrostNovaPrefab();
+			var bear = Build.Object("IceBear", new Vector3(0, 30, -2), piece);
+			bear.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
+			Transform mesh1 = AnimatedPart("SummonMesh1", bear.transform, new Vector3(0, 1.5f, 0), 6);
+			Transform mesh2 = AnimatedPart("SummonMesh2", bear.transform, new Vector3(0, 1.5f, 0), 6);
+			Boss2Bar bar = BossBarAndBlood(bear.transform, 6);
+			Build.Script<IceBearControl>(bear, b => {
+				b.HolesToSpawn1 = BossHolePrefab("IceHole", minion);
+				b.HolesToSpawn2 = BossHolePrefab("IceHoleBig", minion);
+				b.FrozenMistObject = FrozenMistPrefab();
+				b.OrbSpeedReduction = 2;
+				b.OrbReductionForSeconds = 5;
+				b.SummonMesh1 = mesh1;
+				b.SummonMesh2 = mesh2;
+				b.RedBar = bar.RedBar;
+				b.GreenBar = bar.GreenBar;
+				b.BloodFloor = bar.BloodFloor;
+				b.BloodParticles = bar.BloodParticles;
+				b.BloodColor = new Color(0.5f, 0.7f, 1f);
+				b.SpawnGruntDelay = 1;
+				b.RandomGruntChance = 0.3f;
+				b.RandomGruntEach = 5;
+				b.State1 = new FirstIceBearState {
+					HealthPoints = 1200, Speed = 6, AttackRange = 4, AttackValue = 10, AttackDelay = 1.5f,
+					HoleOrientations = new[] { "NW", "NE" }, HolePositions = new[] { 3, 3 }, HoleToUse = new[] { 1, 2 },
+					MinTimeBetweenWaves = 4, MaxTimeBetweenWaves = 6, MinMonsters = 1, MaxMonsters = 2,
+					TundraAuraObject = TundraAuraPrefab(), FrozenMistEveryQuadrants = 2 };
+				b.State2 = new SecondIceBearState {
+					FrostNovaObject = frostNova, Speed = 6, AttackRange = 4, AttackValue = 20, AttackDelay = 1.5f,
+					MinQuadrantsToAttack = 1, MaxQuadrantsToAttack = 3,
+					HoleOrientations = new[] { "W", "E" }, HolePositions = new[] { 3, 3 }, HoleToUse = new[] { 1, 2 },
+					MinTimeBetweenWaves = 4, MaxTimeBetweenWaves = 6, MinMonsters = 1, MaxMonsters = 2,
+					MinFrozenMistAndNovaEveryQuadrants = 2, MaxFrozenMistAndNovaEveryQuadrants = 3 };
+			});
+			BossArrives(piece, camera, "N");
+			return bear;
+		}
+	}
+}

@@ -1,0 +1,77 @@
+// The kingdom scene's last bosses (J37-J39) on their levels, played through the player's builder and frames.
+// A boss takes its damage through its SetDamage, as the weapons' hits call it.
+using System;
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+namespace Game.Tests
+{
+	public class Bosses2Tests : GameTest
+	{
+		// A boss level reached as LoadingScreen adds it, with the arrow orb only: the loadout starts by itself.
+		static void LoadBossLevel(int level, string scene)
+		{
+			GUIControl.levelToLoad = level;
+			GUIControl.highestLevelLoaded = level;
+			GUIControl.sceneToLoad = scene;
+			Host.LoadScene(scene);
+			Commands.Wait(0.5f);
+		}
+
+		static int Count(string prefix)
+		{
+			return Host.SceneObjects().Count(go => go.activeInHierarchy && go.name.StartsWith(prefix));
+		}
+
+		static float CastleHP()
+		{
+			return Host.SceneObjects().First(go => go.name == "Castle").GetComponent<castleControl>().currentHP;
+		}
+
+		// Waits until the condition holds, at most the given seconds.
+		static bool WaitFor(Func<bool> condition, float seconds)
+		{
+			for (float t = 0; t < seconds && !condition(); t += 0.5f) Commands.Wait(0.5f);
+			return condition();
+		}
+
+		// Two pieces are other parts': the weapon orbs' projectiles (issue 7: until then an orb that fires at the boss
+		// fails in weaponOrb.AttackFunction) and the castle's damage states (issue 6: until then castleControl.setDamage
+		// fails after taking the HP off). Anything else is a fault.
+		static void NoOtherErrors()
+		{
+			Assert.True(Host.Errors.All(e => e.Contains("weaponOrb.AttackFunction") || e.Contains("castleControl.setDamage")), string.Join("\n", Host.Errors));
+		}
+
+		// J37: the Sand Golem walks in from the north-east and raises sand walls; beaten once it sinks away and
+		// comes back stronger from the north, calls minions from its holes and strikes the castle; beaten again
+		// it wins the level.
+		[Fact]
+		public void SandGolemFightsInTwoPhasesAndItsDeathWinsTheLevel()
+		{
+			LoadBossLevel(40, "Kingdom4");
+			var golem = Host.SceneObjects().First(go => go.name == "SandGolem").GetComponent<SandGolemControl>();
+			Commands.Wait(5);
+			Assert.True(golem.transform.position.x > 0 && golem.transform.position.y > 0);
+			Assert.True(Count("SandWall(Clone)") >= 1);
+			Assert.Equal(1000, golem.GetCurrentMaxHP());
+
+			golem.SetDamage(1000);
+			Assert.True(WaitFor(() => golem.GetCurrentMaxHP() == 1500, 10));
+			Assert.Equal(new Vector3(0, 30, -2), golem.transform.position);
+			Assert.True(Count("SandHole") >= 2);
+			Assert.True(WaitFor(() => CastleHP() < 100, 40));
+			Assert.True(Count("MinionSandling(Clone)") >= 1);
+			Assert.False(ManageLevel.isGameEnded);
+
+			golem.SetDamage(1500);
+			Commands.Wait(4);
+			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
+			Assert.Equal(2, GUIControl.currentState);
+			NoOtherErrors();
+		}
+	}
+}
