@@ -73,5 +73,33 @@ namespace Game.Tests
 			Assert.Equal(2, GUIControl.currentState);
 			NoOtherErrors();
 		}
+
+		// J38: the Ice Bear walks in from the north, opens its holes, leaves a tundra aura and throws frozen mist
+		// that slows an orb; under half health it opens new holes and casts a frost nova that freezes the orbs
+		// under crystals, and it strikes the castle; its death wins the level.
+		[Fact]
+		public void IceBearSlowsAndFreezesTheOrbsStrikesTheCastleAndItsDeathWinsTheLevel()
+		{
+			LoadBossLevel(50, "Kingdom5");
+			var bear = Host.SceneObjects().First(go => go.name == "IceBear").GetComponent<IceBearControl>();
+			var orb = Host.SceneObjects().First(go => go.activeInHierarchy && go.name == "ArrowOrb(Clone)").GetComponent<weaponOrb>();
+			float delay = orb.weaponAttack.weaponDelay;
+			Commands.Wait(5);
+			Assert.Equal(2, Count("IceHole"));
+			Assert.Equal(1, Count("TundraAura(Clone)"));
+			Assert.True(WaitFor(() => orb.weaponAttack.weaponDelay == delay * 2, 30));
+
+			bear.SetDamage(700);
+			Assert.True(WaitFor(() => Count("FrostNovaTapArea") == 1, 10));
+			Assert.Equal(new[] { "E", "W" }, Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith("IceHole"))
+				.Select(go => go.GetComponent<HoleControl>().GetOrientation()).OrderBy(o => o).ToArray());
+			Assert.Equal(Host.SceneObjects().Count(go => go.activeInHierarchy && go.GetComponent<weaponOrb>() != null), Count("CrystalOverOrb(Clone)"));
+			Assert.True(WaitFor(() => CastleHP() < 100, 40));
+			Assert.True(Count("MinionIceling(Clone)") >= 1);
+			bear.SetDamage(600);
+			Commands.Wait(4);
+			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
+			NoOtherErrors();
+		}
 	}
 }
