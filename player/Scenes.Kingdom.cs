@@ -89,6 +89,7 @@ namespace GamePlayer
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
 				AddLevelWaves(scene, levelObject, n);
+				AddBosses2(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -457,5 +458,7 @@ namespace GamePlayer
 		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelResults(KingdomScene scene);
+		// the bosses of levels 40, 50 and 51 (issue 11), in their level's piece.
+		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
 	}
 }
