@@ -88,6 +88,7 @@ namespace GamePlayer
 				Build.Script<orbsToUse>(levelObject, o => o.orb1 = weaponOrbs[0]);
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
+				AddBosses1(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -450,5 +451,7 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
+		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
 	}
 }
