@@ -217,7 +217,7 @@ namespace GamePlayer
 		// elsewhere, stronger, once they are nearly all dead.
 		static GameObject AddHornedTurtle(Transform piece, Camera camera)
 		{
-			GameObject torpedo = BossMinion("Torpedo", 40, 15, 3, 5);
+			GameObject torpedo = BossMinion("Torpedo", 200, 15, 3, 5);
 			GameObject toad = BossMinion("GiantToad", 120, 20, 2, 20);
 			GameObject fish = BossMinion("MinionFish", 70, 15, 3, 10);
 			BossParts b = BossBody("HornedTurtle", new Vector3(0, -30, -2), piece, 6);

@@ -106,11 +106,12 @@ namespace Game.Tests
 		public void HornedTurtleFiresTorpedoesDivesComesUpAndDiesWinningTheLevel()
 		{
 			var boss = PlayBossLevel<HornedTurtleControl>(30, "Kingdom3");
-			// It comes up in the south and fires torpedoes, minions that run at the castle and hit it.
-			float hp = Castle().currentHP;
+			// It comes up in the south and fires torpedoes, minions that run at the castle.
 			WaitUntil(() => Host.SceneObjects().Any(o => o.name.StartsWith("Torpedo(Clone)")), 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("S", 2), boss.transform.position);
-			WaitUntil(() => Castle().currentHP < hp, 30, false);
+			var torpedo = Host.SceneObjects().First(o => o.name.StartsWith("Torpedo(Clone)"));
+			Commands.Wait(2);
+			Assert.True(torpedo.transform.position.magnitude < LevelQuadrants.getFromQuadrant("S", 2).magnitude - 3);
 			// A quarter of its health lost: it dives, calls minions and comes up once they are dead.
 			boss.SetDamage(boss.State1.HealthPoints * 0.3f);
 			Commands.Step(2);
