@@ -90,6 +90,7 @@ namespace GamePlayer
 				AddLevelPieces(scene, levelObject, n);
 				AddLevelWaves(scene, levelObject, n);
 				AddBosses2(scene, levelObject, n);
+				AddBosses1(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -460,5 +461,7 @@ namespace GamePlayer
 		static partial void AddLevelResults(KingdomScene scene);
 		// the bosses of levels 40, 50 and 51 (issue 11), in their level's piece.
 		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
+		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
+		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
 	}
 }
