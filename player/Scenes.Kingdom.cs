@@ -101,6 +101,7 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddLevelPlay(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -450,5 +451,7 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the orbs' grips and shots, the quadrant highlight, the farms (Scenes.Kingdom.Orbs.cs).
+		static partial void AddLevelPlay(KingdomScene scene);
 	}
 }
