@@ -88,6 +88,7 @@ namespace GamePlayer
 				Build.Script<orbsToUse>(levelObject, o => o.orb1 = weaponOrbs[0]);
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
+				AddLevelWaves(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -102,6 +103,7 @@ namespace GamePlayer
 
 			AddKingdomExtras(scene);
 			AddLevelPlay(scene);
+			AddLevelResults(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -453,5 +455,9 @@ namespace GamePlayer
 		static partial void AddKingdomExtras(KingdomScene scene);
 		// the orbs' grips and shots, the quadrant highlight, the farms (Scenes.Kingdom.Orbs.cs).
 		static partial void AddLevelPlay(KingdomScene scene);
+		// a level's waves (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
+		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelResults(KingdomScene scene);
 	}
 }

@@ -86,5 +86,81 @@ namespace Game.Tests
 			Assert.Null(tray.GetTheButton(3));
 			NoErrors();
 		}
+
+		// J13: with four defenses the chest opens on them; tap the thorns into the tray, drag the ice spell to its
+		// third slot; Return, then Start gives the defense tray those three. On level 6, before the tiger is found,
+		// the tiger takes the last place by itself.
+		[Fact]
+		public void DefensesArePickedInTheChest()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			GUIControl.MaxThornLevel = 1;
+			GUIControl.MaxFireSpell = 1;
+			GUIControl.MaxIceSpell = 1;
+			LoadLevel(3, 1);
+			Commands.Click(986, 38);
+			Commands.Wait(0.5f);
+			Commands.Click(438, 486);
+			Assert.Equal(new[] { 0, 6, -1 }, GUIControl.LastUsedDefenses);
+			Commands.Drag(549, 486, 788, 32);
+			Assert.Equal(new[] { 0, 6, 9 }, GUIControl.LastUsedDefenses);
+			Commands.Click(986, 38);
+			Commands.Wait(1.5f);
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			var tray = GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>();
+			Assert.Equal(new[] { "BarricadeIcon(Clone)", "ThornsOfNatureIcon(Clone)", "IceSpellIcon(Clone)" },
+				new[] { tray.GetTheButton(1).name, tray.GetTheButton(2).name, tray.GetTheButton(3).name });
+			NoErrors();
+
+			Host.Reset();
+			Scenes.RegisterAll();
+			GUIControl.LastUsedDefenses = new[] { 0, -1, -1 };
+			GUIControl.MaxThornLevel = 0;
+			LoadLevel(6, 1);
+			Assert.Equal(new[] { 0, 8, 12 }, GUIControl.LastUsedDefenses);
+			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUICamera").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
+			NoErrors();
+		}
+
+		// J14: on level 7, reached for the first time, the ice banner comes in and holds the level; a tap sends it
+		// away, finds the ice elemental, and the level (three items or fewer) starts by itself.
+		[Fact]
+		public void UnlockBannerFindsItsItem()
+		{
+			LoadLevel(7, 1);
+			Commands.Wait(0.5f);
+			Assert.Equal(new[] { "BannerText(Clone)" }, Active("BannerText"));
+			Assert.Equal("New elemental: Ice!", GameObject.Find("BannerText(Clone)").GetComponent<TextMesh>().text);
+			Assert.Equal(0, GUIControl.currentState);
+			Assert.False(GUIControl.IceFound);
+
+			Commands.Click(512, 384);
+			Commands.Wait(1);
+			Assert.True(GUIControl.IceFound);
+			Assert.Empty(Active("Banner"));
+			Assert.Equal(1, GUIControl.currentState);
+			NoErrors();
+		}
+
+		// J15: Start turns on the current level only, sets the trays (the elemental tray stays hidden before level 3)
+		// and the start money; the level runs.
+		[Fact]
+		public void StartSetsUpTheLevel()
+		{
+			MoneyControl.setMoney(0);
+			LoadLevel(2, 4);
+			Assert.DoesNotContain(GameObject.Find("_GameControl").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
+			Commands.Click(970, 714);
+			Commands.Wait(0.5f);
+			var levels = GameObject.Find("_GameControl").transform.Cast<Transform>().Where(t => t.name.StartsWith("Level"));
+			Assert.Equal(new[] { "Level02" }, levels.Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray());
+			Assert.Equal(10, levels.Count());
+			Assert.Equal(100, MoneyControl.getMoney());
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(GameObject.Find("GUICamera").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
+			Assert.NotNull(GameObject.Find("Def_Tray"));
+			NoErrors();
+		}
 	}
 }
