@@ -114,6 +114,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// The mask of layer 2, "Ignore Raycast", which Unity's default raycasts leave out.
+		public const int IgnoreRaycastLayer = 1 << 2;
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			var ray = new Ray(origin, direction);
@@ -121,7 +124,7 @@ namespace UnityEngine
 			float best = float.PositiveInfinity;
 			foreach (var go in Player.SceneObjects())
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || ((1 << go.layer) & IgnoreRaycastLayer) != 0) continue;
 				foreach (var c in go.GetComponents<Collider>())
 				{
 					if (!c.enabled) continue;
