@@ -38,6 +38,13 @@ namespace Game.Tests
 			if (value is Array) return ((Array)value).Clone();
 			if (value is System.Collections.IList && value.GetType().IsGenericType)
 				return Activator.CreateInstance(value.GetType(), value);
+			if (value is System.Collections.CollectionBase)
+			{
+				// UnityScript's Array (MonsterPosition's monster lists): a new list with the same items.
+				var list = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in (System.Collections.IList)value) list.Add(item);
+				return list;
+			}
 			return value;
 		}
 

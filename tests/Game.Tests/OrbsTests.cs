@@ -10,12 +10,13 @@ namespace Game.Tests
 {
 	public class OrbsTests : GameTest
 	{
-		// A level of Kingdom1 as LoadingScreen adds it; with the mage orb owned and level 4 reached, the level starts
-		// with the arrow orb to the north and the mage orb to the south. The camera's first zoom is over after 3 s.
+		// A level of Kingdom1 already played once (no tutorial), as LoadingScreen adds it; with the mage orb owned and
+		// level 4 reached, the level starts with the arrow orb to the north and the mage orb to the south. The camera's
+		// first zoom is over after 3 s; the first monsters come from the east at 2 s and the west at 3 s.
 		static void LoadLevel(int level, bool mage)
 		{
 			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = mage ? 4 : level;
+			GUIControl.highestLevelLoaded = mage ? 4 : level + 1;
 			GUIControl.sceneToLoad = "Kingdom1";
 			if (mage) GUIControl.MaxMageOrbLevel = 1;
 			Host.LoadScene("Kingdom1");
@@ -26,6 +27,12 @@ namespace Game.Tests
 		static GameObject Find(string name)
 		{
 			return Host.SceneObjects().First(go => go.name == name);
+		}
+
+		static monsterControl[] Monsters(string orientation)
+		{
+			return Host.SceneObjects().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<monsterControl>())
+				.Where(m => m != null && m.monsterData.monsterOrientation == orientation).ToArray();
 		}
 
 		static weaponOrb Orb(string name)
@@ -127,6 +134,50 @@ namespace Game.Tests
 			Assert.Equal("E", Orb("MageOrb").weaponAttack.orientation);
 			Assert.Equal(WeaponOrbs.GetOrbFromOrientation("E"), Orb("MageOrb").transform.position);
 			Assert.True(Orb("MageOrb").weaponStates.isActivated);
+			NoErrors();
+		}
+
+		// J24: the arrow orb (at its level 2: 25 a shot every 1.43 s, two quadrants) dragged east shoots the minion
+		// coming from the east once it is in reach; the third shot kills it: counted, its gold paid, taken from the
+		// east's quadrants, and gone 10 s later. The west minion is out of the orb's direction and keeps its health.
+		[Fact]
+		public void OrbsShootTheClosestMonsterInTheirDirection()
+		{
+			GUIControl.MaxArrowOrbLevel = 2;
+			LoadLevel(1, false);
+			Commands.Drag(512, 442, 640, 384);
+			Assert.Equal("E", Orb("ArrowOrb").weaponAttack.orientation);
+			monsterControl east = Monsters("E").Single();
+			Commands.Wait(2);
+			Assert.Equal(70 - 25, east.GetHP());
+			Assert.Equal(0, GUIControl.DeadCounter);
+			Commands.Wait(4);
+			Assert.Equal(0, east.GetHP());
+			Assert.Equal(1, GUIControl.DeadCounter);
+			Assert.Equal(110, MoneyControl.getMoney());
+			Assert.Equal(0, MonsterPosition.getClosestMonsterPosition("E"));
+			Assert.Equal(70, Monsters("W").First().GetHP());
+			Commands.Wait(10);
+			Assert.True(east == null);
+			NoErrors();
+		}
+
+		// J25: on the farm level a monster's gold is halved (GoldMultiplier 0.5); the farm's gold icon shows after
+		// 5 s and a tap on it gives 15; a kill then gives 10 x 0.5; the HUD counts up to the money.
+		[Fact]
+		public void KillsAndFarmsGiveGold()
+		{
+			LoadLevel(3, false);
+			Assert.Equal(0.5f, GUIControl.GoldMultiplier);
+			Commands.Drag(512, 442, 640, 384);
+			Commands.Wait(2);
+			Assert.Equal(100, MoneyControl.getMoney());
+			Commands.Click(652, 549);
+			Assert.Equal(115, MoneyControl.getMoney());
+			Commands.Wait(6);
+			Assert.Equal(1, GUIControl.DeadCounter);
+			Assert.Equal(120, MoneyControl.getMoney());
+			Assert.Equal("120", Find("MoneyPoints").GetComponent<TextMesh>().text);
 			NoErrors();
 		}
 	}
