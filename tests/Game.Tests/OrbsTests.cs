@@ -10,9 +10,9 @@ namespace Game.Tests
 {
 	public class OrbsTests : GameTest
 	{
-		// A level of Kingdom1 already played once (no tutorial), as LoadingScreen adds it; with the mage orb owned and
-		// level 4 reached, the level starts with the arrow orb to the north and the mage orb to the south. The camera's
-		// first zoom is over after 3 s; the first monsters come from the east at 2 s and the west at 3 s.
+		// A level of Kingdom1 already played once (no tutorial), as LoadingScreen adds it. It starts with the arrow orb
+		// to the north, and from level 4 reached on (the mage orb owned, or level 3 played) the mage orb to the south.
+		// The camera's first zoom is over after 3 s; the first monsters come from the east at 2 s and the west at 3 s.
 		static void LoadLevel(int level, bool mage)
 		{
 			GUIControl.levelToLoad = level;
