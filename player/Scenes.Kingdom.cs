@@ -104,6 +104,7 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddLevelPlay(scene);
 			AddLevelResults(scene);
 		}
 
@@ -455,6 +456,8 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the orbs' grips and shots, the quadrant highlight, the farms (Scenes.Kingdom.Orbs.cs).
+		static partial void AddLevelPlay(KingdomScene scene);
 		// a level's waves (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
