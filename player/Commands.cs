@@ -97,7 +97,7 @@ namespace GamePlayer
 				var gui = go.GetComponent<GUIText>();
 				string text = mesh != null ? mesh.text : gui != null && gui.enabled ? gui.text : null;
 				if ((renderer == null || !renderer.enabled) && string.IsNullOrEmpty(text)) continue;
-				Vector3 s = ScreenPosition(go.transform.position);
+				Vector3 s = ScreenPosition(go.transform);
 				sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} at ({1:0}, {2:0})", go.name, s.x, s.y);
 				if (!string.IsNullOrEmpty(text)) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
 				sb.Append('\n');
@@ -105,17 +105,23 @@ namespace GamePlayer
 			return sb.ToString();
 		}
 
-		// Where an object shows on the screen, through the first camera that sees it.
+		// Where an object shows on the screen: through the camera it hangs under (the GUI camera's HUD), else the main one.
+		public static Vector3 ScreenPosition(Transform t)
+		{
+			for (Transform p = t; p != null; p = p.parent)
+			{
+				var cam = p.GetComponent<Camera>();
+				if (cam != null) return cam.WorldToScreenPoint(t.position);
+			}
+			return ScreenPosition(t.position);
+		}
+
 		public static Vector3 ScreenPosition(Vector3 world)
 		{
+			Camera cam = Camera.main;
 			foreach (var go in Host.SceneObjects())
-			{
-				var cam = go.GetComponent<Camera>();
-				if (cam == null || !cam.enabled || !go.activeInHierarchy) continue;
-				Vector3 s = cam.WorldToScreenPoint(world);
-				if (s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height && s.z >= 0) return s;
-			}
-			return Camera.main != null ? Camera.main.WorldToScreenPoint(world) : world;
+				if (cam == null && go.activeInHierarchy) cam = go.GetComponent<Camera>();
+			return cam != null ? cam.WorldToScreenPoint(world) : world;
 		}
 	}
 }
