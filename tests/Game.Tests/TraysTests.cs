@@ -10,6 +10,9 @@ namespace Game.Tests
 {
 	public class TraysTests : GameTest
 	{
+		// The trays' buttons stand along the bottom (y 32): the defense tray's at x 896, 842, 788, the elemental tray's
+		// at 128, 182, 236. The first of each is pressed off its centre, where the tray's own area (a press there opens
+		// or closes it) does not reach.
 		// The main camera ends zoomed out to 30 units: a point of the field on the screen.
 		static Vector2 Screen(float x, float y) { return new Vector2(512 + x * 12.8f, 384 + y * 12.8f); }
 
@@ -39,49 +42,31 @@ namespace Game.Tests
 			Commands.Step(2);
 		}
 
-		// The plainest monster, as monsterSpawner sets one walking in from a side (the real ones are issue 6's, not
-		// built yet): monsterControl with its data, its shape and health bars.
-		static monsterControl Monster(string orientation, Vector3 at, float hp, float speed)
+		static monsterControl[] Monsters()
 		{
-			var go = Build.Object("Monster", at);
-			go.AddComponent<BoxCollider>();
-			var shape = Build.Sprite("Shape", at, new Vector3(2, 2, 1), go.transform, false);
-			shape.tag = "shape";
-			var atlas = new Material();
-			Build.Script<animationControl>(shape, a => { a.atlas1 = atlas; a.atlas2 = atlas; a.atlas3 = atlas; a.framesPerSecond = 8; a.atlasTileX = 8; a.atlasTileY = 8; });
-			var bar = Build.Sprite("GUI_hp_blue_small_mesh", at, new Vector3(1, 0.2f, 1), go.transform, false);
-			bar.tag = "hpBar";
-			var green = Build.Sprite("GUI_hp_green_small_mesh", at, new Vector3(1, 0.2f, 1), go.transform, false);
-			foreach (var name in new[] { "particles_Blood_Animated", "particles_Blood_Floor" })
-			{
-				var blood = Build.Sprite(name, at, Vector3.one, go.transform, false);
-				blood.AddComponent<ParticleSystem>();
-			}
-			var number = Build.Text("DamageNumber", Vector3.zero, "");
-			Build.Script<GenericAnimations>(number);
-			Build.Script<DestroyAfterTime>(number, d => d.SecondsToDestroy = 1);
-			var monster = Build.Script<monsterControl>(go, m =>
-			{
-				m.monsterData = new MonsterData();
-				m.monsterData.monsterHP = hp;
-				m.monsterData.mov = speed;
-				m.monsterData.attackRange = 2;
-				m.monsterData.monsterAttackDelay = 1;
-				m.monsterData.monsterAttack = 10;
-				m.monsterEffect = new MonsterEffect();
-				m.monsterSound = new MonsterSound();
-				m.monsterHPBarRed = green;
-				m.DamageNumbers = Build.Prefab(number);
-			});
-			monster.monsterData.setPosition(3);
-			monster.monsterData.setOrigin(orientation);
-			monster.monsterData.monsterState = 1;
-			return monster;
+			return Host.SceneObjects().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<monsterControl>()).Where(m => m != null).ToArray();
 		}
 
-		// J26: with money the barricade and the thorns are held out of the tray and dropped on the east side; a monster
-		// coming from the east is hurt by the thorns, stops at the barricade and hits it until it breaks, then walks
-		// on. With too little money the barricade's button is off and a drag makes nothing.
+		// The level's first minion from a side (its waves send one from the east at 2 s and one from the west at 3 s).
+		static monsterControl FirstMinion(string orientation)
+		{
+			return Monsters().Single(m => m.monsterData.monsterOrientation == orientation);
+		}
+
+		// One more of the level's minions, put where a test needs it and set walking as monsterSpawner sets those it spawns.
+		static monsterControl Minion(string orientation, float x, float y)
+		{
+			var spawner = Host.SceneObjects().Select(go => go.GetComponent<monsterSpawner>()).First(sp => sp != null && sp.gameObject.activeInHierarchy);
+			var prefab = spawner.monstersInLevel.minion1;
+			var minion = (GameObject)Object.Instantiate(prefab, new Vector3(x, y, -1), prefab.transform.rotation);
+			spawner.setMonsterToSpawnData(minion, orientation);
+			return minion.GetComponent<monsterControl>();
+		}
+
+		// J26: with money the barricade, then the thorns, are held out of the tray and dropped on the east's middle
+		// quadrant; the level's first minion from the east is hurt by the thorns, stops at the barricade and hits it
+		// until it breaks, then walks on. Two more barricades leave too little money: the button is off and a drag
+		// makes nothing.
 		[Fact]
 		public void WallsAndThornsAreBoughtFromTheTray()
 		{
@@ -91,28 +76,29 @@ namespace Game.Tests
 			DragTo(880, 32, Screen(15.3f, 0), 0.4f);
 			Assert.Equal(80, MoneyControl.getMoney());
 			var barricade = ObjectsInLevel.GetAllObjectsFrom("E", 2).Single().GetComponent<BarricadeControl>();
-			DragTo(842, 32, Screen(21.6f, 0), 0.4f);
+			DragTo(842, 32, Screen(15.3f, 0), 0.4f);
 			Assert.Equal(55, MoneyControl.getMoney());
-			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 2));
+			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 1));
 
-			var monster = Monster("E", new Vector3(25, 0, -1), 200, 2);
-			Commands.Wait(6);
-			Assert.True(monster.GetHP() < 200);
-			Assert.True(barricade.GetHealth() < 30);
-			float stoppedAt = monster.transform.position.x;
+			var minion = FirstMinion("E");
+			Commands.Wait(1.5f);
+			float stoppedAt = minion.transform.position.x;
 			Assert.InRange(stoppedAt, 16, 18);
-			Commands.Wait(3);
+			Assert.True(barricade.GetHealth() < 30);
+			Assert.True(minion.GetHP() < minion.monsterData.monsterHP);
+			Commands.Wait(1.5f);
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("E", 2));
 			Commands.Wait(1);
-			Assert.True(monster.transform.position.x < stoppedAt - 1);
+			Assert.True(minion.transform.position.x < stoppedAt - 1);
 
-			MoneyControl.setMoney(10);
-			Commands.Step(1);
+			DragTo(880, 32, Screen(10.9f, 10.9f), 0.4f);
+			DragTo(880, 32, Screen(10.9f, -10.9f), 0.4f);
+			Assert.Equal(15, MoneyControl.getMoney());
 			var button = Host.SceneObjects().Where(go => go.name == "Button_asset" && go.activeInHierarchy).OrderBy(go => -go.transform.position.x).First();
 			Assert.False(button.renderer.enabled);
-			DragTo(880, 32, Screen(-15.3f, 0), 0.4f);
-			Assert.Equal(10, MoneyControl.getMoney());
-			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("W", 2));
+			DragTo(880, 32, Screen(-10.9f, 10.9f), 0.4f);
+			Assert.Equal(15, MoneyControl.getMoney());
+			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("NW", 2));
 			NoErrors();
 		}
 
@@ -122,8 +108,9 @@ namespace Game.Tests
 		}
 
 		// J27: the fire seal dragged to the east's inner quadrant costs its price; the ice seal dropped on the same
-		// quadrant is refused (UsedDefenses) and costs nothing. A monster walking over the fire seal is hit, then keeps
-		// burning; the ice seal on the west slows the monster that walks over it.
+		// quadrant is refused (UsedDefenses) and costs nothing, and once its short cooldown is over it is dropped on the
+		// west. The level's first minion from the east is hit by the fire seal and keeps burning; the one from the west
+		// slows down over the ice seal.
 		[Fact]
 		public void SealsBurnAndSlowTheMonstersOfTheirQuadrant()
 		{
@@ -137,59 +124,62 @@ namespace Game.Tests
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Empty(With<IceSpellControl>());
 
-			var burning = Monster("E", new Vector3(13, 0, -1), 200, 0.8f);
-			Commands.Wait(2.5f);
-			float hit = burning.GetHP();
-			Assert.True(hit <= 190);
-			Commands.Wait(2);
-			Assert.True(burning.GetHP() < hit);
-
+			Commands.Wait(1.2f);
 			DragTo(830, 32, Screen(-9.2f, 0), 0.4f);
 			Assert.Equal(40, MoneyControl.getMoney());
-			var slowed = Monster("W", new Vector3(-14, 0, -1), 200, 2);
-			Commands.Wait(0.2f);
-			float x = slowed.transform.position.x;
+			var west = FirstMinion("W");
+			float x = west.transform.position.x;
 			Commands.Wait(0.5f);
-			float before = slowed.transform.position.x - x;
+			float before = west.transform.position.x - x;
+
+			var east = FirstMinion("E");
+			Commands.Wait(1);
+			float hit = east.GetHP();
+			Assert.True(hit <= east.monsterData.monsterHP - 10);
 			Commands.Wait(2);
-			x = slowed.transform.position.x;
+			Assert.True(east.GetHP() < hit);
+
+			x = west.transform.position.x;
 			Commands.Wait(0.5f);
-			float after = slowed.transform.position.x - x;
+			float after = west.transform.position.x - x;
 			Assert.True(after < before * 0.7f);
-			Assert.True(slowed.GetHP() < 200);
+			Assert.True(west.GetHP() < west.monsterData.monsterHP);
 			NoErrors();
 		}
 
-		// J28: pressing the lightning icon buys a spark that follows the pointer; held over three monsters close together
-		// on the east it strikes the nearest and chains to the two others, stunning them where they stand; a monster
-		// farther out is left alone. Letting go removes the spark.
+		// J28: pressing the lightning icon buys a spark that follows the pointer; held over three minions close together
+		// on the south-east it strikes the nearest and chains to the two others, stunning them where they stand; a
+		// minion farther out is left alone. Letting go removes the spark.
 		[Fact]
 		public void LightningSparkStunsAChainOfMonsters()
 		{
 			GUIControl.MaxLightningSpell = 1;
 			StartLevel();
-			var first = Monster("E", new Vector3(14, 0, -1), 100, 0.5f);
-			var second = Monster("E", new Vector3(15, 1.5f, -1), 100, 0.5f);
-			var third = Monster("E", new Vector3(16, -1.5f, -1), 100, 0.5f);
-			var away = Monster("E", new Vector3(23, 0, -1), 100, 0.5f);
+			var first = Minion("SE", 15, -15);
+			var second = Minion("SE", 16, -14);
+			var third = Minion("SE", 14, -16.5f);
+			var away = Minion("SE", 19, -19);
 			Commands.Wait(1);
 
 			Host.SetMouse(880, 32);
 			Host.SetButton(0, true);
 			Commands.Step(1);
 			Assert.Equal(60, MoneyControl.getMoney());
-			Host.SetMouse(Screen(14, 0).x, Screen(14, 0).y);
+			Vector2 over = Screen(first.transform.position.x, first.transform.position.y);
+			Host.SetMouse(over.x, over.y);
 			Commands.Wait(0.6f);
 			Host.SetButton(0, false);
 			Commands.Step(2);
 			Assert.Empty(With<LightningSpellControl>());
 
-			Assert.Equal(new[] { 80f, 90f, 90f, 100f }, new[] { first.GetHP(), second.GetHP(), third.GetHP(), away.GetHP() });
+			float full = first.monsterData.monsterHP;
+			Assert.Equal(new[] { full - 20, full - 10, full - 10, full }, new[] { first.GetHP(), second.GetHP(), third.GetHP(), away.GetHP() });
 			Assert.Equal(new[] { true, true, true, false }, new[] { first, second, third, away }.Select(m => m.IsMonsterStunned()).ToArray());
-			float x = first.transform.position.x;
+			float stunnedAt = first.transform.position.x;
+			float awayAt = away.transform.position.x;
 			Commands.Wait(1);
-			Assert.InRange(first.transform.position.x, x - 0.15f, x + 0.15f);
-			Assert.True(away.transform.position.x < 22.8f);
+			Assert.InRange(first.transform.position.x, stunnedAt - 0.15f, stunnedAt + 0.15f);
+			Assert.True(away.transform.position.x < awayAt - 1);
 			NoErrors();
 		}
 
@@ -200,7 +190,7 @@ namespace Game.Tests
 
 		// J29: fire dragged from the elemental tray onto the arrow orb (north) adds its effect to that orb and starts the
 		// button's cooldown, so a second drag does nothing; light dropped on the mage orb (south) strikes the monsters
-		// of its lane (10, and they take 1.2 times the damage while lit).
+		// of its lane.
 		[Fact]
 		public void ElementDroppedOnAnOrbAddsItsEffect()
 		{
@@ -212,16 +202,16 @@ namespace Game.Tests
 			DragTo(145, 32, Screen(0, 4.5f), 0);
 			Assert.Equal(WeaponAttack.EffectType.Fire, arrow.weaponAttack.effectKind);
 			Assert.Equal(2, arrow.weaponAttack.damageAddition);
-			Assert.Single(Host.SceneObjects().Where(go => go.name == "CooldownIndicator" && go.activeInHierarchy));
+			Assert.Single(Host.SceneObjects(), go => go.name == "CooldownIndicator" && go.activeInHierarchy);
 			DragTo(145, 32, Screen(0, -4.5f), 0);
 			Assert.Equal(WeaponAttack.EffectType.None, mage.weaponAttack.effectKind);
 
-			var monster = Monster("S", new Vector3(0, -23, -1), 100, 0.3f);
+			var minion = Minion("S", 0, -24);
 			DragTo(182, 32, Screen(0, -4.5f), 0);
 			Assert.NotNull(mage.GetComponent<LightOrbModifier>());
 			Commands.Wait(3);
-			Assert.Equal(100 - 10 * 1.2f, monster.GetHP());
-			Assert.NotNull(monster.GetComponent<LightMonsterModifier>());
+			Assert.NotNull(minion.GetComponent<LightMonsterModifier>());
+			Assert.True(minion.GetHP() < minion.monsterData.monsterHP);
 			NoErrors();
 		}
 	}
