@@ -89,6 +89,7 @@ namespace GamePlayer
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
 				AddLevelWaves(scene, levelObject, n);
+				AddLevelSummons(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -104,6 +105,7 @@ namespace GamePlayer
 			AddKingdomExtras(scene);
 			AddLevelPlay(scene);
 			AddLevelResults(scene);
+			AddKingdomSummons(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -306,6 +308,7 @@ namespace GamePlayer
 				int cost = costs[i];
 				Build.Script<DraggableTrayButton>(obj, b => b.Cost = cost);
 				AddDefense(icon, obj, i);
+				AddSummonDefense(icon, obj, i);
 				icons[i] = Build.Prefab(icon);
 				objects[i] = Build.Prefab(obj);
 			}
@@ -460,5 +463,11 @@ namespace GamePlayer
 		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelResults(KingdomScene scene);
+		// the cage, egg and hazards of a level (Scenes.Kingdom.Summons.cs).
+		static partial void AddLevelSummons(KingdomScene scene, GameObject level, int levelNumber);
+		// the tiger's and dragon's tray icons (Scenes.Kingdom.Summons.cs).
+		static partial void AddSummonDefense(GameObject icon, GameObject defense, int index);
+		// the summons' and hazards' shared prefabs and the info bar (Scenes.Kingdom.Summons.cs).
+		static partial void AddKingdomSummons(KingdomScene scene);
 	}
 }

@@ -1,0 +1,78 @@
+// In a level: the tiger and the dragon, the hazards and the info bar, played through the player's kingdom
+// builder, frames and input.
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+namespace Game.Tests
+{
+	public class SummonsTests : GameTest
+	{
+		// The level reached as LoadingScreen would add it, with the monsters' and defenses' quadrants emptied as it
+		// does (played before, so no banner or tutorial holds it).
+		static void LoadLevel(int level)
+		{
+			MonsterPosition.cleanArray();
+			UsedDefenses.cleanQuadrants();
+			GUIControl.levelToLoad = level;
+			GUIControl.highestLevelLoaded = 50;
+			GUIControl.sceneToLoad = "Kingdom" + ((level - 1) / 10 + 1);
+			Host.LoadScene(GUIControl.sceneToLoad);
+			Commands.Wait(0.5f);
+		}
+
+		// A minion come out of a hole on a road's quadrant, as the spawner sets one there.
+		static monsterControl Monster(string orientation, int position)
+		{
+			var monster = (GameObject)Object.Instantiate(Scenes.SummonsMonster, LevelQuadrants.getFromQuadrant(orientation, position), Quaternion.identity);
+			var control = monster.GetComponent<monsterControl>();
+			control.monsterData.setPosition(position);
+			control.monsterData.setOrigin(orientation);
+			control.monsterData.monsterState = 1;
+			control.ForcePositionUpdate();
+			return control;
+		}
+
+		// Taps a tray icon where the GUI camera shows it, then a point of the level where the main camera shows it.
+		static void TapIconThenLevel(GameObject icon, Vector3 world)
+		{
+			var p = GameObject.Find("GUI CAMERA").camera.WorldToScreenPoint(icon.transform.position);
+			Commands.Click(p.x, p.y);
+			var q = Camera.main.WorldToScreenPoint(world);
+			Commands.Click(q.x, q.y);
+		}
+
+		// J30: on level 6 the tiger waits in its cage; the orbs' hits (fire twice as hard) break it and the tiger is
+		// found; its tray icon selects it, a tap on the east road sends it there, and it and a minion come that way fight.
+		[Fact]
+		public void TigerIsFreedAndFights()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			LoadLevel(6);
+			var cage = GameObject.Find("TigerCage").GetComponent<CageControl>();
+			var tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Assert.True(tiger.CheckIfCaged());
+			Assert.Null(GameObject.Find("ClawIcon"));
+
+			cage.SetDamage(30, 1);
+			Assert.True(GameObject.Find("DamagedLogs") != null);
+			cage.SetDamage(40, 0);
+			Commands.Wait(1.5f);
+			Assert.True(cage == null);
+			Assert.True(GUIControl.TigerFound);
+			Assert.Equal(1, GUIControl.MaxTigerLevel);
+			Assert.False(tiger.CheckIfCaged());
+			Assert.NotNull(GameObject.Find("ClawIcon"));
+
+			TapIconThenLevel(GameObject.Find("TigerSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("E", 2));
+			var minion = Monster("E", 3);
+			Commands.Wait(10);
+			Assert.Equal("E", LevelQuadrants.getOrientation(LevelQuadrants.getClosestQuadrant(tiger.transform.position)));
+			Assert.True(minion.GetHP() < 200);
+			Assert.True(tiger.GetTheHP() < 250);
+			NoErrors();
+		}
+	}
+}
