@@ -74,5 +74,37 @@ namespace Game.Tests
 			Assert.True(tiger.GetTheHP() < 250);
 			NoErrors();
 		}
+
+		// J31: on level 16 the dragon sleeps in its egg; only sword-type hits crack it, and the dragon hatches
+		// and is found; its tray icon selects it, a tap on the east road sends it there, and its fireballs
+		// burn a minion that comes that way.
+		[Fact]
+		public void DragonHatchesAndFights()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			LoadLevel(16);
+			var egg = GameObject.Find("DragonEgg").GetComponent<EggControl>();
+			var dragon = GameObject.FindWithTag("summon").GetComponent<DragonSummonControl>();
+			Assert.True(dragon.CheckIfCaged());
+
+			egg.SetDamage(30, 0);
+			egg.SetDamage(30, 1);
+			egg.SetDamage(30, 1);
+			Assert.Equal(2, egg.EggMesh.GetComponent<animationControl>().walkAnimationStart);
+			egg.SetDamage(60, 1);
+			Commands.Wait(1.5f);
+			Assert.True(egg == null);
+			Assert.True(GUIControl.DragonFound);
+			Assert.Equal(1, GUIControl.MaxDragonLevel);
+			Assert.False(dragon.CheckIfCaged());
+
+			TapIconThenLevel(GameObject.Find("DragonSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("E", 2));
+			var minion = Monster("E", 3);
+			Commands.Wait(8);
+			Assert.Equal("E", LevelQuadrants.getOrientation(LevelQuadrants.getClosestQuadrant(dragon.transform.position)));
+			Assert.True(minion.GetHP() < 200);
+			Assert.True(FireEffectMonsterControl.FindMonster(minion.gameObject));
+			NoErrors();
+		}
 	}
 }
