@@ -106,5 +106,57 @@ namespace Game.Tests
 			Assert.True(FireEffectMonsterControl.FindMonster(minion.gameObject));
 			NoErrors();
 		}
+
+		static int MountainsIn(string orientation, int position)
+		{
+			return ObjectsInLevel.GetAllObjectsFrom(orientation, position).Count(o => o != null && o.GetComponent<MountainControl>() != null);
+		}
+
+		// J32: the forest on level 8 slows a minion on its quadrant and lets it dodge; the hell spikes on level 46
+		// heal a hurt one; the mountains on level 13 close their quadrant so a minion turns aside; the sand
+		// mountains on level 36 rise into ObjectsInLevel; the rotting ground on level 18 and the ice bear's tundra
+		// aura hurt the tiger standing on their quadrant.
+		[Fact]
+		public void HazardsSlowHealBlockAndHurt()
+		{
+			LoadLevel(8);
+			var slowed = Monster("E", 3);
+			Commands.Wait(1);
+			Assert.Equal(0.5f, slowed.speedModifier);
+			Assert.Equal(0.25f, slowed.dodgeChance);
+
+			LoadLevel(46);
+			var healed = Monster("E", 2);
+			Commands.Step(1);
+			healed.setDamage(100);
+			Commands.Wait(1);
+			Assert.Equal(105, healed.GetHP());
+
+			LoadLevel(13);
+			Assert.Equal(4, UsedDefenses.GetFromQuadrant("E", 1));
+			var turned = Monster("E", 3);
+			Commands.Wait(6);
+			Assert.NotEqual("E", turned.monsterData.monsterOrientation);
+
+			LoadLevel(36);
+			Commands.Wait(2);
+			Assert.True(new[] { "N", "NE", "E", "SE", "S", "SW", "W", "NW" }.Sum(o => MountainsIn(o, 1) + MountainsIn(o, 2) + MountainsIn(o, 3)) >= 2);
+
+			GUIControl.TigerFound = true;
+			GUIControl.MaxTigerLevel = 1;
+			LoadLevel(18);
+			var tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Commands.Wait(6);
+			Assert.True(tiger.GetTheHP() < 250);
+
+			LoadLevel(8);
+			tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Commands.Wait(5);
+			Assert.Equal(250, tiger.GetTheHP());
+			Object.Instantiate(Scenes.TundraAuraPrefab, LevelQuadrants.getFromQuadrant("W", 1), Quaternion.identity);
+			Commands.Wait(2);
+			Assert.True(tiger.GetTheHP() < 250);
+			NoErrors();
+		}
 	}
 }
