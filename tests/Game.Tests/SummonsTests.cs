@@ -158,5 +158,43 @@ namespace Game.Tests
 			Assert.True(tiger.GetTheHP() < 250);
 			NoErrors();
 		}
+
+		static string[] InfoTexts()
+		{
+			return Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith("InfoText") && go.GetComponent<TextMesh>() != null)
+				.Select(go => go.GetComponent<TextMesh>().text).ToArray();
+		}
+
+		static void Tap(Vector3 world)
+		{
+			var p = Camera.main.WorldToScreenPoint(world);
+			Commands.Click(p.x, p.y);
+		}
+
+		// J33: a tap on a minion shows its name, health and attack in the info bar, a tap on an orb its name and
+		// delay; a tap on empty ground hides the bar.
+		[Fact]
+		public void InfoBarShowsWhatIsTapped()
+		{
+			LoadLevel(3);
+			Assert.Empty(InfoTexts());
+			var minion = Monster("NE", 3);
+			Commands.Step(1);
+			Tap(minion.transform.position);
+			Commands.Wait(0.5f);
+			Assert.Equal(new[] { "Gobelins", "200/200", "10" }, InfoTexts());
+			Assert.NotNull(GameObject.Find("HealthImage"));
+
+			Tap(GameObject.Find("ArrowOrb(Clone)").transform.position);
+			Commands.Wait(0.5f);
+			Assert.Equal("Arrow Orb", InfoTexts()[0]);
+			Assert.Null(GameObject.Find("HealthImage"));
+
+			Commands.Click(100, 700);
+			Commands.Wait(0.5f);
+			Assert.Empty(InfoTexts());
+			Assert.Null(GameObject.Find("InfoBarIpad"));
+			NoErrors();
+		}
 	}
 }
