@@ -196,7 +196,7 @@ namespace GamePlayer
 		}
 
 		// The tundra aura the Ice Bear leaves in its quadrant: it hurts the defenses there and heals the monsters.
-		static GameObject TundraAuraPrefab()
+		public static GameObject TundraAuraPrefab()
 		{
 			var aura = Build.Sprite("TundraAura", Vector3.zero, new Vector3(6, 6, 1), null, false);
 			Build.Script<TundraAura>(aura, t => { t.Damage = 5; t.DamageDelay = 1; t.MonsterRegenPerSecond = 5; });

@@ -91,6 +91,7 @@ namespace GamePlayer
 				AddLevelWaves(scene, levelObject, n);
 				AddBosses2(scene, levelObject, n);
 				AddBosses1(scene, levelObject, n);
+				AddLevelSummons(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -106,6 +107,7 @@ namespace GamePlayer
 			AddKingdomExtras(scene);
 			AddLevelPlay(scene);
 			AddLevelResults(scene);
+			AddKingdomSummons(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -308,6 +310,7 @@ namespace GamePlayer
 				int cost = costs[i];
 				Build.Script<DraggableTrayButton>(obj, b => b.Cost = cost);
 				AddDefense(icon, obj, i);
+				AddSummonDefense(icon, obj, i);
 				icons[i] = Build.Prefab(icon);
 				objects[i] = Build.Prefab(obj);
 			}
@@ -466,5 +469,11 @@ namespace GamePlayer
 		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
 		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
 		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
+		// the cage, egg and hazards of a level (Scenes.Kingdom.Summons.cs).
+		static partial void AddLevelSummons(KingdomScene scene, GameObject level, int levelNumber);
+		// the tiger's and dragon's tray icons (Scenes.Kingdom.Summons.cs).
+		static partial void AddSummonDefense(GameObject icon, GameObject defense, int index);
+		// the summons' and hazards' shared prefabs and the info bar (Scenes.Kingdom.Summons.cs).
+		static partial void AddKingdomSummons(KingdomScene scene);
 	}
 }
