@@ -101,6 +101,7 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddTutorials(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -450,5 +451,7 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the tutorials and the talk of their levels (issue 12), under their level objects.
+		static partial void AddTutorials(KingdomScene scene);
 	}
 }

@@ -147,7 +147,9 @@ namespace UnityEngine
 			}
 		}
 
-		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
+		// A script that destroyed itself (Destroy(this)) gets no more messages in that frame: the game's scripts
+		// that end themselves in Start (the tutorials, on a level played again) rely on their Update not running.
+		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && !pendingDestroy.Contains(b); }
 
 		static void Phase(string message)
 		{

@@ -11,10 +11,10 @@ namespace Game.Tests
 	public class KingdomTests : GameTest
 	{
 		// Level 2 of Kingdom1, reached as LoadingScreen would add it, with the given weapon orbs owned.
-		static void LoadLevel(int level, int orbs)
+		static void LoadLevel(int level, int orbs, int highest = 0)
 		{
 			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = level;
+			GUIControl.highestLevelLoaded = highest > 0 ? highest : Mathf.Max(level, 5);	// levels 2-4 played again: their tutorials hold a first play
 			GUIControl.sceneToLoad = "Kingdom1";
 			if (orbs > 1) GUIControl.MaxMageOrbLevel = 1;
 			if (orbs > 2) GUIControl.MaxSpearOrbLevel = 1;
@@ -149,7 +149,7 @@ namespace Game.Tests
 		public void StartSetsUpTheLevel()
 		{
 			MoneyControl.setMoney(0);
-			LoadLevel(2, 4);
+			LoadLevel(2, 4, 2);
 			Assert.DoesNotContain(GameObject.Find("_GameControl").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
 			Commands.Click(970, 714);
 			Commands.Wait(0.5f);
@@ -157,7 +157,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Level02" }, levels.Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray());
 			Assert.Equal(10, levels.Count());
 			Assert.Equal(100, MoneyControl.getMoney());
-			Assert.Equal(1, GUIControl.currentState);
+			Assert.Equal(-1, GUIControl.currentState);	// level 2's first play: its tutorial (J40) holds the level
 			Assert.False(GameObject.Find("GUICamera").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
 			Assert.NotNull(GameObject.Find("Def_Tray"));
 			NoErrors();
