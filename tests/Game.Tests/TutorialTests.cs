@@ -66,5 +66,56 @@ namespace Game.Tests
 			Assert.False(Shown("TutorialHorizontalBanner(Clone)"));
 			NoErrors();
 		}
+
+		// Level 3, first time, with the fire elemental earned: a tap sends the banner away, a tap on the pointer
+		// and the tutorial drops fire on the first orb and starts the tray's cooldown; fire is found, the level plays.
+		[Fact]
+		public void FireTutorialRunsOnLevel3()
+		{
+			GUIControl.MaxFireLevel = 1;
+			PlayLevel("Kingdom1", 3, 3);
+			Commands.Wait(2);
+			Assert.Equal(-1, GUIControl.currentState);
+			Assert.True(Shown("TutorialText"));
+			Commands.Click(800, 600);
+			Commands.Wait(1);
+			Assert.True(Shown("ArrowPointer(Clone)"));
+			Commands.Click(800, 600);
+			Commands.Wait(4);
+			Assert.Equal(-1, GUIControl.currentState);
+			Assert.False(GUIControl.FireFound);
+			Commands.Wait(6);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.True(GUIControl.FireFound);
+			var orb = GameObject.Find("_GameControl").GetComponent<orbsControl>().getOrb(1).GetComponent<weaponOrb>();
+			Assert.Equal(WeaponAttack.EffectType.Fire, orb.weaponAttack.effectKind);
+			NoErrors();
+		}
+
+		// Level 4, first time: three taps (banner, pointer, charged spell) and the mage orb's spell blows up the
+		// pumpkin; the camera comes back, the mage orb is found and the level plays.
+		[Fact]
+		public void MageOrbTutorialRunsOnLevel4()
+		{
+			PlayLevel("Kingdom1", 4, 4);
+			Commands.Wait(2);
+			Assert.Equal(-1, GUIControl.currentState);
+			Commands.Click(800, 600);
+			Commands.Wait(1);
+			Assert.Equal("Hold the Mage orb\nto charge its spell", Text());
+			Commands.Click(800, 600);
+			Commands.Wait(4);
+			Assert.True(Shown("MageOrbCharge3(Clone)"));
+			Assert.Equal("Let go to cast it!", Text());
+			Commands.Click(800, 600);
+			Commands.Wait(0.5f);
+			Assert.Equal("350", GameObject.Find("PumpkinDamage(Clone)").GetComponent<TextMesh>().text);
+			Assert.Equal(-1, GUIControl.currentState);
+			Commands.Wait(3.5f);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.True(GUIControl.MageOrbFound);
+			Assert.Equal(new Vector3(0, 0, -20), Camera.main.transform.position);
+			NoErrors();
+		}
 	}
 }
