@@ -117,5 +117,64 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(0, 0, -20), Camera.main.transform.position);
 			NoErrors();
 		}
+
+		// Level 11, first time: two taps and three pumpkins walk in, the spears hit each four times and kill them;
+		// the spear orb is found and the level is loaded again through LoadingScreen, this time without tutorial
+		// (the spear's unlock banner, J14, shows again while the level is the highest reached: a tap and it plays).
+		[Fact]
+		public void SpearTutorialRunsOnLevel11ThenReloadsTheLevel()
+		{
+			PlayLevel("Kingdom2", 11, 11);
+			Commands.Wait(1);
+			Assert.Equal(-1, GUIControl.currentState);
+			Commands.Click(800, 600);
+			Commands.Wait(1);
+			Assert.Equal("The Spear orb hits\nevery monster in its line", Text());
+			Commands.Click(800, 600);
+			Commands.Wait(4);
+			Assert.Equal(-1, GUIControl.currentState);
+			Assert.Equal(3, Host.SceneObjects().Count(go => go.name == "TutorialPumpkin(Clone)" && go.activeInHierarchy));
+			Commands.Wait(5);
+			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
+			Commands.Wait(4);
+			Assert.Equal("Kingdom2", Host.LoadedScenes.Last());
+			Commands.Click(512, 384);
+			Commands.Wait(1);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(Shown("TutorialText"));
+			NoErrors();
+		}
+
+		// Level 12, first time: the camera goes up to three goblins; four taps and the lightning jumps between
+		// them until they die; the spell is found and the level is loaded again, without tutorial.
+		[Fact]
+		public void LightningTutorialRunsOnLevel12ThenReloadsTheLevel()
+		{
+			PlayLevel("Kingdom2", 12, 12);
+			Commands.Wait(1);
+			Assert.Equal(-1, GUIControl.currentState);
+			Commands.Click(800, 600);
+			Commands.Wait(2.5f);
+			Assert.Equal("Drag the Lightning spell\nonto a monster", Text());
+			Assert.Equal(5, Camera.main.transform.position.y);
+			Commands.Click(800, 600);
+			Commands.Wait(4.5f);
+			Assert.Equal("It stuns the monster\nand jumps to its friends", Text());
+			Commands.Click(800, 600);
+			Commands.Wait(1.5f);
+			Assert.Equal("Each one it hits\nis hurt too", Text());
+			Commands.Click(800, 600);
+			Commands.Wait(6);
+			Assert.Equal(-1, GUIControl.currentState);
+			Assert.False(GUIControl.LightningSpellFound);
+			Commands.Wait(4);
+			Assert.True(GUIControl.LightningSpellFound);
+			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
+			Commands.Wait(4);
+			Assert.Equal("Kingdom2", Host.LoadedScenes.Last());
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(Shown("TutorialText"));
+			NoErrors();
+		}
 	}
 }
