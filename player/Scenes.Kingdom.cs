@@ -88,6 +88,7 @@ namespace GamePlayer
 				Build.Script<orbsToUse>(levelObject, o => o.orb1 = weaponOrbs[0]);
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
+				AddLevelWaves(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -101,6 +102,8 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddLevelPlay(scene);
+			AddLevelResults(scene);
 			AddTutorials(scene);
 		}
 
@@ -134,7 +137,7 @@ namespace GamePlayer
 
 		static GameObject KingdomCastle(GameObject guiCamera)
 		{
-			var castle = Build.Sprite("Castle", Vector3.zero, new Vector3(5, 5, 1));
+			var castle = Build.Sprite("_Castle", Vector3.zero, new Vector3(5, 5, 1));
 			castle.tag = "castle";
 			Build.Script<healthControl>(castle, h => { h.castleTag = "castle"; h.healthPoints = 100; h.timeToRestart = 3; });
 			Build.Script<castleControl>(castle, c =>
@@ -157,6 +160,7 @@ namespace GamePlayer
 		{
 			var mouse = Build.Object("mousePosition", new Vector3(0, 0, -10));
 			mouse.tag = "GameController";
+			mouse.layer = 2;	// Ignore Raycast: it follows the cursor, and taps go through it to the field
 			var collider = mouse.AddComponent<SphereCollider>();
 			collider.isTrigger = true;
 			Build.Script<mouseControl>(mouse, m =>
@@ -173,7 +177,7 @@ namespace GamePlayer
 		// reach of its own raycasts and out of the main camera's (20 units from z = -20).
 		static GameObject KingdomGUICamera()
 		{
-			var gui = Build.Camera("GUICamera", new Vector3(0, 0, -10), 15).gameObject;
+			var gui = Build.Camera("GUI CAMERA", new Vector3(0, 0, -10), 15).gameObject;
 			var t = gui.transform;
 			Transform health = Build.Sprite("GUI_Castle_Life_mesh", new Vector3(-16, 13, 5), new Vector3(3, 1.5f, 1), t, false).transform;
 			Transform money = Build.Sprite("GUI_Gold_Coins_asset", new Vector3(-11, 13, 5), new Vector3(3, 1.5f, 1), t, false).transform;
@@ -451,6 +455,12 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the orbs' grips and shots, the quadrant highlight, the farms (Scenes.Kingdom.Orbs.cs).
+		static partial void AddLevelPlay(KingdomScene scene);
+		// a level's waves (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
+		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
+		static partial void AddLevelResults(KingdomScene scene);
 		// the tutorials and the talk of their levels (issue 12), under their level objects.
 		static partial void AddTutorials(KingdomScene scene);
 	}
