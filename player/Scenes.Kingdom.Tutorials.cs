@@ -23,6 +23,7 @@ namespace GamePlayer
 					case "Level12": Tutorial12(scene, level); break;
 				}
 			}
+			TutorialStore(scene);
 		}
 
 		// The tutorial's own object under its level, off until the level starts.
@@ -251,6 +252,23 @@ namespace GamePlayer
 				t.SecondText = "Drag the Lightning spell\nonto a monster";
 				t.ThirdText = "It stuns the monster\nand jumps to its friends";
 				t.FourthText = "Each one it hits\nis hurt too";
+			});
+		}
+
+		// After a level won while level 3 is the highest reached: the end screen holds its buttons and this points
+		// to the Store (a tap on its area loads the Store through LoadingScreen). The end screen is issue 6's.
+		static void TutorialStore(KingdomScene scene)
+		{
+			GameObject endScreen = null;
+			foreach (Transform t in scene.EndGameEvents.transform)
+				if (t.GetComponent<endScreenControl>() != null) endScreen = t.gameObject;
+			var go = Build.Object("Tutorial_3_Store1", Vector3.zero);
+			Build.Script<Tutorial_3_Store1>(go, t =>
+			{
+				t.GUICamera = scene.GUICamera;
+				t.EndGameScreen = endScreen;
+				t.ArrowPointerIcon = TutorialPointer();
+				t.StoreButtonArea = Build.Prefab(Build.Sprite("StoreTutorialArea", Vector3.zero, new Vector3(6, 2, 1)));
 			});
 		}
 	}

@@ -176,5 +176,45 @@ namespace Game.Tests
 			Assert.False(Shown("TutorialText"));
 			NoErrors();
 		}
+
+		// A level won while level 3 is the highest reached: the end screen's results come in, then it hands over to
+		// the Store tutorial (its own buttons wait), which points at the Store; a tap on it loads the Store through
+		// LoadingScreen. (The end screen sets the state to -1 for that frame; levelManager keeps an ended level at 2.)
+		[Fact]
+		public void StoreTutorialAfterAWinLeadsToTheStore()
+		{
+			GUIControl.CurrentSlot = 1;
+			PlayLevel("Kingdom1", 2, 3);
+			Commands.Wait(4);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(Shown("StoreTutorialArea(Clone)"));
+			Kill();
+			Commands.Wait(9);
+			Kill();
+			Commands.Wait(5);
+			Kill();
+			Commands.Wait(4);
+			Assert.True(ManageLevel.isGameWon);
+			Commands.Wait(2);
+			Assert.True(Shown("StoreTutorialArea(Clone)"));
+			Assert.True(Shown("ArrowPointer(Clone)"));
+
+			Commands.Click(512, 266);
+			Assert.Equal("Store", GUIControl.sceneToLoad);
+			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
+			Commands.Wait(3);
+			Assert.Equal("Store", Host.LoadedScenes.Last());
+			NoErrors();
+		}
+
+		// The monsters on the field, killed as the orbs would (the waves are issue 6's).
+		static void Kill()
+		{
+			foreach (var go in Host.SceneObjects().Where(go => go.activeInHierarchy).ToArray())
+			{
+				var m = go.GetComponent<monsterControl>();
+				if (m != null && m.GetHP() > 0) m.setDamage(1000);
+			}
+		}
 	}
 }
