@@ -108,6 +108,7 @@ namespace GamePlayer
 			AddLevelPlay(scene);
 			AddLevelResults(scene);
 			AddKingdomSummons(scene);
+			AddTutorials(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -475,5 +476,7 @@ namespace GamePlayer
 		static partial void AddSummonDefense(GameObject icon, GameObject defense, int index);
 		// the summons' and hazards' shared prefabs and the info bar (Scenes.Kingdom.Summons.cs).
 		static partial void AddKingdomSummons(KingdomScene scene);
+		// the tutorials and the talk of their levels (issue 12), under their level objects.
+		static partial void AddTutorials(KingdomScene scene);
 	}
 }
