@@ -16,12 +16,12 @@ namespace Game.Tests
 		// The main camera ends zoomed out to 30 units: a point of the field on the screen.
 		static Vector2 Screen(float x, float y) { return new Vector2(512 + x * 12.8f, 384 + y * 12.8f); }
 
-		// Level 8 of Kingdom1, owning three items or fewer so that it starts by itself, once the camera has zoomed out
-		// (mouseControl follows the pointer only then).
+		// Level 9 of Kingdom1 (no hazard, tutorial or banner), owning three items or fewer so that it starts by itself,
+		// once the camera has zoomed out (mouseControl follows the pointer only then).
 		static void StartLevel()
 		{
-			GUIControl.levelToLoad = 8;
-			GUIControl.highestLevelLoaded = 8;
+			GUIControl.levelToLoad = 9;
+			GUIControl.highestLevelLoaded = 9;
 			GUIControl.sceneToLoad = "Kingdom1";
 			Host.LoadScene("Kingdom1");
 			Commands.Wait(3);
