@@ -20,7 +20,7 @@ namespace GamePlayer
 			switch (p[0])
 			{
 				case "click": Click(F(a[0]), F(a[1])); return "";
-				case "drag": Drag(F(a[0]), F(a[1]), F(a[2]), F(a[3])); return "";
+				case "drag": Drag(F(a[0]), F(a[1]), F(a[2]), F(a[3]), a.Length > 4 ? F(a[4]) : 0); return "";
 				case "type": Type(p.Length > 1 ? p[1] : ""); return "";
 				case "scroll": Scroll(F(a[0])); return "";
 				case "tilt": Tilt(F(a[0]), F(a[1]), F(a[2])); return "";
@@ -49,12 +49,14 @@ namespace GamePlayer
 			Step(1);
 		}
 
-		// A press, a move over several frames with the button held, and the release.
-		public static void Drag(float x1, float y1, float x2, float y2)
+		// A press (held still for hold seconds, as a tray icon wants), a move over several frames with the button
+		// held, and the release.
+		public static void Drag(float x1, float y1, float x2, float y2, float hold = 0)
 		{
 			Host.SetMouse(x1, y1);
 			Host.SetButton(0, true);
 			Step(1);
+			Wait(hold);
 			for (int i = 1; i <= DragFrames; i++)
 			{
 				Host.SetMouse(x1 + (x2 - x1) * i / DragFrames, y1 + (y2 - y1) * i / DragFrames);

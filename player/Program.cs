@@ -11,7 +11,7 @@ namespace GamePlayer
 		{
 			Scenes.RegisterAll();
 			UnityEngine.Player.LoadScene("MainMenu");
-			Console.WriteLine("Scene MainMenu. Commands: click X Y, drag X1 Y1 X2 Y2, type TEXT, scroll AMOUNT, tilt X Y Z, wait SECONDS, show, quit");
+			Console.WriteLine("Scene MainMenu. Commands: click X Y, drag X1 Y1 X2 Y2 [HOLD], type TEXT, scroll AMOUNT, tilt X Y Z, wait SECONDS, show, quit");
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{
