@@ -105,9 +105,11 @@ namespace GamePlayer
 			return sb.ToString();
 		}
 
-		// Where an object shows on the screen: through the camera it hangs under (the GUI camera's HUD), else the main one.
+		// Where an object shows on the screen: through the camera it hangs under (the GUI camera's HUD), else the main one;
+		// a GUIText is placed in fractions of the screen.
 		public static Vector3 ScreenPosition(Transform t)
 		{
+			if (t.GetComponent<GUIText>() != null) return new Vector3(t.position.x * Screen.width, t.position.y * Screen.height, 0);
 			for (Transform p = t; p != null; p = p.parent)
 			{
 				var cam = p.GetComponent<Camera>();

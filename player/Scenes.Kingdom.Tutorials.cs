@@ -16,6 +16,7 @@ namespace GamePlayer
 			{
 				switch (level.name)
 				{
+					case "Level01": Tutorial1(scene, level); break;
 					case "Level02": Tutorial2(scene, level); break;
 					case "Level03": Tutorial3(scene, level); break;
 					case "Level04": Tutorial4(scene, level); break;
@@ -82,6 +83,99 @@ namespace GamePlayer
 			return clip;
 		}
 
+		// Level 1: a monster walks in from the east along a dark path to a barricade while the camera follows it;
+		// a banner says what to do, a tap shows the arrow orb and a hand that drags it east; dragged there, the
+		// orb shoots the monster, the camera comes back and the level's talk (characterTalking, on the level
+		// object) follows. Tutorial_1 spawns its monster through the monster spawner on the game control, the
+		// object that holds the orbs (the levels' waves keep their own spawners); this one spawns nothing itself.
+		// Tutorial_1a, once the level plays, shows how else the orbs move.
+		static void Tutorial1(KingdomScene scene, Transform level)
+		{
+			Build.Script<monsterSpawner>(scene.GameControl, s =>
+			{
+				s.monstersInLevel = new MonstersInLevel();
+				s.spawnData = new SpawnData { spawnMonster = new int[0], spawnSecond = new float[0], spawnDirection = new string[0] };
+				s.arrowSpawn = new ArrowSpawn();
+			});
+			var tap = Build.Text("TapToContinue", new Vector3(10, -13.5f, 5), "Tap to continue", scene.GUICamera.transform);
+			tap.SetActive(false);
+			var go = TutorialObject("Tutorial_1", level);
+			Build.Script<Tutorial_1>(go, t =>
+			{
+				t.MainCamera = scene.MainCamera.transform;
+				t.GameControl = scene.GameControl;
+				t.DarkPath = TutorialPiece("TutorialDarkPath", new Vector3(40, 6, 1));
+				t.Barricade = TutorialBarricade();
+				t.Banners = Tutorial1Banners();
+				t.DragIcon = Tutorial1Dragger();
+				t.MonsterSpawned = Minion("TutorialMinion", 40, 10, 1.4f, 10);
+				t.MousePointer = scene.Mouse;
+				t.TapToContinue = tap;
+				t.BannerColor = tutorialBannerColour;
+			});
+			var after = TutorialObject("Tutorial_1a", level);
+			Build.Script<Tutorial_1a>(after, t => t.TextObject = Build.Prefab(Build.Text("OrbsHintText", Vector3.zero, "")));
+			LevelTalk(level.gameObject);
+		}
+
+		// The banner group Tutorial_1 brings in: its pieces found by name (h1, h2, v1, v2, Orb, Text), placed
+		// where the tutorial stops them.
+		static GameObject Tutorial1Banners()
+		{
+			var group = Build.Object("Tutorial1Banners", Vector3.zero);
+			var t = group.transform;
+			Build.Sprite("HorizontalBanner_h1", new Vector3(-1.4f, 0, 0), new Vector3(40, 5, 1), t, false);
+			Build.Sprite("HorizontalBanner_h2", new Vector3(-0.9f, -0.3f, 0.1f), new Vector3(40, 5, 1), t, false);
+			Build.Sprite("VerticalBanner_v1", new Vector3(-16, 14.9f, 0.1f), new Vector3(4, 20, 1), t, false);
+			Build.Sprite("VerticalBanner_v2", new Vector3(16, 14.8f, 0.1f), new Vector3(4, 20, 1), t, false);
+			Build.Sprite("ArrowOrbMesh", new Vector3(-9.6f, 0, -0.1f), new Vector3(3, 3, 1), t, false);
+			TutorialText("A monster is coming from the east!\nDrag your orb towards it.", t).transform.localPosition = new Vector3(3.6f, 0, -0.1f);
+			foreach (Transform piece in t)
+				if (piece.name.Contains("Banner")) piece.renderer.material = Colour(tutorialBannerColour);
+			return Build.Prefab(group);
+		}
+
+		// The hand that shows the drag: a finger, the blue circle under it and the dotted circle where to drop.
+		static GameObject Tutorial1Dragger()
+		{
+			var group = Build.Object("Tutorial1Dragger", Vector3.zero);
+			Build.Sprite("BlueCircle", Vector3.zero, new Vector3(2, 2, 1), group.transform, false);
+			Build.Sprite("DottedCircle", Vector3.zero, new Vector3(2, 2, 1), group.transform, false);
+			Build.Sprite("FingerMesh", Vector3.zero, new Vector3(2, 3, 1), group.transform, false);
+			return Build.Prefab(group);
+		}
+
+		// The talk of level 1 (characterTalking on the level object), off until Tutorial_1 hands over to it: the
+		// speakers, a speech globe per line and the text written into it letter by letter (a GUIText, placed in
+		// the screen's fractions); a tap after each line goes on, and after the last the level plays.
+		static void LevelTalk(GameObject level)
+		{
+			var events = Build.Object("TalkEvents", Vector3.zero);
+			events.SetActive(false);
+			var t = events.transform;
+			var king = Build.Sprite("King", new Vector3(-15, -7, -8), new Vector3(7, 12, 1), t, false);
+			var knight = Build.Sprite("Knight", new Vector3(15, -7, -8), new Vector3(7, 12, 1), t, false);
+			var globes = new GameObject[3];
+			for (int i = 0; i < globes.Length; i++)
+				globes[i] = Build.Sprite("SpeechGlobe" + (i + 1), new Vector3(i == 1 ? 4 : -4, 6, -7), new Vector3(22, 8, 1), t, false);
+			var text = Build.Object("TalkText", Vector3.zero, t);
+			text.AddComponent<GUIText>();
+			Build.Script<characterTalking>(level, c =>
+			{
+				c.MaxLevelToUse = 1;
+				c.EventObjects = events;
+				c.TextObject = text;
+				c.LetterSpeed = 0.03f;
+				c.Characters = new[] { king, knight };
+				c.UsedCharacter = new[] { 0, 1, 0 };
+				c.SpokenTexts = new[] {
+					"Well done! That monster will not trouble my castle again.",
+					"More are coming, my King. We will turn the orbs towards them.",
+					"Then let the battle begin!" };
+				c.TextArea = globes;
+			});
+		}
+
 		// Level 2: the barricade tray. The tutorial shows the tray and places a barricade by itself with the
 		// creator the tray would drop (BarricadeCreator, here the plainest one: the trays are issue 8's).
 		static void Tutorial2(KingdomScene scene, Transform level)
@@ -101,16 +195,22 @@ namespace GamePlayer
 			});
 		}
 
-		static GameObject TutorialBarricadeCreator()
+		// An inner barricade as the creators drop it: at the centre, turned to its side, its wall on the inner ring
+		// north of its pivot.
+		static GameObject TutorialBarricade()
 		{
-			var barricade = Build.Sprite("TutorialBarricade", Vector3.zero, new Vector3(4, 1, 1), null, false);
+			var barricade = Build.Object("TutorialBarricade", Vector3.zero);
 			Build.Script<healthControl>(barricade, h => h.healthPoints = 65);
-			var perfect = Build.Sprite("PerfectBarricade", Vector3.zero, new Vector3(4, 1, 1), barricade.transform, false);
+			var perfect = Build.Sprite("PerfectBarricade", new Vector3(0, LevelQuadrants.rect_innerDistance, 0), new Vector3(4, 1, 1), barricade.transform, false);
 			var change = Build.Object("ChangeStateEffect", Vector3.zero, barricade.transform);
 			Build.Script<BarricadeControl>(barricade, b => { b.Position = 1; b.PerfectBarricades = perfect; b.ChangeStateEffect = change; });
 			Build.Script<SoundControl>(barricade, s => s.SoundList = new AudioClip[4]);
-			var inner = Build.Prefab(barricade);
+			return Build.Prefab(barricade);
+		}
 
+		static GameObject TutorialBarricadeCreator()
+		{
+			var inner = TutorialBarricade();
 			var creator = Build.Object("TutorialBarricadeCreator", Vector3.zero);
 			Build.Script<BarricadeCreator>(creator, c =>
 			{

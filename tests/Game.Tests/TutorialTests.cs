@@ -28,6 +28,79 @@ namespace Game.Tests
 			return GameObject.Find("TutorialText").GetComponent<TextMesh>().text;
 		}
 
+		static string Talk()
+		{
+			return GameObject.Find("TalkText").GetComponent<GUIText>().text;
+		}
+
+		// Level 1, first time: a monster walks in from the east to a barricade while the camera follows it; the banner
+		// holds the level until a tap, which shows the arrow orb; dropped elsewhere it goes back, dragged east it shoots
+		// the monster, the camera comes back and the level's talk begins (state 0): each line is written, a tap goes to
+		// the next, and after the last the level plays; five seconds on, Tutorial_1a's hint shows. Played again, none of it.
+		[Fact]
+		public void FirstLevelTutorialAndTalkRunOnce()
+		{
+			PlayLevel("Kingdom1", 1, 1);
+			Commands.Wait(2);
+			Assert.Equal(-1, GUIControl.currentState);
+			Assert.True(Shown("TutorialBarricade(Clone)") && Shown("TutorialMinion(Clone)"));
+			Assert.False(Shown("ArrowOrb(Clone)"));
+			Commands.Wait(8.5f);
+			Assert.Equal("A monster is coming from the east!\nDrag your orb towards it.", Text());
+			Assert.True(Shown("TapToContinue"));
+			Assert.True(Camera.main.transform.position.x >= 8);
+
+			Commands.Click(800, 600);
+			Commands.Wait(1.5f);
+			Assert.False(Shown("TapToContinue"));
+			Assert.True(Shown("FingerMesh"));
+			var orb = GameObject.Find("ArrowOrb(Clone)");
+			Vector3 from = Commands.ScreenPosition(orb.transform);
+			Vector3 to = Commands.ScreenPosition(WeaponOrbs.GetOrbFromOrientation("W"));
+			Commands.Drag(from.x, from.y, to.x, to.y);
+			Assert.Equal(new Vector3(0, 4.5f, -5.5f), orb.transform.position);	// only the east will do: back north
+			Assert.True(Shown("FingerMesh"));
+			to = Commands.ScreenPosition(WeaponOrbs.GetOrbFromOrientation("E"));
+			Commands.Drag(from.x, from.y, to.x, to.y);
+			Assert.False(Shown("FingerMesh"));
+			Assert.Equal("E", orb.GetComponent<weaponOrb>().weaponAttack.orientation);
+			Commands.Wait(3);
+			Assert.Equal(0, GameObject.Find("TutorialMinion(Clone)").GetComponent<monsterControl>().GetHP());
+			Assert.Equal(110, MoneyControl.getMoney());
+			Assert.Equal(-1, GUIControl.currentState);
+
+			Commands.Wait(6);
+			Assert.Equal(0, GUIControl.currentState);
+			Assert.Equal(0, Camera.main.transform.position.x);
+			Assert.True(Shown("King") && !Shown("Knight"));
+			Commands.Wait(2);
+			Assert.Equal("Well done! That monster will\nnot trouble my castle again.", Talk());
+			Commands.Click(512, 384);
+			Commands.Wait(2.5f);
+			Assert.True(Shown("Knight") && !Shown("King"));
+			Assert.Equal("More are coming, my King. We\nwill turn the orbs towards them.", Talk());
+			Commands.Click(512, 384);
+			Commands.Wait(1.5f);
+			Assert.Equal("Then let the battle begin!", Talk());
+			Assert.Equal(0, GUIControl.currentState);
+			Commands.Click(512, 384);
+			Commands.Wait(0.5f);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(Shown("TalkText") || Shown("King"));
+			Assert.False(Shown("OrbsHintText(Clone)"));
+			Commands.Wait(5);
+			Assert.True(Shown("OrbsHintText(Clone)"));
+			NoErrors();
+
+			Host.Reset();
+			Scenes.RegisterAll();
+			PlayLevel("Kingdom1", 1, 2);
+			Commands.Wait(6);
+			Assert.Equal(1, GUIControl.currentState);
+			Assert.False(Shown("TutorialMinion(Clone)") || Shown("TutorialText") || Shown("TalkText") || Shown("OrbsHintText(Clone)"));
+			NoErrors();
+		}
+
 		// Level 2, first time: the level starts by itself and the tutorial's banner holds it; a tap sends the banner
 		// away and shows the pointer on the defenses tray, a tap more and the tutorial places a barricade for the
 		// tray's price, then the level plays. Played again, no tutorial.

@@ -10,15 +10,16 @@ namespace Game.Tests
 {
 	public class WavesTests : GameTest
 	{
-		// Level 1 of Kingdom1 as LoadingScreen adds it: with one weapon orb the level starts by itself.
-		static void StartLevel(int level, string kingdom)
+		// A level of Kingdom1 as LoadingScreen adds it, with the highest level reached: with two weapon orbs or fewer
+		// the level starts by itself. Level 1 is played again (its first play holds the tutorial, J40).
+		static void StartLevel(int level, int highest)
 		{
 			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = level;
-			GUIControl.sceneToLoad = kingdom;
+			GUIControl.highestLevelLoaded = highest;
+			GUIControl.sceneToLoad = "Kingdom1";
 			GUIControl.CurrentSlot = 1;
 			GUIControl.CurrentKingsFavor = 0;
-			Host.LoadScene(kingdom);
+			Host.LoadScene("Kingdom1");
 			Commands.Wait(0.5f);
 		}
 
@@ -49,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void WavesSpawnAtTheirSecondsAndDirections()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel(1, 2);
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(1);
 			Assert.Empty(Monsters());
@@ -70,7 +71,7 @@ namespace Game.Tests
 		[Fact]
 		public void MonstersWalkToTheCastleAndHitIt()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel(1, 2);
 			Commands.Wait(5);
 			var castle = Find("_Castle");
 			Assert.Equal(100, castle.GetComponent<castleControl>().currentHP);
@@ -91,7 +92,7 @@ namespace Game.Tests
 		[Fact]
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel(1, 2);
 			Commands.Wait(12);
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(4);
@@ -106,7 +107,7 @@ namespace Game.Tests
 			Assert.Equal("0", Text("CountText"));
 			Assert.Equal("30", Text("FavourText"));
 			Assert.Equal(30, PlayerPrefs.GetInt("kgFv1"));
-			Assert.Equal(1, PlayerPrefs.GetInt("mxLv1"));
+			Assert.Equal(2, PlayerPrefs.GetInt("mxLv1"));
 
 			Commands.Click(614, 282);
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
@@ -115,35 +116,36 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J19, J20: the minions killed through monsterControl.setDamage as they come; when the last wave is dead the
-		// level is won, the favour for a full castle is added and saved, the next level is open, Enter goes to it.
+		// J19, J20: level 8 played for the first time (no tutorial there), its minions killed through
+		// monsterControl.setDamage as they come (three a wave); when the last wave is dead the level is won, the
+		// favour for a full castle with the first-time bonus is added and saved, the next level is open, Enter goes to it.
 		[Fact]
 		public void LastWaveKilledWinsTheLevelAndEnterGoesOn()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel(8, 8);
 			Commands.Wait(3.5f);
 			Kill(2);
 			Commands.Wait(9);
-			Kill(1);
+			Kill(3);
 			Assert.False(ManageLevel.isLastWave);
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isLastWave);
-			Kill(1);
+			Kill(3);
 			Assert.False(ManageLevel.isGameEnded);
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isGameWon);
 			Assert.Equal(2, GUIControl.currentState);
 			Assert.True(Find("WonText").activeInHierarchy);
 			Commands.Wait(1);
-			Assert.Equal("4", GUIControl.DeadCounter.ToString());
+			Assert.Equal("8", GUIControl.DeadCounter.ToString());
 			Assert.Equal("100", Text("CountText"));
-			Assert.Equal("300", Text("FavourText"));
-			Assert.Equal(300, PlayerPrefs.GetInt("kgFv1"));
-			Assert.Equal(2, PlayerPrefs.GetInt("mxLv1"));
+			Assert.Equal("580", Text("FavourText"));
+			Assert.Equal(580, PlayerPrefs.GetInt("kgFv1"));
+			Assert.Equal(9, PlayerPrefs.GetInt("mxLv1"));
 
 			Commands.Click(614, 282);
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
-			Assert.Equal(2, GUIControl.levelToLoad);
+			Assert.Equal(9, GUIControl.levelToLoad);
 			NoErrors();
 		}
 	}
