@@ -56,7 +56,7 @@ namespace Game.Tests
 		// One more of the level's minions, put where a test needs it and set walking as monsterSpawner sets those it spawns.
 		static monsterControl Minion(string orientation, float x, float y)
 		{
-			var spawner = Host.SceneObjects().Select(go => go.GetComponent<monsterSpawner>()).First(sp => sp != null && sp.gameObject.activeInHierarchy);
+			var spawner = Host.SceneObjects().Select(go => go.GetComponent<monsterSpawner>()).First(sp => sp != null && sp.gameObject.activeInHierarchy && sp.name.StartsWith("Waves"));
 			var prefab = spawner.monstersInLevel.minion1;
 			var minion = (GameObject)Object.Instantiate(prefab, new Vector3(x, y, -1), prefab.transform.rotation);
 			spawner.setMonsterToSpawnData(minion, orientation);
