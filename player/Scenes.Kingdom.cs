@@ -91,6 +91,7 @@ namespace GamePlayer
 				AddLevelWaves(scene, levelObject, n);
 				AddBosses2(scene, levelObject, n);
 				AddBosses1(scene, levelObject, n);
+				AddBanshee(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -463,5 +464,7 @@ namespace GamePlayer
 		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
 		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
 		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
+		// the Banshee on level 51 (Scenes.Kingdom.Banshee.cs).
+		static partial void AddBanshee(KingdomScene scene, GameObject level, int levelNumber);
 	}
 }
