@@ -92,6 +92,7 @@ namespace GamePlayer
 				AddBosses2(scene, levelObject, n);
 				AddBosses1(scene, levelObject, n);
 				AddBanshee(scene, levelObject, n);
+				AddLevelSummons(scene, levelObject, n);
 			}
 			scene.Mouse = KingdomMouse(scene.GameControl);
 
@@ -105,7 +106,10 @@ namespace GamePlayer
 			scene.DefensesSelector.TheMagicOrbSelector = scene.MagicOrbSelector.gameObject;
 
 			AddKingdomExtras(scene);
+			AddLevelPlay(scene);
 			AddLevelResults(scene);
+			AddKingdomSummons(scene);
+			AddTutorials(scene);
 		}
 
 		static Material Colour(Color colour)
@@ -308,6 +312,7 @@ namespace GamePlayer
 				int cost = costs[i];
 				Build.Script<DraggableTrayButton>(obj, b => b.Cost = cost);
 				AddDefense(icon, obj, i);
+				AddSummonDefense(icon, obj, i);
 				icons[i] = Build.Prefab(icon);
 				objects[i] = Build.Prefab(obj);
 			}
@@ -456,6 +461,8 @@ namespace GamePlayer
 		static partial void AddDefense(GameObject icon, GameObject defense, int index);
 		// everything else once the scene stands (end of level events, info bar, monsters' prefabs...).
 		static partial void AddKingdomExtras(KingdomScene scene);
+		// the orbs' grips and shots, the quadrant highlight, the farms (Scenes.Kingdom.Orbs.cs).
+		static partial void AddLevelPlay(KingdomScene scene);
 		// a level's waves (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
@@ -466,5 +473,13 @@ namespace GamePlayer
 		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
 		// the Banshee on level 51 (Scenes.Kingdom.Banshee.cs).
 		static partial void AddBanshee(KingdomScene scene, GameObject level, int levelNumber);
+		// the cage, egg and hazards of a level (Scenes.Kingdom.Summons.cs).
+		static partial void AddLevelSummons(KingdomScene scene, GameObject level, int levelNumber);
+		// the tiger's and dragon's tray icons (Scenes.Kingdom.Summons.cs).
+		static partial void AddSummonDefense(GameObject icon, GameObject defense, int index);
+		// the summons' and hazards' shared prefabs and the info bar (Scenes.Kingdom.Summons.cs).
+		static partial void AddKingdomSummons(KingdomScene scene);
+		// the tutorials and the talk of their levels (issue 12), under their level objects.
+		static partial void AddTutorials(KingdomScene scene);
 	}
 }

@@ -1,0 +1,200 @@
+// In a level: the tiger and the dragon, the hazards and the info bar, played through the player's kingdom
+// builder, frames and input.
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+using Host = UnityEngine.Player;
+
+namespace Game.Tests
+{
+	public class SummonsTests : GameTest
+	{
+		// The level reached as LoadingScreen would add it, with the monsters' and defenses' quadrants emptied as it
+		// does (played before, so no banner or tutorial holds it).
+		static void LoadLevel(int level)
+		{
+			MonsterPosition.cleanArray();
+			UsedDefenses.cleanQuadrants();
+			GUIControl.levelToLoad = level;
+			GUIControl.highestLevelLoaded = 50;
+			GUIControl.sceneToLoad = "Kingdom" + ((level - 1) / 10 + 1);
+			Host.LoadScene(GUIControl.sceneToLoad);
+			Commands.Wait(0.5f);
+		}
+
+		// A minion come out of a hole on a road's quadrant, as the spawner sets one there.
+		static monsterControl Monster(string orientation, int position)
+		{
+			var monster = (GameObject)Object.Instantiate(Scenes.SummonsMonster, LevelQuadrants.getFromQuadrant(orientation, position), Quaternion.identity);
+			var control = monster.GetComponent<monsterControl>();
+			control.monsterData.setPosition(position);
+			control.monsterData.setOrigin(orientation);
+			control.monsterData.monsterState = 1;
+			control.ForcePositionUpdate();
+			return control;
+		}
+
+		// Taps a tray icon where the GUI camera shows it, then a point of the level where the main camera shows it.
+		static void TapIconThenLevel(GameObject icon, Vector3 world)
+		{
+			var p = GameObject.Find("GUI CAMERA").camera.WorldToScreenPoint(icon.transform.position);
+			Commands.Click(p.x, p.y);
+			var q = Camera.main.WorldToScreenPoint(world);
+			Commands.Click(q.x, q.y);
+		}
+
+		// J30: on level 6 the tiger waits in its cage; the orbs' hits (fire twice as hard) break it and the tiger is
+		// found; its tray icon selects it, a tap on the east road sends it there, and it and a minion come that way fight.
+		[Fact]
+		public void TigerIsFreedAndFights()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			LoadLevel(6);
+			var cage = GameObject.Find("TigerCage").GetComponent<CageControl>();
+			var tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Assert.True(tiger.CheckIfCaged());
+			Assert.Null(GameObject.Find("ClawIcon"));
+
+			cage.SetDamage(30, 1);
+			Assert.True(GameObject.Find("DamagedLogs") != null);
+			cage.SetDamage(40, 0);
+			Commands.Wait(1.5f);
+			Assert.True(cage == null);
+			Assert.True(GUIControl.TigerFound);
+			Assert.Equal(1, GUIControl.MaxTigerLevel);
+			Assert.False(tiger.CheckIfCaged());
+			Assert.NotNull(GameObject.Find("ClawIcon"));
+
+			TapIconThenLevel(GameObject.Find("TigerSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("E", 2));
+			var minion = Monster("E", 3);
+			Commands.Wait(10);
+			Assert.Equal("E", LevelQuadrants.getOrientation(LevelQuadrants.getClosestQuadrant(tiger.transform.position)));
+			Assert.True(minion.GetHP() < 200);
+			Assert.True(tiger.GetTheHP() < 250);
+			NoErrors();
+		}
+
+		// J31: on level 16 the dragon sleeps in its egg; only sword-type hits crack it, and the dragon hatches
+		// and is found; its tray icon selects it, a tap on the east road sends it there, and its fireballs
+		// burn a minion that comes that way.
+		[Fact]
+		public void DragonHatchesAndFights()
+		{
+			GUIControl.MaxBarricadeLevel = 1;
+			LoadLevel(16);
+			var egg = GameObject.Find("DragonEgg").GetComponent<EggControl>();
+			var dragon = GameObject.FindWithTag("summon").GetComponent<DragonSummonControl>();
+			Assert.True(dragon.CheckIfCaged());
+
+			egg.SetDamage(30, 0);
+			egg.SetDamage(30, 1);
+			egg.SetDamage(30, 1);
+			Assert.Equal(2, egg.EggMesh.GetComponent<animationControl>().walkAnimationStart);
+			egg.SetDamage(60, 1);
+			Commands.Wait(1.5f);
+			Assert.True(egg == null);
+			Assert.True(GUIControl.DragonFound);
+			Assert.Equal(1, GUIControl.MaxDragonLevel);
+			Assert.False(dragon.CheckIfCaged());
+
+			TapIconThenLevel(GameObject.Find("DragonSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("E", 2));
+			var minion = Monster("E", 3);
+			Commands.Wait(8);
+			Assert.Equal("E", LevelQuadrants.getOrientation(LevelQuadrants.getClosestQuadrant(dragon.transform.position)));
+			Assert.True(minion.GetHP() < 200);
+			Assert.True(FireEffectMonsterControl.FindMonster(minion.gameObject));
+			NoErrors();
+		}
+
+		static int MountainsIn(string orientation, int position)
+		{
+			return ObjectsInLevel.GetAllObjectsFrom(orientation, position).Count(o => o != null && o.GetComponent<MountainControl>() != null);
+		}
+
+		// J32: the forest on level 8 slows a minion on its quadrant and lets it dodge; the hell spikes on level 46
+		// heal a hurt one; the mountains on level 13 close their quadrant so a minion turns aside; the sand
+		// mountains on level 36 rise into ObjectsInLevel; the rotting ground on level 18 and the ice bear's tundra
+		// aura hurt the tiger standing on their quadrant.
+		[Fact]
+		public void HazardsSlowHealBlockAndHurt()
+		{
+			LoadLevel(8);
+			var slowed = Monster("E", 3);
+			Commands.Wait(1);
+			Assert.Equal(0.5f, slowed.speedModifier);
+			Assert.Equal(0.25f, slowed.dodgeChance);
+
+			LoadLevel(46);
+			var healed = Monster("E", 2);
+			Commands.Step(1);
+			healed.setDamage(100);
+			Commands.Wait(1);
+			Assert.Equal(105, healed.GetHP());
+
+			LoadLevel(13);
+			Assert.Equal(4, UsedDefenses.GetFromQuadrant("E", 1));
+			var turned = Monster("E", 3);
+			Commands.Wait(6);
+			Assert.NotEqual("E", turned.monsterData.monsterOrientation);
+
+			LoadLevel(36);
+			Commands.Wait(2);
+			Assert.True(new[] { "N", "NE", "E", "SE", "S", "SW", "W", "NW" }.Sum(o => MountainsIn(o, 1) + MountainsIn(o, 2) + MountainsIn(o, 3)) >= 2);
+
+			GUIControl.TigerFound = true;
+			GUIControl.MaxTigerLevel = 1;
+			LoadLevel(18);
+			var tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Commands.Wait(6);
+			Assert.True(tiger.GetTheHP() < 250);
+
+			LoadLevel(8);
+			tiger = GameObject.FindWithTag("summon").GetComponent<SummonMonster>();
+			Commands.Wait(5);
+			Assert.Equal(250, tiger.GetTheHP());
+			Object.Instantiate(Scenes.TundraAuraPrefab(), LevelQuadrants.getFromQuadrant("W", 1), Quaternion.identity);
+			Commands.Wait(2);
+			Assert.True(tiger.GetTheHP() < 250);
+			NoErrors();
+		}
+
+		static string[] InfoTexts()
+		{
+			return Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith("InfoText") && go.GetComponent<TextMesh>() != null)
+				.Select(go => go.GetComponent<TextMesh>().text).ToArray();
+		}
+
+		static void Tap(Vector3 world)
+		{
+			var p = Camera.main.WorldToScreenPoint(world);
+			Commands.Click(p.x, p.y);
+		}
+
+		// J33: a tap on a minion shows its name, health and attack in the info bar, a tap on an orb its name and
+		// delay; a tap on empty ground hides the bar.
+		[Fact]
+		public void InfoBarShowsWhatIsTapped()
+		{
+			LoadLevel(3);
+			Assert.Empty(InfoTexts());
+			var minion = Monster("NE", 3);
+			Commands.Step(1);
+			Tap(minion.transform.position);
+			Commands.Wait(0.5f);
+			Assert.Equal(new[] { "Gobelins", "200/200", "10" }, InfoTexts());
+			Assert.NotNull(GameObject.Find("HealthImage"));
+
+			Tap(GameObject.Find("ArrowOrb(Clone)").transform.position);
+			Commands.Wait(0.5f);
+			Assert.Equal("Arrow Orb", InfoTexts()[0]);
+			Assert.Null(GameObject.Find("HealthImage"));
+
+			Commands.Click(100, 700);
+			Commands.Wait(0.5f);
+			Assert.Empty(InfoTexts());
+			Assert.Null(GameObject.Find("InfoBarIpad"));
+			NoErrors();
+		}
+	}
+}
