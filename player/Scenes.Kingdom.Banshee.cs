@@ -59,7 +59,7 @@ namespace GamePlayer
 
 		static void AddBanshee(KingdomScene scene, Transform piece)
 		{
-			GameObject minion = BossMinion("MinionWraith", 100, 15, 3);
+			GameObject minion = BossMinion("MinionWraith", 60, 10, 2);
 			GameObject darkMissile = BansheeMonster("DarkMissile", 60, 20, 5, true);
 
 			// The level's look: the first background, the second one shown when the first form dies, and the black
@@ -129,6 +129,7 @@ namespace GamePlayer
 				b.DeathGrunt = Clip("BansheeDeath");
 				b.SecondBanshee = second;
 				b.BansheeTransitionEffects = EffectPrefab("BansheeTransition", 8);
+				Build.Script<DestroyAfterTime>(b.BansheeTransitionEffects, d => d.SecondsToDestroy = 3);
 				b.Banshee1Background = background1;
 				b.Banshee2Background = background2;
 				b.BlackScreen = blackScreen;
