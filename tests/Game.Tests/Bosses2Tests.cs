@@ -38,14 +38,6 @@ namespace Game.Tests
 			return condition();
 		}
 
-		// Two pieces are other parts': the weapon orbs' projectiles (issue 7: until then an orb that fires at the boss
-		// fails in weaponOrb.AttackFunction) and the castle's damage states (issue 6: until then castleControl.setDamage
-		// fails after taking the HP off). Anything else is a fault.
-		static void NoOtherErrors()
-		{
-			Assert.True(Host.Errors.All(e => e.Contains("weaponOrb.AttackFunction") || e.Contains("castleControl.setDamage")), string.Join("\n", Host.Errors));
-		}
-
 		// J37: the Sand Golem walks in from the north-east and raises sand walls; beaten once it sinks away and
 		// comes back stronger from the north, calls minions from its holes and strikes the castle; beaten again
 		// it wins the level.
@@ -71,7 +63,7 @@ namespace Game.Tests
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
 			Assert.Equal(2, GUIControl.currentState);
-			NoOtherErrors();
+			NoErrors();
 		}
 
 		// J38: the Ice Bear walks in from the north, opens its holes, leaves a tundra aura and throws frozen mist
@@ -93,13 +85,20 @@ namespace Game.Tests
 			Assert.True(WaitFor(() => Count("FrostNovaTapArea") == 1, 10));
 			Assert.Equal(new[] { "E", "W" }, Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith("IceHole"))
 				.Select(go => go.GetComponent<HoleControl>().GetOrientation()).OrderBy(o => o).ToArray());
-			Assert.Equal(Host.SceneObjects().Count(go => go.activeInHierarchy && go.GetComponent<weaponOrb>() != null), Count("CrystalOverOrb(Clone)"));
+			int orbs = Host.SceneObjects().Count(go => go.activeInHierarchy && go.GetComponent<weaponOrb>() != null);
+			Assert.Equal(orbs, Count("CrystalOverOrb(Clone)"));
+			Vector3 tap = Commands.ScreenPosition(Host.SceneObjects().First(go => go.activeInHierarchy && go.name == "FrostNovaTapArea").transform);
+			for (int i = 0; i < 7; i++) Commands.Click(tap.x, tap.y);
+			Assert.Equal(orbs, Count("CrystalOverOrb(Clone)"));
+			Commands.Click(tap.x, tap.y);
+			Assert.Equal(0, Count("CrystalOverOrb(Clone)"));
+			Assert.Equal(0, Count("FrostNovaTapArea"));
 			Assert.True(WaitFor(() => CastleHP() < 100, 40));
 			Assert.True(Count("MinionIceling(Clone)") >= 1);
 			bear.SetDamage(600);
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
-			NoOtherErrors();
+			NoErrors();
 		}
 	}
 }
