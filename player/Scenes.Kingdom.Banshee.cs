@@ -5,7 +5,8 @@
 // becomes the demon (BansheeState3, a prefab) with its meteors, hands, head, wings, dark beams and dark infernos.
 // BansheeHealthControl on each of them (and on the head and the limbs) takes the hits and routes them. At the
 // end the ghost (GhostTalking on "_GhostController") tells its text and goes to the last storyboard.
-// The minion, hole, sand wall and frost nova prefabs and the boss parts are Scenes.Kingdom.Bosses2.cs's.
+// The minions are the waves' (Scenes.Kingdom.Waves.cs); the hole, sand wall and frost nova prefabs and the boss
+// parts are Scenes.Kingdom.Bosses2.cs's.
 using UnityEngine;
 
 namespace GamePlayer
@@ -23,11 +24,11 @@ namespace GamePlayer
 			return new AudioClip { name = name };
 		}
 
-		// A minion made as Bosses2's, that blows up on what it reaches when explosive.
-		static GameObject BansheeMonster(string name, float hp, float attack, float speed, bool explosive)
+		// A minion (the waves' prefab) that blows up on what it reaches.
+		static GameObject ExplosiveMinion(string name, float hp, float attack, float speed)
 		{
-			GameObject monster = BossMinion(name, hp, attack, speed);
-			monster.GetComponent<monsterControl>().monsterData.IsExplosive = explosive;
+			GameObject monster = Minion(name, hp, attack, speed, 10);
+			monster.GetComponent<monsterControl>().monsterData.IsExplosive = true;
 			return monster;
 		}
 
@@ -59,8 +60,8 @@ namespace GamePlayer
 
 		static void AddBanshee(KingdomScene scene, Transform piece)
 		{
-			GameObject minion = BossMinion("MinionWraith", 60, 10, 2);
-			GameObject darkMissile = BansheeMonster("DarkMissile", 60, 20, 5, true);
+			GameObject minion = Minion("MinionWraith", 60, 10, 2, 10);
+			GameObject darkMissile = ExplosiveMinion("DarkMissile", 60, 20, 5);
 
 			// The level's look: the first background, the second one shown when the first form dies, and the black
 			// screen it fades in. The level manager turns on the piece's children, so these wait one level down.
@@ -196,7 +197,7 @@ namespace GamePlayer
 				a.LowerShield = Part("LowerShield", t, new Vector3(0, -1, -0.5f), new Vector3(10, 6, 1));
 				a.ShieldHitSound = Clip("ShieldHit");
 			});
-			GameObject lightningSphere = BansheeMonster("LightningSphere", 50, 15, 4, true);
+			GameObject lightningSphere = ExplosiveMinion("LightningSphere", 50, 15, 4);
 			Build.Script<BansheeState2>(banshee, b => {
 				b.HealthPoints = 1500;
 				b.Speed = 4;
@@ -276,7 +277,7 @@ namespace GamePlayer
 		// A dark inferno: black fire that walks in from the edge like a monster and only burns down to fire and poison.
 		static GameObject DarkInfernoPrefab()
 		{
-			GameObject inferno = BansheeMonster("DarkInferno", 300, 20, 1.5f, false);
+			GameObject inferno = Minion("DarkInferno", 300, 20, 1.5f, 10);
 			var container = Part("InfernoParticles", inferno.transform, Vector3.zero, Vector3.one);
 			var higher = Effect("HigherParticles", container.transform, 3);
 			var lower = Effect("LowerParticles", container.transform, 3);

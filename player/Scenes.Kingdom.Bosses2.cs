@@ -2,7 +2,7 @@
 // level 40 (the desert kingdom, Kingdom4), the Ice Bear on level 50 (the winter kingdom, Kingdom5, where the
 // weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits in its level's piece of the level manager,
 // which shows it with the piece, beside the boss intro (BossAppearsEvent) that holds state 0 while it walks in.
-// Its holes, walls, spells and minions are prefabs.
+// Its holes, walls and spells are prefabs; its minions are the waves' Minion prefab (Scenes.Kingdom.Waves.cs).
 using UnityEngine;
 
 namespace GamePlayer
@@ -79,57 +79,6 @@ namespace GamePlayer
 			});
 		}
 
-		// A boss's minion (monsterControl and the parts it looks up: the shape with its animation and fade, the HP bar,
-		// blood, gold, the attack range and body colliders, the death burst), the plainest the monster code runs with.
-		static GameObject BossMinion(string name, float hp, float attack, float speed)
-		{
-			var root = Build.Object(name, Vector3.zero);
-			root.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
-			var shadow = Part("MonsterShadow", root.transform, new Vector3(0, -0.8f, 0.1f), new Vector3(1.5f, 0.5f, 1));
-			var shape = Part("MonsterShape", root.transform, new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1));
-			shape.tag = "shape";
-			Build.Script<animationControl>(shape, a => {
-				a.framesPerSecond = 10;
-				a.atlas1 = new Material { name = name + "_atlas1" };
-				a.atlas2 = new Material { name = name + "_atlas2" };
-				a.atlasTileX = 8;
-				a.atlasTileY = 8;
-				a.walkAnimationEnd = 8;
-			});
-			Build.Script<FadeColors>(shape, f => f.Shadow = shadow);
-			var green = Part("GUI_hp_green_small_mesh", root.transform, new Vector3(0, 2, 0), new Vector3(1, 0.2f, 1));
-			green.tag = "hpBar";
-			var frame = Part("GUI_hp_frame_small_mesh", root.transform, new Vector3(0, 2, 0.1f), new Vector3(1, 0.2f, 1));
-			Effect("particles_Blood_Animated", root.transform, 1);
-			var bloodFloor = Effect("particles_Blood_Floor", root.transform, 1);
-			var coin = Build.Object("Gold", new Vector3(0, 2.5f, -0.5f), root.transform);
-			Build.Text("GoldText", coin.transform.position, "", coin.transform);
-			var range = Build.Object("AttackRange", Vector3.zero, root.transform);
-			range.tag = "attackRange";
-			range.AddComponent<BoxCollider>().isTrigger = true;
-			range.AddComponent<monsterAttackCollider>();
-			var body = Build.Object("MonsterCollider", Vector3.zero, root.transform);
-			body.AddComponent<BoxCollider>().isTrigger = true;
-			body.AddComponent<monsterCollider>();
-			Build.Script<DeadMonsterExplosion>(Build.Object("DeathBurst", Vector3.zero, root.transform), d => {
-				d.TheMonsterControl = root;
-				d.TheShadow = shadow;
-				d.TheBlood = bloodFloor;
-			});
-			var number = Build.Prefab(Build.Text(name + "DamageNumber", Vector3.zero, ""));
-			Build.Script<GenericAnimations>(number, g => { g.MoveRelativeTo = new Vector3(0, 2, 0); g.MoveSpeed = 2; });
-			Build.Script<DestroyAfterTime>(number, d => d.SecondsToDestroy = 1);
-			Build.Script<monsterControl>(root, m => {
-				m.monsterData = new MonsterData { monsterHP = hp, monsterAttack = attack, attackRange = 2, monsterAttackDelay = 1.5f, mov = speed, gold = 10, DetonationTime = 1, ExplosionEffect = EffectPrefab(name + "Explosion", 3) };
-				m.monsterEffect = new MonsterEffect { BloodColor = Color.red };
-				m.monsterSound = new MonsterSound();
-				m.monsterHPBarRed = frame;
-				m.monsterShadow = shadow;
-				m.DamageNumbers = number;
-			});
-			return Build.Prefab(root);
-		}
-
 		// A lasting hole a boss opens (HoleControl): its bossHoleSpawner brings a minion each time the boss forces it.
 		static GameObject BossHolePrefab(string name, GameObject minion)
 		{
@@ -158,7 +107,7 @@ namespace GamePlayer
 		// calls sand minions from them; beaten once, it sinks away and comes back from the north to strike the castle.
 		static GameObject AddSandGolem(Transform piece, Camera camera)
 		{
-			GameObject minion = BossMinion("MinionSandling", 80, 15, 3);
+			GameObject minion = Minion("MinionSandling", 80, 15, 3, 10);
 			var golem = Build.Object("SandGolem", new Vector3(30, 30, -2), piece);
 			golem.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
 			Transform mesh1 = AnimatedPart("SummonMesh1", golem.transform, new Vector3(0, 1.5f, 0), 6);
@@ -242,7 +191,7 @@ namespace GamePlayer
 		// casts frost novas, and comes in to strike the castle.
 		static GameObject AddIceBear(Transform piece, Camera camera)
 		{
-			GameObject minion = BossMinion("MinionIceling", 100, 15, 3);
+			GameObject minion = Minion("MinionIceling", 100, 15, 3, 10);
 			GameObject frostNova = FrostNovaPrefab();
 			var bear = Build.Object("IceBear", new Vector3(0, 30, -2), piece);
 			bear.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
