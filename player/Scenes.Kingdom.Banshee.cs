@@ -6,7 +6,7 @@
 // BansheeHealthControl on each of them (and on the head and the limbs) takes the hits and routes them. At the
 // end the ghost (GhostTalking on "_GhostController") tells its text and goes to the last storyboard.
 // The minions are the waves' (Scenes.Kingdom.Waves.cs); the hole, sand wall and frost nova prefabs and the boss
-// parts are Scenes.Kingdom.Bosses2.cs's.
+// figure and parts are Scenes.Kingdom.Bosses2.cs's.
 using UnityEngine;
 
 namespace GamePlayer
@@ -30,6 +30,16 @@ namespace GamePlayer
 			GameObject monster = Minion(name, hp, attack, speed, 10);
 			monster.GetComponent<monsterControl>().monsterData.IsExplosive = true;
 			return monster;
+		}
+
+		// What takes a form's, a limb's or the head's hits (BansheeHealthControl): its blood, purple.
+		static void BansheeHealth(GameObject target, GameObject bloodFloor, GameObject bloodParticles)
+		{
+			Build.Script<BansheeHealthControl>(target, h => {
+				h.BloodFloor = bloodFloor;
+				h.BloodParticles = bloodParticles;
+				h.BloodColor = new Color(0.4f, 0.2f, 0.5f);
+			});
 		}
 
 		// A spell the boss throws (monsterProjectile): it flies on and hits what it finds in its way.
@@ -77,21 +87,13 @@ namespace GamePlayer
 
 			// The first form comes from the north, opens two lasting holes and circles the castle throwing magic
 			// missiles; each quarter of its health lost it vanishes and comes back on the other side.
-			var banshee = Build.Object("Banshee", new Vector3(0, 30, -2), piece);
-			banshee.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
-			Transform mesh1 = AnimatedPart("BansheeMesh1", banshee.transform, new Vector3(0, 1.5f, 0), 6);
-			Transform mesh2 = AnimatedPart("BansheeMesh2", banshee.transform, new Vector3(0, 1.5f, 0), 6);
-			Transform mesh3 = AnimatedPart("BansheeMesh3", banshee.transform, new Vector3(0, 1.5f, 0), 6);
-			Boss2Bar bar = BossBarAndBlood(banshee.transform, 6);
+			Boss2Figure figure = BossFigure("Banshee", new Vector3(0, 30, -2), piece, 6, 6, "BansheeMesh1", "BansheeMesh2", "BansheeMesh3");
+			GameObject banshee = figure.Root;
 			var shadow = Part("BansheeShadow", banshee.transform, new Vector3(0, -2.5f, 0.1f), new Vector3(4, 1, 1));
 			var vanish = Effect("VanishEffects", banshee.transform, 6);
 			var appear = Effect("AppearEffects", banshee.transform, 6);
 			var gold = BossGold(banshee.transform);
-			Build.Script<BansheeHealthControl>(banshee, h => {
-				h.BloodFloor = bar.BloodFloor;
-				h.BloodParticles = bar.BloodParticles;
-				h.BloodColor = new Color(0.4f, 0.2f, 0.5f);
-			});
+			BansheeHealth(banshee, figure.BloodFloor, figure.BloodParticles);
 			Build.Script<BansheeState1>(banshee, b => {
 				b.HealthPoints = 1000;
 				b.Speed = 5;
@@ -115,11 +117,11 @@ namespace GamePlayer
 				b.MinTimeToReappear = 2;
 				b.MaxTimeToReappear = 3;
 				b.ShadowObject = shadow;
-				b.BansheeMesh1 = mesh1;
-				b.BansheeMesh2 = mesh2;
-				b.BansheeMesh3 = mesh3;
-				b.RedBar = bar.RedBar;
-				b.GreenBar = bar.GreenBar;
+				b.BansheeMesh1 = figure.Meshes[0];
+				b.BansheeMesh2 = figure.Meshes[1];
+				b.BansheeMesh3 = figure.Meshes[2];
+				b.RedBar = figure.RedBar;
+				b.GreenBar = figure.GreenBar;
 				b.SpawnGrunt = Clip("BansheeSpawn");
 				b.SpawnGruntDelay = 1;
 				b.RandomGrunt = Clip("BansheeGrunt");
@@ -155,18 +157,13 @@ namespace GamePlayer
 		// The second form: a big figure in the north (its animated parts: faces, crown, hip wings, hands, shield).
 		static GameObject BansheeState2Prefab(GameObject minion, GameObject darkMissile, GameObject third)
 		{
-			var banshee = Build.Object("Banshee2", new Vector3(0, 15.3f, -2), null);
-			banshee.AddComponent<BoxCollider>().size = new Vector3(8, 10, 1);
+			Boss2Figure figure = BossFigure("Banshee2", new Vector3(0, 15.3f, -2), null, 8, 10);
+			GameObject banshee = figure.Root;
 			Transform t = banshee.transform;
 			var main = Part("Banshee2Body", t, new Vector3(0, 2, 0), new Vector3(8, 10, 1));
 			main.AddComponent<Animation>();
-			Boss2Bar bar = BossBarAndBlood(t, 10);
 			var gold = BossGold(t);
-			Build.Script<BansheeHealthControl>(banshee, h => {
-				h.BloodFloor = bar.BloodFloor;
-				h.BloodParticles = bar.BloodParticles;
-				h.BloodColor = new Color(0.4f, 0.2f, 0.5f);
-			});
+			BansheeHealth(banshee, figure.BloodFloor, figure.BloodParticles);
 			Build.Script<BansheeState2Animation>(banshee, a => {
 				a.Banshee2MainObject = main;
 				a.NormalFace = Part("NormalFace", t, new Vector3(0, 5, -0.2f), new Vector3(2, 2, 1));
@@ -234,8 +231,8 @@ namespace GamePlayer
 				b.MoveEvery = 5;
 				b.GoldObject = gold;
 				b.GoldDrop = 150;
-				b.RedBar = bar.RedBar;
-				b.GreenBar = bar.GreenBar;
+				b.RedBar = figure.RedBar;
+				b.GreenBar = figure.GreenBar;
 				b.SpawnGrunt = Clip("Banshee2Spawn");
 				b.SpawnGruntDelay = 1;
 				b.RandomGrunt = Clip("Banshee2Grunt");
@@ -296,11 +293,7 @@ namespace GamePlayer
 		{
 			var target = Build.Object(name, Vector3.zero);
 			target.AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
-			var blood = Effect("BloodParticles", target.transform, 1);
-			Build.Script<BansheeHealthControl>(target, h => {
-				h.BloodParticles = blood;
-				h.BloodColor = new Color(0.4f, 0.2f, 0.5f);
-			});
+			BansheeHealth(target, null, Effect("BloodParticles", target.transform, 1));
 			if (head) Build.Script<BansheeState3Head>(target);
 			else Build.Script<BansheeState3Extremities>(target);
 			return Build.Prefab(target);
@@ -333,10 +326,7 @@ namespace GamePlayer
 				a.walkAnimationEnd = 1;
 			});
 			var beam = DarkBeamPrefab();
-			Build.Script<BansheeHealthControl>(banshee, h => {
-				h.BloodParticles = Effect("BloodParticles", t, 1);
-				h.BloodColor = new Color(0.4f, 0.2f, 0.5f);
-			});
+			BansheeHealth(banshee, null, Effect("BloodParticles", t, 1));
 			Build.Script<BansheeState3Animation>(banshee, a => {
 				a.BansheePrincess3MainObject = princess;
 				a.BansheeDemon3MainObject = demon;

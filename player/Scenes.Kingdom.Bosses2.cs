@@ -38,21 +38,27 @@ namespace GamePlayer
 			return mesh.transform;
 		}
 
-		// The red and green HP bar over a boss, its blood on the floor and its blood particles.
-		class Boss2Bar
+		// A boss's figure: the root (its collider is where taps and hits find it), its animated meshes (one for each
+		// of its states' atlases), the red and green HP bar over it, its blood on the floor and its blood particles.
+		class Boss2Figure
 		{
-			public GameObject RedBar, BloodFloor, BloodParticles;
+			public GameObject Root, RedBar, BloodFloor, BloodParticles;
 			public Transform GreenBar;
+			public Transform[] Meshes;
 		}
 
-		static Boss2Bar BossBarAndBlood(Transform root, float size)
+		static Boss2Figure BossFigure(string name, Vector3 position, Transform parent, float width, float height, params string[] meshes)
 		{
-			var b = new Boss2Bar();
-			b.RedBar = Part("RedBar", root, new Vector3(0, size / 2, -0.5f), new Vector3(3.6f, 0.3f, 1));
-			b.GreenBar = Part("GreenBar", root, new Vector3(0, size / 2, -0.7f), new Vector3(0.5f, 1, 0.5f)).transform;
-			b.BloodFloor = Part("BloodFloor", root, new Vector3(0, -size / 2, 0.2f), new Vector3(size, size / 2, 1));
-			b.BloodParticles = Part("BloodParticles", root, Vector3.zero, Vector3.one);
-			b.BloodParticles.AddComponent<ParticleSystem>();
+			var b = new Boss2Figure();
+			b.Root = Build.Object(name, position, parent);
+			b.Root.AddComponent<BoxCollider>().size = new Vector3(width, height, 1);
+			Transform root = b.Root.transform;
+			b.Meshes = new Transform[meshes.Length];
+			for (int i = 0; i < meshes.Length; i++) b.Meshes[i] = AnimatedPart(meshes[i], root, new Vector3(0, width / 4, 0), width);
+			b.RedBar = Part("RedBar", root, new Vector3(0, height / 2, -0.5f), new Vector3(3.6f, 0.3f, 1));
+			b.GreenBar = Part("GreenBar", root, new Vector3(0, height / 2, -0.7f), new Vector3(0.5f, 1, 0.5f)).transform;
+			b.BloodFloor = Part("BloodFloor", root, new Vector3(0, -height / 2, 0.2f), new Vector3(height, height / 2, 1));
+			b.BloodParticles = Effect("BloodParticles", root, 1);
 			return b;
 		}
 
@@ -108,23 +114,19 @@ namespace GamePlayer
 		static GameObject AddSandGolem(Transform piece, Camera camera)
 		{
 			GameObject minion = Minion("MinionSandling", 80, 15, 3, 10);
-			var golem = Build.Object("SandGolem", new Vector3(30, 30, -2), piece);
-			golem.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
-			Transform mesh1 = AnimatedPart("SummonMesh1", golem.transform, new Vector3(0, 1.5f, 0), 6);
-			Transform mesh2 = AnimatedPart("SummonMesh2", golem.transform, new Vector3(0, 1.5f, 0), 6);
-			Boss2Bar bar = BossBarAndBlood(golem.transform, 6);
-			Build.Script<SandGolemControl>(golem, g => {
+			Boss2Figure golem = BossFigure("SandGolem", new Vector3(30, 30, -2), piece, 6, 6, "SummonMesh1", "SummonMesh2");
+			Build.Script<SandGolemControl>(golem.Root, g => {
 				g.TimeForWallsToAppear = 0.5f;
 				g.WallDuration = 6;
 				g.WallsToSpawn = SandWallPrefab();
 				g.HolesToSpawn1 = BossHolePrefab("SandHole", minion);
 				g.HolesToSpawn2 = BossHolePrefab("SandHoleBig", minion);
-				g.SummonMesh1 = mesh1;
-				g.SummonMesh2 = mesh2;
-				g.RedBar = bar.RedBar;
-				g.GreenBar = bar.GreenBar;
-				g.BloodFloor = bar.BloodFloor;
-				g.BloodParticles = bar.BloodParticles;
+				g.SummonMesh1 = golem.Meshes[0];
+				g.SummonMesh2 = golem.Meshes[1];
+				g.RedBar = golem.RedBar;
+				g.GreenBar = golem.GreenBar;
+				g.BloodFloor = golem.BloodFloor;
+				g.BloodParticles = golem.BloodParticles;
 				g.BloodColor = new Color(0.8f, 0.7f, 0.4f);
 				g.SpawnGruntDelay = 1;
 				g.RandomGruntChance = 0.3f;
@@ -141,7 +143,7 @@ namespace GamePlayer
 					MinQuadrantsToAttack = 1, MaxQuadrantsToAttack = 2 };
 			});
 			BossArrives(piece, camera, "NE");
-			return golem;
+			return golem.Root;
 		}
 
 		// The tundra aura the Ice Bear leaves in its quadrant: it hurts the defenses there and heals the monsters.
@@ -193,23 +195,19 @@ namespace GamePlayer
 		{
 			GameObject minion = Minion("MinionIceling", 100, 15, 3, 10);
 			GameObject frostNova = FrostNovaPrefab();
-			var bear = Build.Object("IceBear", new Vector3(0, 30, -2), piece);
-			bear.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
-			Transform mesh1 = AnimatedPart("SummonMesh1", bear.transform, new Vector3(0, 1.5f, 0), 6);
-			Transform mesh2 = AnimatedPart("SummonMesh2", bear.transform, new Vector3(0, 1.5f, 0), 6);
-			Boss2Bar bar = BossBarAndBlood(bear.transform, 6);
-			Build.Script<IceBearControl>(bear, b => {
+			Boss2Figure bear = BossFigure("IceBear", new Vector3(0, 30, -2), piece, 6, 6, "SummonMesh1", "SummonMesh2");
+			Build.Script<IceBearControl>(bear.Root, b => {
 				b.HolesToSpawn1 = BossHolePrefab("IceHole", minion);
 				b.HolesToSpawn2 = BossHolePrefab("IceHoleBig", minion);
 				b.FrozenMistObject = FrozenMistPrefab();
 				b.OrbSpeedReduction = 2;
 				b.OrbReductionForSeconds = 5;
-				b.SummonMesh1 = mesh1;
-				b.SummonMesh2 = mesh2;
-				b.RedBar = bar.RedBar;
-				b.GreenBar = bar.GreenBar;
-				b.BloodFloor = bar.BloodFloor;
-				b.BloodParticles = bar.BloodParticles;
+				b.SummonMesh1 = bear.Meshes[0];
+				b.SummonMesh2 = bear.Meshes[1];
+				b.RedBar = bear.RedBar;
+				b.GreenBar = bear.GreenBar;
+				b.BloodFloor = bear.BloodFloor;
+				b.BloodParticles = bear.BloodParticles;
 				b.BloodColor = new Color(0.5f, 0.7f, 1f);
 				b.SpawnGruntDelay = 1;
 				b.RandomGruntChance = 0.3f;
@@ -227,7 +225,7 @@ namespace GamePlayer
 					MinFrozenMistAndNovaEveryQuadrants = 2, MaxFrozenMistAndNovaEveryQuadrants = 3 };
 			});
 			BossArrives(piece, camera, "N");
-			return bear;
+			return bear.Root;
 		}
 	}
 }
