@@ -111,9 +111,11 @@ namespace UnityEngine
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.IsArray) return Serializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-			if (t.IsValueType) return t.Namespace == "UnityEngine" || t.IsSerializable;
-			return t.IsSerializable && !typeof(IEnumerable).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t);
+			if (t.IsValueType) return t.Namespace == "UnityEngine" || Marked(t);
+			return Marked(t) && !typeof(IEnumerable).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t);
 		}
+
+		static bool Marked(Type t) { return t.IsDefined(typeof(SerializableAttribute), false); }
 
 		static void CopyFields(object from, object to, Dictionary<object, object> map)
 		{
@@ -141,7 +143,7 @@ namespace UnityEngine
 				foreach (var e in (IList)v) list.Add(CopyValue(e, map, engine));
 				return list;
 			}
-			if (v.GetType().IsValueType || engine || !v.GetType().IsSerializable) return v;
+			if (v.GetType().IsValueType || engine || !Marked(v.GetType())) return v;
 			var obj = Activator.CreateInstance(v.GetType(), true);
 			map[v] = obj;
 			foreach (var f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
