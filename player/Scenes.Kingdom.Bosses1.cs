@@ -192,7 +192,7 @@ namespace GamePlayer
 				o.BloodColor = new Color(0.5f, 0.5f, 0.5f, 1);
 				o.State1 = new FirstGrayOgreState { HealthPoints = 500, Speed = 3, AttackRange = 3, AttackValue = 20, AttackDelay = 2,
 					MonsterToSpawn1 = goblin, MonsterToSpawn2 = troll, MinMinions = 1, MaxMinions = 2, MinEverySeconds = 6, MaxEverySeconds = 8 };
-				o.State2 = new SecondGrayOgreState { HealthPoints = 500, Speed = 3, AttackRange = 3, AttackValue = 25, AttackDelay = 2,
+				o.State2 = new SecondGrayOgreState { HealthPoints = 550, Speed = 3, AttackRange = 3, AttackValue = 25, AttackDelay = 2,
 					MonsterToSpawn = troll, RottenParticles = Build.Prefab(rot), MonsterToSpawn1 = goblin, MonsterToSpawn2 = troll,
 					MinMinions = 1, MaxMinions = 2, MinEverySeconds = 6, MaxEverySeconds = 8 };
 				o.State3 = new ThirdGrayOgreState { HealthPoints = 600, Speed = 3, AttackRange = 3, AttackValue = 30, AttackDelay = 2,

@@ -34,15 +34,6 @@ namespace Game.Tests
 			Assert.True(condition(), "timed out");
 		}
 
-		// No error but those of two pieces other issues build and this branch lacks: the castle's stateControl child
-		// (issue 6) that castleControl.setDamage reaches for, and the orbs' projectiles (issue 7). Once both are
-		// merged this is NoErrors().
-		static void NoBossErrors()
-		{
-			var errors = Host.Errors.Where(e => !e.Contains("at castleControl.setDamage") && !e.Contains("at weaponOrb.AttackFunction")).ToList();
-			Assert.True(errors.Count == 0, string.Join("\n", errors));
-		}
-
 		static castleControl Castle()
 		{
 			return GameObject.FindWithTag("castle").GetComponent<castleControl>();
@@ -62,35 +53,45 @@ namespace Game.Tests
 			boss.SetDamage(boss.State1.HealthPoints);
 			Commands.Step(1);
 			Assert.True(boss.BossShield.activeInHierarchy);
-			// Phase 2: it comes back from the south to the castle and hits it.
+			// Phase 2: it comes back from the south to the castle, hits it once and steps back out to call minions.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
 			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State2.AttackValue, 30);
+			WaitUntil(() => Castle().currentHP < hp, 30);
+			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
+			WaitUntil(() => boss.transform.position == LevelQuadrants.getFromQuadrant("S", 3), 10);
+			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: from the north, with four lasting holes it forces minions from, then the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
 			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State3.AttackValue, 60);
+			WaitUntil(() => Castle().currentHP < hp, 60);
+			Assert.Equal(hp - boss.State3.AttackValue, Castle().currentHP);
 			Assert.False(ManageLevel.isGameEnded);
 			boss.SetDamage(boss.State3.HealthPoints);
 			WaitUntil(() => GUIControl.currentState == 2, 5);
 			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			NoErrors();
 		}
 
 		[Fact]
 		public void GrayOgreHitsTheCastleHidesInTheForestsAndDiesWinningTheLevel()
 		{
 			var boss = PlayBossLevel<GrayOgreControl>(20, "Kingdom2");
-			// Phase 1: it comes from the north to the castle's door and hits the castle.
+			// Phase 1: it comes from the north to the castle's door and hits the castle once, then walks clockwise to
+			// the east door and hits it once there.
 			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State1.AttackValue, 20);
+			WaitUntil(() => Castle().currentHP < hp, 20);
+			Assert.Equal(hp - boss.State1.AttackValue, Castle().currentHP);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("N", 1), boss.transform.position);
+			WaitUntil(() => Castle().currentHP < hp - boss.State1.AttackValue, 20);
+			Assert.Equal(hp - 2 * boss.State1.AttackValue, Castle().currentHP);
+			Assert.Equal(LevelQuadrants.getFromQuadrant("E", 1), boss.transform.position);
 			boss.SetDamage(boss.State1.HealthPoints);
-			// Phase 2: gone, it calls a minion into each forest; they die, it comes back and reaches the castle again.
+			// Phase 2: gone, it calls a minion into each forest; they die, it comes back and hits the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
 			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State2.AttackValue, 60);
+			WaitUntil(() => Castle().currentHP < hp, 60);
+			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: shielded, it calls minions from the forests and from two lasting holes.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
@@ -99,7 +100,7 @@ namespace Game.Tests
 			boss.SetDamage(boss.State3.HealthPoints);
 			WaitUntil(() => GUIControl.currentState == 2, 5);
 			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			NoErrors();
 		}
 
 		[Fact]
@@ -123,7 +124,7 @@ namespace Game.Tests
 			boss.SetDamage(boss.State1.HealthPoints);
 			WaitUntil(() => GUIControl.currentState == 2, 5);
 			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			NoErrors();
 		}
 	}
 }
