@@ -1,7 +1,8 @@
 // The kingdom scene's first three bosses (issue 10, J34-J36), each on its kingdom's last level: the Pumpking on
 // level 10, the Gray Ogre on level 20, the Horned Turtle on level 30. The boss waits outside the field in its
 // level's piece of the level manager, which shows it with the piece; beside it the boss intro (BossAppearsEvent)
-// holds the level in state 0 while the camera looks at the boss walking in. Its holes and minions are prefabs.
+// holds the level in state 0 while the camera looks at the boss walking in. Its holes are prefabs, its minions the
+// waves' minion prefabs (Scenes.Kingdom.Waves.cs).
 using UnityEngine;
 
 namespace GamePlayer
@@ -60,64 +61,6 @@ namespace GamePlayer
 			boss.SetActive(false);
 		}
 
-		// A minion the bosses call, as its prefab is made (the root walks and fights, the children show it): the
-		// waves' minion (issue 6) was not on this branch yet, so this is the same plain prefab under its own name.
-		static GameObject BossMinion(string name, float hp, float attack, float speed, int gold)
-		{
-			var root = Build.Object(name, Vector3.zero);
-			var box = root.AddComponent<BoxCollider>();
-			box.size = new Vector3(2, 2, 1);
-			var shadow = Build.Sprite("MonsterShadow", new Vector3(0, -0.8f, 0.1f), new Vector3(1.5f, 0.5f, 1), root.transform, false);
-			var shape = Build.Sprite("MonsterShape", new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1), root.transform, false);
-			shape.tag = "shape";
-			Build.Script<animationControl>(shape, a => {
-				a.framesPerSecond = 10;
-				a.atlas1 = new Material { name = name + "_atlas1" };
-				a.atlas2 = new Material { name = name + "_atlas2" };
-				a.atlasTileX = 8;
-				a.atlasTileY = 8;
-				a.walkAnimationEnd = 8;
-			});
-			Build.Script<FadeColors>(shape, f => f.Shadow = shadow);
-			var green = Build.Sprite("GUI_hp_green_small_mesh", new Vector3(0, 2, 0), new Vector3(1, 0.2f, 1), root.transform, false);
-			green.tag = "hpBar";
-			var frame = Build.Sprite("GUI_hp_frame_small_mesh", new Vector3(0, 2, 0.1f), new Vector3(1, 0.2f, 1), root.transform, false);
-			Build.Sprite("particles_Blood_Animated", Vector3.zero, Vector3.one, root.transform, false).AddComponent<ParticleSystem>();
-			var bloodFloor = Build.Sprite("particles_Blood_Floor", new Vector3(0, -0.5f, 0.2f), Vector3.one, root.transform, false);
-			bloodFloor.AddComponent<ParticleSystem>();
-			var coin = Build.Object("Gold", new Vector3(0, 2.5f, -0.5f), root.transform);
-			Build.Text("GoldText", coin.transform.position, "", coin.transform);
-			var range = Build.Object("AttackRange", Vector3.zero, root.transform);
-			range.tag = "attackRange";
-			range.AddComponent<BoxCollider>().isTrigger = true;
-			range.AddComponent<monsterAttackCollider>();
-			var body = Build.Object("MonsterCollider", Vector3.zero, root.transform);
-			body.AddComponent<BoxCollider>().isTrigger = true;
-			body.AddComponent<monsterCollider>();
-			var burst = Build.Object("DeathBurst", Vector3.zero, root.transform);
-			Build.Script<DeadMonsterExplosion>(burst, d => {
-				d.TheMonsterControl = root;
-				d.TheShadow = shadow;
-				d.TheBlood = bloodFloor;
-			});
-
-			var explosion = Build.Prefab(Build.Sprite(name + "Explosion", Vector3.zero, new Vector3(3, 3, 1), null, false));
-			Build.Script<DestroyAfterTime>(explosion, d => d.SecondsToDestroy = 1);
-			var number = Build.Prefab(Build.Text(name + "DamageNumber", Vector3.zero, ""));
-			Build.Script<GenericAnimations>(number, g => { g.MoveRelativeTo = new Vector3(0, 2, 0); g.MoveSpeed = 2; });
-			Build.Script<DestroyAfterTime>(number, d => d.SecondsToDestroy = 1);
-
-			Build.Script<monsterControl>(root, m => {
-				m.monsterData = new MonsterData { monsterHP = hp, monsterAttack = attack, attackRange = 2, monsterAttackDelay = 1.5f, mov = speed, gold = gold, DetonationTime = 1, ExplosionEffect = explosion };
-				m.monsterEffect = new MonsterEffect { BloodColor = Color.red };
-				m.monsterSound = new MonsterSound();
-				m.monsterHPBarRed = frame;
-				m.monsterShadow = shadow;
-				m.DamageNumbers = number;
-			});
-			return Build.Prefab(root);
-		}
-
 		// A hole a boss opens in the ground (HoleControl), from which its bossHoleSpawner brings minions:
 		// between minimum and maximum by itself, or one each time the boss forces it.
 		static GameObject BossHole(string name, GameObject minion, int minimum, int maximum)
@@ -137,7 +80,7 @@ namespace GamePlayer
 		// back twice (from the south, then the north with four lasting holes), and dies on its third defeat.
 		static GameObject AddPumpking(Transform piece, Camera camera)
 		{
-			GameObject minion = BossMinion("MinionPumpkin", 60, 10, 3, 10);
+			GameObject minion = Minion("MinionPumpkin", 60, 10, 3, 10);
 			GameObject holes1 = BossHole("PumpkinHole", minion, 1, 1);
 			GameObject holes3 = BossHole("PumpkinLastingHole", minion, 0, 0);
 			BossParts b = BossBody("PumpkinKing", new Vector3(0, 30, -2), piece, 5);
@@ -173,8 +116,8 @@ namespace GamePlayer
 		// back shielded, calling minions from the forests and from two lasting holes.
 		static GameObject AddGrayOgre(Transform piece, Camera camera)
 		{
-			GameObject goblin = BossMinion("MinionGoblin", 80, 15, 3, 15);
-			GameObject troll = BossMinion("ForestTroll", 150, 25, 2, 25);
+			GameObject goblin = Minion("MinionGoblin", 80, 15, 3, 15);
+			GameObject troll = Minion("ForestTroll", 150, 25, 2, 25);
 			GameObject rot = Build.Sprite("RottenParticles", Vector3.zero, new Vector3(6, 6, 1), null, false);
 			Build.Script<RottingParticles>(rot, r => { r.Damage = 5; r.DamageDelay = 1; });
 			GameObject lastingHole = BossHole("OgreLastingHole", goblin, 0, 0);
@@ -217,9 +160,9 @@ namespace GamePlayer
 		// elsewhere, stronger, once they are nearly all dead.
 		static GameObject AddHornedTurtle(Transform piece, Camera camera)
 		{
-			GameObject torpedo = BossMinion("Torpedo", 200, 15, 3, 5);
-			GameObject toad = BossMinion("GiantToad", 120, 20, 2, 20);
-			GameObject fish = BossMinion("MinionFish", 70, 15, 3, 10);
+			GameObject torpedo = Minion("Torpedo", 200, 15, 3, 5);
+			GameObject toad = Minion("GiantToad", 120, 20, 2, 20);
+			GameObject fish = Minion("MinionFish", 70, 15, 3, 10);
 			BossParts b = BossBody("HornedTurtle", new Vector3(0, -30, -2), piece, 6);
 			GameObject underWater = Build.Sprite("UnderWater", b.Root.transform.position + new Vector3(0, 0, 0.3f), new Vector3(6, 3, 1), b.Root.transform, false);
 			underWater.SetActive(false);
