@@ -37,14 +37,7 @@ namespace GamePlayer
 		static Transform BossMesh(string meshName, string name, Transform parent, float size)
 		{
 			var mesh = Build.Sprite(meshName, parent.position + new Vector3(0, size / 4, 0), new Vector3(size, size, 1), parent, false);
-			Build.Script<animationControl>(mesh, a => {
-				a.framesPerSecond = 10;
-				a.atlas1 = new Material { name = name + "_atlas1" };
-				a.atlas2 = new Material { name = name + "_atlas2" };
-				a.atlasTileX = 8;
-				a.atlasTileY = 8;
-				a.walkAnimationEnd = 8;
-			});
+			WalkingAtlas(mesh, name);
 			return mesh.transform;
 		}
 

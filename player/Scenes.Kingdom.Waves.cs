@@ -36,14 +36,7 @@ namespace GamePlayer
 			var shadow = Build.Sprite("MonsterShadow", new Vector3(0, -0.8f, 0.1f), new Vector3(1.5f, 0.5f, 1), root.transform, false);
 			var shape = Build.Sprite("MonsterShape", new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1), root.transform, false);
 			shape.tag = "shape";
-			Build.Script<animationControl>(shape, a => {
-				a.framesPerSecond = 10;
-				a.atlas1 = new Material { name = name + "_atlas1" };
-				a.atlas2 = new Material { name = name + "_atlas2" };
-				a.atlasTileX = 8;
-				a.atlasTileY = 8;
-				a.walkAnimationEnd = 8;
-			});
+			WalkingAtlas(shape, name);
 			Build.Script<FadeColors>(shape, f => f.Shadow = shadow);
 			var green = Build.Sprite("GUI_hp_green_small_mesh", new Vector3(0, 2, 0), new Vector3(1, 0.2f, 1), root.transform, false);
 			green.tag = "hpBar";
@@ -82,6 +75,20 @@ namespace GamePlayer
 				m.DamageNumbers = number;
 			});
 			return Build.Prefab(root);
+		}
+
+		// The sprite sheets a monster's or a boss's mesh walks through (animationControl): two 8 x 8 atlases named
+		// after it, the walk in the first 8 frames.
+		static void WalkingAtlas(GameObject mesh, string name)
+		{
+			Build.Script<animationControl>(mesh, a => {
+				a.framesPerSecond = 10;
+				a.atlas1 = new Material { name = name + "_atlas1" };
+				a.atlas2 = new Material { name = name + "_atlas2" };
+				a.atlasTileX = 8;
+				a.atlasTileY = 8;
+				a.walkAnimationEnd = 8;
+			});
 		}
 
 		// The level's waves: a first spawn in the spawner's own data, then timed waves, the last one marked.
