@@ -12,12 +12,9 @@ namespace Game.Tests
 	public class BossTests : GameTest
 	{
 		// The boss level loaded as LevelSelect leaves it; with three orbs or fewer the level starts by itself.
-		static T PlayBossLevel<T>(int level, string scene) where T : Component
+		static T PlayBossLevel<T>(int level) where T : Component
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.sceneToLoad = scene;
-			GUIControl.highestLevelLoaded = level;
-			Host.LoadScene(scene);
+			LoadKingdomLevel(level, level);
 			Commands.Wait(1);
 			return Host.SceneObjects().Select(o => o.GetComponent<T>()).First(c => c != null && c.gameObject.activeInHierarchy);
 		}
@@ -42,7 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void PumpkingWalksInAttacksTheCastleInItsPhasesAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<PumpkingControl>(10, "Kingdom1");
+			var boss = PlayBossLevel<PumpkingControl>(10);
 			// The intro holds the level while the camera looks north, where the boss comes to its middle quadrant.
 			Assert.Equal(0, GUIControl.currentState);
 			Assert.Equal(14.5f, Camera.main.transform.position.y);
@@ -76,7 +73,7 @@ namespace Game.Tests
 		[Fact]
 		public void GrayOgreHitsTheCastleHidesInTheForestsAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<GrayOgreControl>(20, "Kingdom2");
+			var boss = PlayBossLevel<GrayOgreControl>(20);
 			// Phase 1: it comes from the north to the castle's door and hits the castle once, then walks clockwise to
 			// the east door and hits it once there.
 			float hp = Castle().currentHP;
@@ -106,7 +103,7 @@ namespace Game.Tests
 		[Fact]
 		public void HornedTurtleFiresTorpedoesDivesComesUpAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<HornedTurtleControl>(30, "Kingdom3");
+			var boss = PlayBossLevel<HornedTurtleControl>(30);
 			// It comes up in the south and fires torpedoes, minions that run at the castle.
 			WaitUntil(() => Host.SceneObjects().Any(o => o.name.StartsWith("Torpedo(Clone)")), 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("S", 2), boss.transform.position);

@@ -53,6 +53,17 @@ namespace Game.Tests
 			foreach (var (field, value) in initial) field.SetValue(null, Copy(value));
 		}
 
+		// A kingdom level as LevelSelect and LoadingScreen leave it: the level to play and its kingdom's scene (levels
+		// 1-10 Kingdom1 ... 41-50 Kingdom5, 51 KingdomFinal), the highest level reached (which decides the tutorials,
+		// banners and orbs the level starts with), the scene loaded. The caller waits the frames it needs.
+		protected static void LoadKingdomLevel(int level, int highest)
+		{
+			GUIControl.levelToLoad = level;
+			GUIControl.highestLevelLoaded = highest;
+			GUIControl.sceneToLoad = level > 50 ? "KingdomFinal" : "Kingdom" + ((level - 1) / 10 + 1);
+			Host.LoadScene(GUIControl.sceneToLoad);
+		}
+
 		protected static void NoErrors()
 		{
 			Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));

@@ -10,16 +10,14 @@ namespace Game.Tests
 {
 	public class KingdomTests : GameTest
 	{
-		// Level 2 of Kingdom1, reached as LoadingScreen would add it, with the given weapon orbs owned.
+		// A level of Kingdom1, reached as LoadingScreen would add it, with the given weapon orbs owned; unless the
+		// highest level reached is given, levels 2-4 are played again (their tutorials hold a first play).
 		static void LoadLevel(int level, int orbs, int highest = 0)
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = highest > 0 ? highest : Mathf.Max(level, 5);	// levels 2-4 played again: their tutorials hold a first play
-			GUIControl.sceneToLoad = "Kingdom1";
 			if (orbs > 1) GUIControl.MaxMageOrbLevel = 1;
 			if (orbs > 2) GUIControl.MaxSpearOrbLevel = 1;
 			if (orbs > 3) GUIControl.MaxAxeOrbLevel = 1;
-			Host.LoadScene("Kingdom1");
+			LoadKingdomLevel(level, highest > 0 ? highest : Mathf.Max(level, 5));
 			Commands.Wait(0.5f);
 		}
 

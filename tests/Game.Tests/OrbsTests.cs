@@ -15,11 +15,8 @@ namespace Game.Tests
 		// The camera's first zoom is over after 3 s; the first monsters come from the east at 2 s and the west at 3 s.
 		static void LoadLevel(int level, bool mage)
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = mage ? 4 : level + 1;
-			GUIControl.sceneToLoad = "Kingdom1";
 			if (mage) GUIControl.MaxMageOrbLevel = 1;
-			Host.LoadScene("Kingdom1");
+			LoadKingdomLevel(level, mage ? 4 : level + 1);
 			Commands.Wait(3);
 			Assert.Equal(1, GUIControl.currentState);
 		}

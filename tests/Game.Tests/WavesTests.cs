@@ -11,14 +11,11 @@ namespace Game.Tests
 	public class WavesTests : GameTest
 	{
 		// Level 1 of Kingdom1 as LoadingScreen adds it: with one weapon orb the level starts by itself.
-		static void StartLevel(int level, string kingdom)
+		static void StartLevel()
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = level;
-			GUIControl.sceneToLoad = kingdom;
 			GUIControl.CurrentSlot = 1;
 			GUIControl.CurrentKingsFavor = 0;
-			Host.LoadScene(kingdom);
+			LoadKingdomLevel(1, 1);
 			Commands.Wait(0.5f);
 		}
 
@@ -49,7 +46,7 @@ namespace Game.Tests
 		[Fact]
 		public void WavesSpawnAtTheirSecondsAndDirections()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel();
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(1);
 			Assert.Empty(Monsters());
@@ -70,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void MonstersWalkToTheCastleAndHitIt()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel();
 			Commands.Wait(5);
 			var castle = Find("_Castle");
 			Assert.Equal(100, castle.GetComponent<castleControl>().currentHP);
@@ -91,7 +88,7 @@ namespace Game.Tests
 		[Fact]
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel();
 			Commands.Wait(12);
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(4);
@@ -120,7 +117,7 @@ namespace Game.Tests
 		[Fact]
 		public void LastWaveKilledWinsTheLevelAndEnterGoesOn()
 		{
-			StartLevel(1, "Kingdom1");
+			StartLevel();
 			Commands.Wait(3.5f);
 			Kill(2);
 			Commands.Wait(9);
