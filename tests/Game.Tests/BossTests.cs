@@ -36,6 +36,24 @@ namespace Game.Tests
 			return GameObject.FindWithTag("castle").GetComponent<castleControl>();
 		}
 
+		// The boss's next hit on the castle takes one attack off its health.
+		static void CastleHitOnce(int attack, float seconds)
+		{
+			float hp = Castle().currentHP;
+			WaitUntil(() => Castle().currentHP < hp, seconds);
+			Assert.Equal(hp - attack, Castle().currentHP);
+		}
+
+		// The level goes on until the last blow (the boss's SetDamage, as a weapon's hit), which wins it.
+		static void LastBlowWins(System.Action blow)
+		{
+			Assert.False(ManageLevel.isGameEnded);
+			blow();
+			WaitUntil(() => GUIControl.currentState == 2, 5);
+			Assert.True(ManageLevel.isGameWon);
+			NoErrors();
+		}
+
 		[Fact]
 		public void PumpkingWalksInAttacksTheCastleInItsPhasesAndDiesWinningTheLevel()
 		{
@@ -52,22 +70,15 @@ namespace Game.Tests
 			Assert.True(boss.BossShield.activeInHierarchy);
 			// Phase 2: it comes back from the south to the castle, hits it once and steps back out to call minions.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
+			CastleHitOnce(boss.State2.AttackValue, 30);
 			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP < hp, 30);
-			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
 			WaitUntil(() => boss.transform.position == LevelQuadrants.getFromQuadrant("S", 3), 10);
-			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
+			Assert.Equal(hp, Castle().currentHP);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: from the north, with four lasting holes it forces minions from, then the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
-			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP < hp, 60);
-			Assert.Equal(hp - boss.State3.AttackValue, Castle().currentHP);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State3.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoErrors();
+			CastleHitOnce(boss.State3.AttackValue, 60);
+			LastBlowWins(() => boss.SetDamage(boss.State3.HealthPoints));
 		}
 
 		[Fact]
@@ -76,28 +87,19 @@ namespace Game.Tests
 			var boss = PlayBossLevel<GrayOgreControl>(20);
 			// Phase 1: it comes from the north to the castle's door and hits the castle once, then walks clockwise to
 			// the east door and hits it once there.
-			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP < hp, 20);
-			Assert.Equal(hp - boss.State1.AttackValue, Castle().currentHP);
+			CastleHitOnce(boss.State1.AttackValue, 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("N", 1), boss.transform.position);
-			WaitUntil(() => Castle().currentHP < hp - boss.State1.AttackValue, 20);
-			Assert.Equal(hp - 2 * boss.State1.AttackValue, Castle().currentHP);
+			CastleHitOnce(boss.State1.AttackValue, 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("E", 1), boss.transform.position);
 			boss.SetDamage(boss.State1.HealthPoints);
 			// Phase 2: gone, it calls a minion into each forest; they die, it comes back and hits the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
-			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP < hp, 60);
-			Assert.Equal(hp - boss.State2.AttackValue, Castle().currentHP);
+			CastleHitOnce(boss.State2.AttackValue, 60);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: shielded, it calls minions from the forests and from two lasting holes.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
 			WaitUntil(() => Host.SceneObjects().Count(o => o.GetComponent<bossHoleSpawner>() != null) == 2, 30);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State3.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoErrors();
+			LastBlowWins(() => boss.SetDamage(boss.State3.HealthPoints));
 		}
 
 		[Fact]
@@ -117,11 +119,7 @@ namespace Game.Tests
 			Assert.False(boss.SummonMesh1.gameObject.activeInHierarchy);
 			WaitUntil(() => !boss.UnderWaterObject.activeInHierarchy, 60);
 			Assert.True(boss.SummonMesh1.gameObject.activeInHierarchy);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State1.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoErrors();
+			LastBlowWins(() => boss.SetDamage(boss.State1.HealthPoints));
 		}
 	}
 }
