@@ -12,12 +12,9 @@ namespace Game.Tests
 	public class BossTests : GameTest
 	{
 		// The boss level loaded as LevelSelect leaves it; with three orbs or fewer the level starts by itself.
-		static T PlayBossLevel<T>(int level, string scene) where T : Component
+		static T PlayBossLevel<T>(int level) where T : Component
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.sceneToLoad = scene;
-			GUIControl.highestLevelLoaded = level;
-			Host.LoadScene(scene);
+			LoadKingdomLevel(level, level);
 			Commands.Wait(1);
 			return Host.SceneObjects().Select(o => o.GetComponent<T>()).First(c => c != null && c.gameObject.activeInHierarchy);
 		}
@@ -34,24 +31,33 @@ namespace Game.Tests
 			Assert.True(condition(), "timed out");
 		}
 
-		// No error but those of two pieces other issues build and this branch lacks: the castle's stateControl child
-		// (issue 6) that castleControl.setDamage reaches for, and the orbs' projectiles (issue 7). Once both are
-		// merged this is NoErrors().
-		static void NoBossErrors()
-		{
-			var errors = Host.Errors.Where(e => !e.Contains("at castleControl.setDamage") && !e.Contains("at weaponOrb.AttackFunction")).ToList();
-			Assert.True(errors.Count == 0, string.Join("\n", errors));
-		}
-
 		static castleControl Castle()
 		{
 			return GameObject.FindWithTag("castle").GetComponent<castleControl>();
 		}
 
+		// The boss's next hit on the castle takes one attack off its health.
+		static void CastleHitOnce(int attack, float seconds)
+		{
+			float hp = Castle().currentHP;
+			WaitUntil(() => Castle().currentHP < hp, seconds);
+			Assert.Equal(hp - attack, Castle().currentHP);
+		}
+
+		// The level goes on until the last blow (the boss's SetDamage, as a weapon's hit), which wins it.
+		static void LastBlowWins(System.Action blow)
+		{
+			Assert.False(ManageLevel.isGameEnded);
+			blow();
+			WaitUntil(() => GUIControl.currentState == 2, 5);
+			Assert.True(ManageLevel.isGameWon);
+			NoErrors();
+		}
+
 		[Fact]
 		public void PumpkingWalksInAttacksTheCastleInItsPhasesAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<PumpkingControl>(10, "Kingdom1");
+			var boss = PlayBossLevel<PumpkingControl>(10);
 			// The intro holds the level while the camera looks north, where the boss comes to its middle quadrant.
 			Assert.Equal(0, GUIControl.currentState);
 			Assert.Equal(14.5f, Camera.main.transform.position.y);
@@ -62,50 +68,44 @@ namespace Game.Tests
 			boss.SetDamage(boss.State1.HealthPoints);
 			Commands.Step(1);
 			Assert.True(boss.BossShield.activeInHierarchy);
-			// Phase 2: it comes back from the south to the castle and hits it.
+			// Phase 2: it comes back from the south to the castle, hits it once and steps back out to call minions.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
+			CastleHitOnce(boss.State2.AttackValue, 30);
 			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State2.AttackValue, 30);
+			WaitUntil(() => boss.transform.position == LevelQuadrants.getFromQuadrant("S", 3), 10);
+			Assert.Equal(hp, Castle().currentHP);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: from the north, with four lasting holes it forces minions from, then the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
-			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State3.AttackValue, 60);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State3.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			CastleHitOnce(boss.State3.AttackValue, 60);
+			LastBlowWins(() => boss.SetDamage(boss.State3.HealthPoints));
 		}
 
 		[Fact]
 		public void GrayOgreHitsTheCastleHidesInTheForestsAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<GrayOgreControl>(20, "Kingdom2");
-			// Phase 1: it comes from the north to the castle's door and hits the castle.
-			float hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State1.AttackValue, 20);
+			var boss = PlayBossLevel<GrayOgreControl>(20);
+			// Phase 1: it comes from the north to the castle's door and hits the castle once, then walks clockwise to
+			// the east door and hits it once there.
+			CastleHitOnce(boss.State1.AttackValue, 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("N", 1), boss.transform.position);
+			CastleHitOnce(boss.State1.AttackValue, 20);
+			Assert.Equal(LevelQuadrants.getFromQuadrant("E", 1), boss.transform.position);
 			boss.SetDamage(boss.State1.HealthPoints);
-			// Phase 2: gone, it calls a minion into each forest; they die, it comes back and reaches the castle again.
+			// Phase 2: gone, it calls a minion into each forest; they die, it comes back and hits the castle again.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State2.HealthPoints, 20);
-			hp = Castle().currentHP;
-			WaitUntil(() => Castle().currentHP == hp - boss.State2.AttackValue, 60);
+			CastleHitOnce(boss.State2.AttackValue, 60);
 			boss.SetDamage(boss.State2.HealthPoints);
 			// Phase 3: shielded, it calls minions from the forests and from two lasting holes.
 			WaitUntil(() => boss.GetCurrentMaxHP() == boss.State3.HealthPoints, 20);
 			WaitUntil(() => Host.SceneObjects().Count(o => o.GetComponent<bossHoleSpawner>() != null) == 2, 30);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State3.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			LastBlowWins(() => boss.SetDamage(boss.State3.HealthPoints));
 		}
 
 		[Fact]
 		public void HornedTurtleFiresTorpedoesDivesComesUpAndDiesWinningTheLevel()
 		{
-			var boss = PlayBossLevel<HornedTurtleControl>(30, "Kingdom3");
+			var boss = PlayBossLevel<HornedTurtleControl>(30);
 			// It comes up in the south and fires torpedoes, minions that run at the castle.
 			WaitUntil(() => Host.SceneObjects().Any(o => o.name.StartsWith("Torpedo(Clone)")), 20);
 			Assert.Equal(LevelQuadrants.getFromQuadrant("S", 2), boss.transform.position);
@@ -119,11 +119,7 @@ namespace Game.Tests
 			Assert.False(boss.SummonMesh1.gameObject.activeInHierarchy);
 			WaitUntil(() => !boss.UnderWaterObject.activeInHierarchy, 60);
 			Assert.True(boss.SummonMesh1.gameObject.activeInHierarchy);
-			Assert.False(ManageLevel.isGameEnded);
-			boss.SetDamage(boss.State1.HealthPoints);
-			WaitUntil(() => GUIControl.currentState == 2, 5);
-			Assert.True(ManageLevel.isGameWon);
-			NoBossErrors();
+			LastBlowWins(() => boss.SetDamage(boss.State1.HealthPoints));
 		}
 	}
 }
