@@ -14,12 +14,9 @@ namespace Game.Tests
 		// the level starts by itself. Level 1 is played again (its first play holds the tutorial, J40).
 		static void StartLevel(int level, int highest)
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = highest;
-			GUIControl.sceneToLoad = "Kingdom1";
 			GUIControl.CurrentSlot = 1;
 			GUIControl.CurrentKingsFavor = 0;
-			Host.LoadScene("Kingdom1");
+			LoadKingdomLevel(level, highest);
 			Commands.Wait(0.5f);
 		}
 
