@@ -1,8 +1,9 @@
 // The kingdom scene's last three bosses (issue 11, J37-J39), each on its kingdom's last level: the Sand Golem on
 // level 40 (the desert kingdom, Kingdom4), the Ice Bear on level 50 (the winter kingdom, Kingdom5, where the
-// weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits in its level's piece of the level manager,
-// which shows it with the piece, beside the boss intro (BossAppearsEvent) that holds state 0 while it walks in.
-// Its holes, walls and spells are prefabs; its minions are the waves' Minion prefab (Scenes.Kingdom.Waves.cs).
+// weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits inactive in its level's piece of the level
+// manager beside the boss intro (BossAppearsEvent, which holds state 0 while it walks in) until the manager shows
+// them with the piece (Scenes.Kingdom.Bosses1.cs's BossIntro). Its walls and spells are prefabs; its holes are
+// Bosses1's BossHole, its minions the waves' Minion prefab (Scenes.Kingdom.Waves.cs).
 using UnityEngine;
 
 namespace GamePlayer
@@ -76,25 +77,6 @@ namespace GamePlayer
 			return Build.Prefab(effect);
 		}
 
-		// The boss intro: state 0 while the camera looks where the boss comes from, then state 1.
-		static void BossArrives(Transform piece, Camera camera, string orientation)
-		{
-			Build.Script<BossAppearsEvent>(Build.Object("BossAppears", Vector3.zero, piece), e => {
-				e.MainCamera = camera;
-				e.OrientationToLook = orientation;
-			});
-		}
-
-		// A lasting hole a boss opens (HoleControl): its bossHoleSpawner brings a minion each time the boss forces it.
-		static GameObject BossHolePrefab(string name, GameObject minion)
-		{
-			var hole = Build.Object(name, Vector3.zero);
-			var mesh = Part("HoleMesh", hole.transform, Vector3.zero, new Vector3(3, 3, 1));
-			Build.Script<HoleControl>(hole, h => h.HoleMesh = mesh);
-			Build.Script<bossHoleSpawner>(hole, s => s.MonstersToSpawn = minion);
-			return Build.Prefab(hole);
-		}
-
 		// A wall of sand that rises in a quadrant (MountainControl): one piece for each position, along NE.
 		static GameObject SandWallPrefab()
 		{
@@ -119,8 +101,8 @@ namespace GamePlayer
 				g.TimeForWallsToAppear = 0.5f;
 				g.WallDuration = 6;
 				g.WallsToSpawn = SandWallPrefab();
-				g.HolesToSpawn1 = BossHolePrefab("SandHole", minion);
-				g.HolesToSpawn2 = BossHolePrefab("SandHoleBig", minion);
+				g.HolesToSpawn1 = BossHole("SandHole", minion, 0, 0);
+				g.HolesToSpawn2 = BossHole("SandHoleBig", minion, 0, 0);
 				g.SummonMesh1 = golem.Meshes[0];
 				g.SummonMesh2 = golem.Meshes[1];
 				g.RedBar = golem.RedBar;
@@ -142,7 +124,7 @@ namespace GamePlayer
 					MinWallsToSpawn = 1, MaxWallsToSpawn = 2, MinTimeBetweenWalls = 4, MaxTimeBetweenWalls = 6,
 					MinQuadrantsToAttack = 1, MaxQuadrantsToAttack = 2 };
 			});
-			BossArrives(piece, camera, "NE");
+			BossIntro(piece, camera, "NE", golem.Root);
 			return golem.Root;
 		}
 
@@ -197,8 +179,8 @@ namespace GamePlayer
 			GameObject frostNova = FrostNovaPrefab();
 			Boss2Figure bear = BossFigure("IceBear", new Vector3(0, 30, -2), piece, 6, 6, "SummonMesh1", "SummonMesh2");
 			Build.Script<IceBearControl>(bear.Root, b => {
-				b.HolesToSpawn1 = BossHolePrefab("IceHole", minion);
-				b.HolesToSpawn2 = BossHolePrefab("IceHoleBig", minion);
+				b.HolesToSpawn1 = BossHole("IceHole", minion, 0, 0);
+				b.HolesToSpawn2 = BossHole("IceHoleBig", minion, 0, 0);
 				b.FrozenMistObject = FrozenMistPrefab();
 				b.OrbSpeedReduction = 2;
 				b.OrbReductionForSeconds = 5;
@@ -224,7 +206,7 @@ namespace GamePlayer
 					MinTimeBetweenWaves = 4, MaxTimeBetweenWaves = 6, MinMonsters = 1, MaxMonsters = 2,
 					MinFrozenMistAndNovaEveryQuadrants = 2, MaxFrozenMistAndNovaEveryQuadrants = 3 };
 			});
-			BossArrives(piece, camera, "N");
+			BossIntro(piece, camera, "N", bear.Root);
 			return bear.Root;
 		}
 	}
