@@ -23,24 +23,9 @@ namespace GamePlayer
 			return Build.Sprite(name, parent.position + offset, scale, parent, false);
 		}
 
-		// A sprite mesh that animates from atlases (animationControl).
-		static Transform AnimatedPart(string name, Transform parent, Vector3 offset, float size)
-		{
-			var mesh = Part(name, parent, offset, new Vector3(size, size, 1));
-			Build.Script<animationControl>(mesh, a => {
-				a.framesPerSecond = 10;
-				a.atlas1 = new Material { name = name + "_atlas1" };
-				a.atlas2 = new Material { name = name + "_atlas2" };
-				a.atlas3 = new Material { name = name + "_atlas3" };
-				a.atlasTileX = 8;
-				a.atlasTileY = 8;
-				a.walkAnimationEnd = 8;
-			});
-			return mesh.transform;
-		}
-
-		// A boss's figure: the root (its collider is where taps and hits find it), its animated meshes (one for each
-		// of its states' atlases), the red and green HP bar over it, its blood on the floor and its blood particles.
+		// A boss's figure: the root (its collider is where taps and hits find it), its animated meshes (the waves'
+		// walking atlases and a third atlas, which the Banshee's third mesh turns to), the red and green HP bar over
+		// it, its blood on the floor and its blood particles.
 		class Boss2Figure
 		{
 			public GameObject Root, RedBar, BloodFloor, BloodParticles;
@@ -55,7 +40,13 @@ namespace GamePlayer
 			b.Root.AddComponent<BoxCollider>().size = new Vector3(width, height, 1);
 			Transform root = b.Root.transform;
 			b.Meshes = new Transform[meshes.Length];
-			for (int i = 0; i < meshes.Length; i++) b.Meshes[i] = AnimatedPart(meshes[i], root, new Vector3(0, width / 4, 0), width);
+			for (int i = 0; i < meshes.Length; i++)
+			{
+				var mesh = Part(meshes[i], root, new Vector3(0, width / 4, 0), new Vector3(width, width, 1));
+				WalkingAtlas(mesh, meshes[i]);
+				mesh.GetComponent<animationControl>().atlas3 = new Material { name = meshes[i] + "_atlas3" };
+				b.Meshes[i] = mesh.transform;
+			}
 			b.RedBar = Part("RedBar", root, new Vector3(0, height / 2, -0.5f), new Vector3(3.6f, 0.3f, 1));
 			b.GreenBar = Part("GreenBar", root, new Vector3(0, height / 2, -0.7f), new Vector3(0.5f, 1, 0.5f)).transform;
 			b.BloodFloor = Part("BloodFloor", root, new Vector3(0, -height / 2, 0.2f), new Vector3(height, height / 2, 1));
