@@ -66,10 +66,7 @@ namespace Game.Tests
 			GUIControl.MaxFireLevel = 1;
 			GUIControl.MaxIceLevel = 1;
 			GUIControl.MaxWindLevel = 1;
-			GUIControl.levelToLoad = 51;
-			GUIControl.highestLevelLoaded = 51;
-			GUIControl.sceneToLoad = "KingdomFinal";
-			Host.LoadScene("KingdomFinal");
+			LoadKingdomLevel(51, 51);
 
 			// The first form.
 			Commands.Wait(5);

@@ -11,13 +11,10 @@ namespace Game.Tests
 {
 	public class Bosses2Tests : GameTest
 	{
-		// A boss level reached as LoadingScreen adds it, with the arrow orb only: the loadout starts by itself.
-		static void LoadBossLevel(int level, string scene)
+		// A boss level reached as LoadingScreen adds it: its three orbs (arrow, mage, spear) let the loadout start by itself.
+		static void LoadBossLevel(int level)
 		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = level;
-			GUIControl.sceneToLoad = scene;
-			Host.LoadScene(scene);
+			LoadKingdomLevel(level, level);
 			Commands.Wait(0.5f);
 		}
 
@@ -44,7 +41,7 @@ namespace Game.Tests
 		[Fact]
 		public void SandGolemFightsInTwoPhasesAndItsDeathWinsTheLevel()
 		{
-			LoadBossLevel(40, "Kingdom4");
+			LoadBossLevel(40);
 			var golem = Host.SceneObjects().First(go => go.name == "SandGolem").GetComponent<SandGolemControl>();
 			Commands.Wait(5);
 			Assert.True(golem.transform.position.x > 0 && golem.transform.position.y > 0);
@@ -72,7 +69,7 @@ namespace Game.Tests
 		[Fact]
 		public void IceBearSlowsAndFreezesTheOrbsStrikesTheCastleAndItsDeathWinsTheLevel()
 		{
-			LoadBossLevel(50, "Kingdom5");
+			LoadBossLevel(50);
 			var bear = Host.SceneObjects().First(go => go.name == "IceBear").GetComponent<IceBearControl>();
 			var orb = Host.SceneObjects().First(go => go.activeInHierarchy && go.name == "ArrowOrb(Clone)").GetComponent<weaponOrb>();
 			float delay = orb.weaponAttack.weaponDelay;
