@@ -35,6 +35,20 @@ namespace Game.Tests
 			return condition();
 		}
 
+		// Waits until the castle is hit, killing the minions that have come (as the orbs would) so that the hit is the
+		// boss's; returns the HP the castle lost.
+		static float StrikeOnTheCastle(float seconds)
+		{
+			float hp = CastleHP();
+			for (float t = 0; t < seconds && CastleHP() == hp; t += 0.5f)
+			{
+				foreach (var m in Host.SceneObjects().Select(go => go.GetComponent<monsterControl>()).Where(m => m != null && m.GetHP() > 0))
+					m.setDamage(10000);
+				Commands.Wait(0.5f);
+			}
+			return hp - CastleHP();
+		}
+
 		// J37: the Sand Golem walks in from the north-east and raises sand walls; beaten once it sinks away and
 		// comes back stronger from the north, calls minions from its holes and strikes the castle; beaten again
 		// it wins the level.
@@ -52,8 +66,8 @@ namespace Game.Tests
 			Assert.True(WaitFor(() => golem.GetCurrentMaxHP() == 1500, 10));
 			Assert.Equal(new Vector3(0, 30, -2), golem.transform.position);
 			Assert.True(Count("SandHole") >= 2);
-			Assert.True(WaitFor(() => CastleHP() < 100, 40));
-			Assert.True(Count("MinionSandling(Clone)") >= 1);
+			Assert.True(WaitFor(() => Count("MinionSandling(Clone)") >= 1, 20));
+			Assert.Equal(golem.State2.AttackValue, StrikeOnTheCastle(40));
 			Assert.False(ManageLevel.isGameEnded);
 
 			golem.SetDamage(1500);
@@ -90,8 +104,10 @@ namespace Game.Tests
 			Commands.Click(tap.x, tap.y);
 			Assert.Equal(0, Count("CrystalOverOrb(Clone)"));
 			Assert.Equal(0, Count("FrostNovaTapArea"));
-			Assert.True(WaitFor(() => CastleHP() < 100, 40));
-			Assert.True(Count("MinionIceling(Clone)") >= 1);
+			Assert.True(WaitFor(() => Count("MinionIceling(Clone)") >= 1, 20));
+			// The bear turns to its second state where it stands (SetSecondValues is never called), so it keeps its
+			// first state's attack.
+			Assert.Equal(bear.State1.AttackValue, StrikeOnTheCastle(40));
 			bear.SetDamage(600);
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
