@@ -16,10 +16,7 @@ namespace Game.Tests
 		{
 			MonsterPosition.cleanArray();
 			UsedDefenses.cleanQuadrants();
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = 50;
-			GUIControl.sceneToLoad = "Kingdom" + ((level - 1) / 10 + 1);
-			Host.LoadScene(GUIControl.sceneToLoad);
+			LoadKingdomLevel(level, 50);
 			Commands.Wait(0.5f);
 		}
 

@@ -20,10 +20,7 @@ namespace Game.Tests
 		// once the camera has zoomed out (mouseControl follows the pointer only then).
 		static void StartLevel()
 		{
-			GUIControl.levelToLoad = 9;
-			GUIControl.highestLevelLoaded = 9;
-			GUIControl.sceneToLoad = "Kingdom1";
-			Host.LoadScene("Kingdom1");
+			LoadKingdomLevel(9, 9);
 			Commands.Wait(3);
 			Assert.Equal(1, GUIControl.currentState);
 		}

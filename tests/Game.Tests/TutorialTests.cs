@@ -10,14 +10,6 @@ namespace Game.Tests
 {
 	public class TutorialTests : GameTest
 	{
-		static void PlayLevel(string kingdom, int level, int highest)
-		{
-			GUIControl.levelToLoad = level;
-			GUIControl.highestLevelLoaded = highest;
-			GUIControl.sceneToLoad = kingdom;
-			Host.LoadScene(kingdom);
-		}
-
 		static bool Shown(string name)
 		{
 			return Host.SceneObjects().Any(go => go.name == name && go.activeInHierarchy);
@@ -40,7 +32,7 @@ namespace Game.Tests
 		[Fact]
 		public void FirstLevelTutorialAndTalkRunOnce()
 		{
-			PlayLevel("Kingdom1", 1, 1);
+			LoadKingdomLevel(1, 1);
 			Commands.Wait(2);
 			Assert.Equal(-1, GUIControl.currentState);
 			Assert.True(Shown("TutorialBarricade(Clone)") && Shown("TutorialMinion(Clone)"));
@@ -94,7 +86,7 @@ namespace Game.Tests
 
 			Host.Reset();
 			Scenes.RegisterAll();
-			PlayLevel("Kingdom1", 1, 2);
+			LoadKingdomLevel(1, 2);
 			Commands.Wait(6);
 			Assert.Equal(1, GUIControl.currentState);
 			Assert.False(Shown("TutorialMinion(Clone)") || Shown("TutorialText") || Shown("TalkText") || Shown("OrbsHintText(Clone)"));
@@ -107,7 +99,7 @@ namespace Game.Tests
 		[Fact]
 		public void BarricadeTutorialRunsOnceOnLevel2()
 		{
-			PlayLevel("Kingdom1", 2, 2);
+			LoadKingdomLevel(2, 2);
 			Commands.Wait(2);
 			Assert.Equal(-1, GUIControl.currentState);
 			Assert.Equal("Monsters are coming!\nBuild defenses to slow them down.", Text());
@@ -132,7 +124,7 @@ namespace Game.Tests
 
 			Host.Reset();
 			Scenes.RegisterAll();
-			PlayLevel("Kingdom1", 2, 3);
+			LoadKingdomLevel(2, 3);
 			Commands.Wait(2);
 			Assert.Equal(1, GUIControl.currentState);
 			Assert.False(Shown("TutorialText"));
@@ -146,7 +138,7 @@ namespace Game.Tests
 		public void FireTutorialRunsOnLevel3()
 		{
 			GUIControl.MaxFireLevel = 1;
-			PlayLevel("Kingdom1", 3, 3);
+			LoadKingdomLevel(3, 3);
 			Commands.Wait(2);
 			Assert.Equal(-1, GUIControl.currentState);
 			Assert.True(Shown("TutorialText"));
@@ -170,7 +162,7 @@ namespace Game.Tests
 		[Fact]
 		public void MageOrbTutorialRunsOnLevel4()
 		{
-			PlayLevel("Kingdom1", 4, 4);
+			LoadKingdomLevel(4, 4);
 			Commands.Wait(2);
 			Assert.Equal(-1, GUIControl.currentState);
 			Commands.Click(800, 600);
@@ -197,7 +189,7 @@ namespace Game.Tests
 		[Fact]
 		public void SpearTutorialRunsOnLevel11ThenReloadsTheLevel()
 		{
-			PlayLevel("Kingdom2", 11, 11);
+			LoadKingdomLevel(11, 11);
 			Commands.Wait(1);
 			Assert.Equal(-1, GUIControl.currentState);
 			Commands.Click(800, 600);
@@ -223,7 +215,7 @@ namespace Game.Tests
 		[Fact]
 		public void LightningTutorialRunsOnLevel12ThenReloadsTheLevel()
 		{
-			PlayLevel("Kingdom2", 12, 12);
+			LoadKingdomLevel(12, 12);
 			Commands.Wait(1);
 			Assert.Equal(-1, GUIControl.currentState);
 			Commands.Click(800, 600);
@@ -257,7 +249,7 @@ namespace Game.Tests
 		public void StoreTutorialAfterAWinLeadsToTheStore()
 		{
 			GUIControl.CurrentSlot = 1;
-			PlayLevel("Kingdom1", 2, 3);
+			LoadKingdomLevel(2, 3);
 			Commands.Wait(4);
 			Assert.Equal(1, GUIControl.currentState);
 			Assert.False(Shown("StoreTutorialArea(Clone)"));
