@@ -50,7 +50,7 @@ namespace GamePlayer
 		}
 
 		// A press (held still for hold seconds, as a tray icon wants), a move over several frames with the button
-		// held, and the release.
+		// held, a rest at the end point (the game reads what is under the pointer a frame late) and the release.
 		public static void Drag(float x1, float y1, float x2, float y2, float hold = 0)
 		{
 			Host.SetMouse(x1, y1);
@@ -62,6 +62,7 @@ namespace GamePlayer
 				Host.SetMouse(x1 + (x2 - x1) * i / DragFrames, y1 + (y2 - y1) * i / DragFrames);
 				Step(1);
 			}
+			Step(1);
 			Host.SetButton(0, false);
 			Step(1);
 		}
@@ -102,13 +103,17 @@ namespace GamePlayer
 				Vector3 s = ScreenPosition(go.transform);
 				sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} at ({1:0}, {2:0})", go.name, s.x, s.y);
 				if (!string.IsNullOrEmpty(text)) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+				var force = go.GetComponent<ConstantForce>();
+				if (force != null) sb.AppendFormat(CultureInfo.InvariantCulture, " force ({0:0}, {1:0}, {2:0})", force.force.x, force.force.y, force.force.z);
 				sb.Append('\n');
 			}
 			return sb.ToString();
 		}
 
-		// Where an object shows on the screen: through the camera it hangs under (the GUI camera's HUD), else the main one;
-		// a GUIText is placed in fractions of the screen.
+		// Where an object shows on the screen, and a click reaches it: through the camera it hangs under (the GUI camera's
+		// HUD), or, on layer 1 (which the game gives what its GUI camera shows, as endScreenControl does the last
+		// monster), through the camera that is not the main one; else the main one. A GUIText is placed in fractions of
+		// the screen.
 		public static Vector3 ScreenPosition(Transform t)
 		{
 			if (t.GetComponent<GUIText>() != null) return new Vector3(t.position.x * Screen.width, t.position.y * Screen.height, 0);
@@ -117,6 +122,9 @@ namespace GamePlayer
 				var cam = p.GetComponent<Camera>();
 				if (cam != null) return cam.WorldToScreenPoint(t.position);
 			}
+			if (t.gameObject.layer == 1)
+				foreach (var go in Host.SceneObjects())
+					if (go.activeInHierarchy && go.GetComponent<Camera>() != null && go.GetComponent<Camera>() != Camera.main) return go.GetComponent<Camera>().WorldToScreenPoint(t.position);
 			return ScreenPosition(t.position);
 		}
 

@@ -22,6 +22,7 @@ namespace GamePlayer
 				catch (FormatException) { Console.WriteLine("? " + line); }
 				catch (IndexOutOfRangeException) { Console.WriteLine("? " + line); }
 			}
+			PlayerPrefs.Save();	// Unity writes PlayerPrefs to disk when the application quits
 			return 0;
 		}
 	}

@@ -369,6 +369,7 @@ namespace GamePlayer
 				t.EndGameScreen = endScreen;
 				t.ArrowPointerIcon = TutorialPointer();
 				t.StoreButtonArea = Build.Prefab(Build.Sprite("StoreTutorialArea", Vector3.zero, new Vector3(6, 2, 1)));
+				t.StoreButtonArea.layer = 1;	// the GUI camera's, which raycasts it
 			});
 		}
 	}

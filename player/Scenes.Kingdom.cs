@@ -58,7 +58,7 @@ namespace GamePlayer
 			for (int i = 0; i < 6; i++) weaponOrbs[i] = WeaponOrbPrefab(orbNames[i], i);
 
 			// The level manager: one child per level, named with its two-digit number.
-			scene.EndGameEvents = Build.Object("EndGameEvents", Vector3.zero);
+			scene.EndGameEvents = Build.Object("EndGameEvents", Vector3.zero, scene.GUICamera.transform);
 			scene.EndGameEvents.SetActive(false);
 			scene.GameControl = Build.Object("_GameControl", Vector3.zero);
 			Build.Script<orbsControl>(scene.GameControl, c => c.orbCount = new OrbCount());

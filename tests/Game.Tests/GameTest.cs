@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using GamePlayer;
 using UnityEngine;
 using Xunit;
@@ -62,6 +63,20 @@ namespace Game.Tests
 			GUIControl.highestLevelLoaded = highest;
 			GUIControl.sceneToLoad = level > 50 ? "KingdomFinal" : "Kingdom" + ((level - 1) / 10 + 1);
 			Host.LoadScene(GUIControl.sceneToLoad);
+		}
+
+		// Where `show` prints the first active object of that name: where a player clicks or drags it.
+		protected static Vector2 ShownAt(string name)
+		{
+			Match m = Regex.Match(Commands.Show(), "^  " + Regex.Escape(name) + @" at \((-?\d+), (-?\d+)\)", RegexOptions.Multiline);
+			Assert.True(m.Success, name + " is not shown");
+			return new Vector2(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value));
+		}
+
+		protected static void Tap(string name)
+		{
+			Vector2 at = ShownAt(name);
+			Commands.Click(at.x, at.y);
 		}
 
 		protected static void NoErrors()

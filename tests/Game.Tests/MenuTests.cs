@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using GamePlayer;
 using UnityEngine;
@@ -121,6 +123,21 @@ namespace Game.Tests
 			Assert.Equal("[NEW GAME]", SlotTexts()[0]);
 			Assert.DoesNotContain(Host.SceneObjects(), go => go.name.StartsWith("Delete Button") && go.activeInHierarchy);
 			NoErrors();
+		}
+
+		// The player saves on quit, as Unity writes PlayerPrefs when the application quits.
+		[Fact]
+		public void J5_ASlotDeletedBeforeQuittingIsGoneFromTheFile()
+		{
+			SaveControl.CreateKeysIfUnexistent();
+			SaveControl.SetName("2", "Cid");
+			SaveControl.SetMaxLevelReached("2", 5);
+			SaveControl.SaveChanges();
+			Console.SetIn(new StringReader("wait 4\ndrag 205 154 900 154\nwait 7\nclick 685 223\nclick 416 346\nquit\n"));
+			Program.Main(new string[0]);
+			Host.Reset();	// what is in the file
+			Assert.Equal("", SaveControl.GetName("2"));
+			Assert.Equal(0, SaveControl.GetMaxLevelReached("2"));
 		}
 
 		[Fact]

@@ -264,7 +264,7 @@ namespace Game.Tests
 			Assert.True(Shown("StoreTutorialArea(Clone)"));
 			Assert.True(Shown("ArrowPointer(Clone)"));
 
-			Commands.Click(512, 266);
+			Tap("StoreTutorialArea(Clone)");
 			Assert.Equal("Store", GUIControl.sceneToLoad);
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
 			Commands.Wait(3);

@@ -106,7 +106,7 @@ namespace Game.Tests
 			Assert.Equal(30, PlayerPrefs.GetInt("kgFv1"));
 			Assert.Equal(2, PlayerPrefs.GetInt("mxLv1"));
 
-			Commands.Click(614, 282);
+			Tap("ReturnButton");
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
 			Assert.Equal(1, GUIControl.levelToLoad);
 			Assert.Equal("Kingdom1", GUIControl.sceneToLoad);
@@ -140,7 +140,7 @@ namespace Game.Tests
 			Assert.Equal(580, PlayerPrefs.GetInt("kgFv1"));
 			Assert.Equal(9, PlayerPrefs.GetInt("mxLv1"));
 
-			Commands.Click(614, 282);
+			Tap("EnterButton");
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
 			Assert.Equal(9, GUIControl.levelToLoad);
 			NoErrors();
