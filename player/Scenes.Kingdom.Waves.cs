@@ -48,6 +48,7 @@ namespace GamePlayer
 			Build.Text("GoldText", coin.transform.position, "", coin.transform);
 			var range = Build.Object("AttackRange", Vector3.zero, root.transform);
 			range.tag = "attackRange";
+			range.layer = 2;	// Ignore Raycast, as Unity scenes keep trigger ranges out of taps
 			range.AddComponent<BoxCollider>().isTrigger = true;
 			range.AddComponent<monsterAttackCollider>();
 			var body = Build.Object("MonsterCollider", Vector3.zero, root.transform);
@@ -100,8 +101,8 @@ namespace GamePlayer
 			bool holes = level > 10 && level % 10 != 0;
 			Build.Script<monsterSpawner>(spawner, s => {
 				s.monstersInLevel = new MonstersInLevel {
-					minion1 = Minion("Minion1", 60 + level * 10, 20, 3, 10),
-					minion2 = Minion("Minion2", 120 + level * 15, 30, 2, 20)
+					minion1 = Minion("MinionPumpkin", 60 + level * 10, 20, 3, 10),
+					minion2 = Minion("BigMo", 120 + level * 15, 30, 2, 20)
 				};
 				s.spawnData = new SpawnData {
 					spawnMonster = new[] { 1, 1 },

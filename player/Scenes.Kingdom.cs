@@ -205,13 +205,13 @@ namespace GamePlayer
 				b.MenuButtonOn = Build.Sprite("MenuButtonOn", new Vector3(0, -3, 5), new Vector3(4, 2, 1), t).transform;
 				b.MenuButtonOff = Build.Sprite("MenuButtonOff", new Vector3(0, -3, 5), new Vector3(4, 2, 1), t).transform;
 			});
-			var elementalTray = Build.Sprite("Elemental_Tray", new Vector3(-12, -12, 5), new Vector3(8, 2.5f, 1), t, false);
+			var elementalTray = Build.Sprite("Elemental_Tray", new Vector3(-12, -12, 5), new Vector3(3, 2.5f, 1), t, false);
 			Build.Script<ElementalTraysGUI>(gui, e =>
 			{
 				e.elementGUI = new ElementGUI();
 				e.elementGUI.elementTray = elementalTray.transform;
 			});
-			var defenseTray = Build.Sprite("Def_Tray", new Vector3(12, -12, 5), new Vector3(8, 2.5f, 1), t, false);
+			var defenseTray = Build.Sprite("Def_Tray", new Vector3(12, -12, 5), new Vector3(3, 2.5f, 1), t, false);
 			Build.Script<DefenseTraysGUI>(gui, d =>
 			{
 				d.defenseGUI = new DefenseGUI();

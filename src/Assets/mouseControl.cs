@@ -198,7 +198,7 @@ public class mouseControl : MonoBehaviour{
             mainCameraControl.cameraPosition.x = mainCameraControl.cameraPosition.x - (leftDownCorner.x + 25);
         }
         
-        if(rightUpCorner.y > 25 && leftDownCorner.y < -25){
+        if(rightUpCorner.y - leftDownCorner.y  >= 50){
             int newCameraY = 0;
             Vector3 positionNULL = mainCameraControl.mainCamera.transform.position;
             positionNULL.y = newCameraY;

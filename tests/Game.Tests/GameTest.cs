@@ -65,17 +65,17 @@ namespace Game.Tests
 			Host.LoadScene(GUIControl.sceneToLoad);
 		}
 
-		// Where `show` prints the first active object of that name: where a player clicks or drags it.
-		protected static Vector2 ShownAt(string name)
+		// Where `show` prints the active object of that name (the nth of them): where a player clicks or drags it.
+		protected static Vector2 ShownAt(string name, int nth = 0)
 		{
-			Match m = Regex.Match(Commands.Show(), "^  " + Regex.Escape(name) + @" at \((-?\d+), (-?\d+)\)", RegexOptions.Multiline);
-			Assert.True(m.Success, name + " is not shown");
-			return new Vector2(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value));
+			var found = Regex.Matches(Commands.Show(), "^  " + Regex.Escape(name) + @" at \((-?\d+), (-?\d+)\)", RegexOptions.Multiline);
+			Assert.True(found.Count > nth, name + " is not shown");
+			return new Vector2(int.Parse(found[nth].Groups[1].Value), int.Parse(found[nth].Groups[2].Value));
 		}
 
-		protected static void Tap(string name)
+		protected static void Tap(string name, int nth = 0)
 		{
-			Vector2 at = ShownAt(name);
+			Vector2 at = ShownAt(name, nth);
 			Commands.Click(at.x, at.y);
 		}
 

@@ -68,9 +68,10 @@ namespace Game.Tests
 
 			Commands.Click(475, 512);
 			Assert.Equal(new[] { 0, 1, -1 }, GUIControl.LastUsedElementals);
-			Commands.Drag(512, 410, 236, 32);
+			Vector2 first = ShownAt("ElementalSlotPointer(Clone)"), third = ShownAt("ElementalSlotPointer(Clone)", 2);
+			Commands.Drag(512, 410, third.x, third.y);
 			Assert.Equal(new[] { 0, 1, 3 }, GUIControl.LastUsedElementals);
-			Commands.Drag(128, 32, 400, 450);
+			Commands.Drag(first.x, first.y, 400, 450);
 			Assert.Equal(new[] { 1, 3, -1 }, GUIControl.LastUsedElementals);
 
 			Commands.Click(38, 38);
@@ -100,7 +101,8 @@ namespace Game.Tests
 			Commands.Wait(0.5f);
 			Commands.Click(438, 486);
 			Assert.Equal(new[] { 0, 6, -1 }, GUIControl.LastUsedDefenses);
-			Commands.Drag(549, 486, 788, 32);
+			Vector2 third = ShownAt("DefenseSlotPointer(Clone)", 2);
+			Commands.Drag(549, 486, third.x, third.y);
 			Assert.Equal(new[] { 0, 6, 9 }, GUIControl.LastUsedDefenses);
 			Commands.Click(986, 38);
 			Commands.Wait(1.5f);

@@ -69,14 +69,20 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J22: the first zoom opens the view to 30; the wheel zooms in to 15; a drag pans the camera, its view held within
-		// 25 units of the centre; a pinch (two touches coming together) zooms out.
+		// J22: the first zoom opens the view to 30, taller than the field, so a vertical pan leaves it centred frame after
+		// frame; the wheel zooms in to 15; a drag pans the camera, its view held within 25 units of the centre; a pinch
+		// (two touches coming together) zooms out.
 		[Fact]
 		public void CameraPansAndZooms()
 		{
 			LoadLevel(1, false);
 			Camera cam = Camera.main;
 			Assert.Equal(30, cam.orthographicSize);
+			Commands.Drag(300, 600, 300, 400);
+			Commands.Step(1);
+			Assert.Equal(0, cam.transform.position.y);
+			Commands.Step(1);
+			Assert.Equal(0, cam.transform.position.y);
 			Commands.Scroll(-20);
 			Assert.Equal(15, cam.orthographicSize);
 

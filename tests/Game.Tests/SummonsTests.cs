@@ -167,27 +167,20 @@ namespace Game.Tests
 				.Select(go => go.GetComponent<TextMesh>().text).ToArray();
 		}
 
-		static void Tap(Vector3 world)
-		{
-			var p = Camera.main.WorldToScreenPoint(world);
-			Commands.Click(p.x, p.y);
-		}
-
-		// J33: a tap on a minion shows its name, health and attack in the info bar, a tap on an orb its name and
-		// delay; a tap on empty ground hides the bar.
+		// J33: a tap on the level's minion from the west (the second, at 3 s) shows its name, health and attack in the
+		// info bar, a tap on an orb its name and delay; a tap on empty ground hides the bar.
 		[Fact]
 		public void InfoBarShowsWhatIsTapped()
 		{
 			LoadLevel(3);
 			Assert.Empty(InfoTexts());
-			var minion = Monster("NE", 3);
-			Commands.Step(1);
-			Tap(minion.transform.position);
+			Commands.Wait(3.5f);
+			Tap("MonsterShape", 1);
 			Commands.Wait(0.5f);
-			Assert.Equal(new[] { "Gobelins", "200/200", "10" }, InfoTexts());
+			Assert.Equal(new[] { "Dudders", "90/90", "20" }, InfoTexts());
 			Assert.NotNull(GameObject.Find("HealthImage"));
 
-			Tap(GameObject.Find("ArrowOrb(Clone)").transform.position);
+			Tap("ArrowOrb(Clone)");
 			Commands.Wait(0.5f);
 			Assert.Equal("Arrow Orb", InfoTexts()[0]);
 			Assert.Null(GameObject.Find("HealthImage"));

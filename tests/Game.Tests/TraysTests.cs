@@ -10,9 +10,6 @@ namespace Game.Tests
 {
 	public class TraysTests : GameTest
 	{
-		// The trays' buttons stand along the bottom (y 32): the defense tray's at x 896, 842, 788, the elemental tray's
-		// at 128, 182, 236. The first of each is pressed off its centre, where the tray's own area (a press there opens
-		// or closes it) does not reach.
 		// The main camera ends zoomed out to 30 units: a point of the field on the screen.
 		static Vector2 Screen(float x, float y) { return new Vector2(512 + x * 12.8f, 384 + y * 12.8f); }
 
@@ -25,18 +22,12 @@ namespace Game.Tests
 			Assert.Equal(1, GUIControl.currentState);
 		}
 
-		// Press a tray button, hold it (the defense tray lets a button go after 0.3 s), carry it over the field, stay
-		// there a moment and let go.
-		static void DragTo(float x, float y, Vector2 to, float hold)
+		// Press a tray button where `show` printed it, hold it (the defense tray lets a button go after 0.3 s), carry
+		// it over the field and let go; what it made starts in the next frame.
+		static void DragTo(Vector2 button, Vector2 to, float hold = 0)
 		{
-			Host.SetMouse(x, y);
-			Host.SetButton(0, true);
+			Commands.Drag(button.x, button.y, to.x, to.y, hold);
 			Commands.Step(1);
-			Commands.Wait(hold);
-			Host.SetMouse(to.x, to.y);
-			Commands.Step(3);
-			Host.SetButton(0, false);
-			Commands.Step(2);
 		}
 
 		static monsterControl[] Monsters()
@@ -70,10 +61,11 @@ namespace Game.Tests
 			GUIControl.MaxBarricadeLevel = 1;
 			GUIControl.MaxThornLevel = 1;
 			StartLevel();
-			DragTo(880, 32, Screen(15.3f, 0), 0.4f);
+			Vector2 walls = ShownAt("Button_asset"), thorns = ShownAt("Button_asset", 1);
+			DragTo(walls, Screen(15.3f, 0), 0.4f);
 			Assert.Equal(80, MoneyControl.getMoney());
 			var barricade = ObjectsInLevel.GetAllObjectsFrom("E", 2).Single().GetComponent<BarricadeControl>();
-			DragTo(842, 32, Screen(15.3f, 0), 0.4f);
+			DragTo(thorns, Screen(15.3f, 0), 0.4f);
 			Assert.Equal(55, MoneyControl.getMoney());
 			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 1));
 
@@ -88,12 +80,12 @@ namespace Game.Tests
 			Commands.Wait(1);
 			Assert.True(minion.transform.position.x < stoppedAt - 1);
 
-			DragTo(880, 32, Screen(10.9f, 10.9f), 0.4f);
-			DragTo(880, 32, Screen(10.9f, -10.9f), 0.4f);
+			DragTo(walls, Screen(10.9f, 10.9f), 0.4f);
+			DragTo(walls, Screen(10.9f, -10.9f), 0.4f);
 			Assert.Equal(15, MoneyControl.getMoney());
 			var button = Host.SceneObjects().Where(go => go.name == "Button_asset" && go.activeInHierarchy).OrderBy(go => -go.transform.position.x).First();
 			Assert.False(button.renderer.enabled);
-			DragTo(880, 32, Screen(-10.9f, 10.9f), 0.4f);
+			DragTo(walls, Screen(-10.9f, 10.9f), 0.4f);
 			Assert.Equal(15, MoneyControl.getMoney());
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("NW", 2));
 			NoErrors();
@@ -114,15 +106,16 @@ namespace Game.Tests
 			GUIControl.MaxFireSpell = 1;
 			GUIControl.MaxIceSpell = 1;
 			StartLevel();
-			DragTo(880, 32, Screen(9.2f, 0), 0.4f);
+			Vector2 fire = ShownAt("ActiveIcon"), ice = ShownAt("ActiveIcon", 1);
+			DragTo(fire, Screen(9.2f, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Equal(new Vector3(9.2f, 0, -0.2f), With<FireSpellControl>().Single().transform.position);
-			DragTo(830, 32, Screen(9.2f, 0), 0.4f);
+			DragTo(ice, Screen(9.2f, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Empty(With<IceSpellControl>());
 
 			Commands.Wait(1.2f);
-			DragTo(830, 32, Screen(-9.2f, 0), 0.4f);
+			DragTo(ice, Screen(-9.2f, 0), 0.4f);
 			Assert.Equal(40, MoneyControl.getMoney());
 			var west = FirstMinion("W");
 			float x = west.transform.position.x;
@@ -158,7 +151,8 @@ namespace Game.Tests
 			var away = Minion("SE", 19, -19);
 			Commands.Wait(1);
 
-			Host.SetMouse(880, 32);
+			Vector2 icon = ShownAt("ActiveIcon");
+			Host.SetMouse(icon.x, icon.y);
 			Host.SetButton(0, true);
 			Commands.Step(1);
 			Assert.Equal(60, MoneyControl.getMoney());
@@ -196,15 +190,16 @@ namespace Game.Tests
 			StartLevel();
 			var arrow = Active("ArrowOrb(Clone)").GetComponent<weaponOrb>();
 			var mage = Active("MageOrb(Clone)").GetComponent<weaponOrb>();
-			DragTo(145, 32, Screen(0, 4.5f), 0);
+			Vector2 fire = ShownAt("ButtonMesh"), light = ShownAt("ButtonMesh", 1);
+			DragTo(fire, ShownAt("ArrowOrb(Clone)"));
 			Assert.Equal(WeaponAttack.EffectType.Fire, arrow.weaponAttack.effectKind);
 			Assert.Equal(2, arrow.weaponAttack.damageAddition);
 			Assert.Single(Host.SceneObjects(), go => go.name == "CooldownIndicator" && go.activeInHierarchy);
-			DragTo(145, 32, Screen(0, -4.5f), 0);
+			DragTo(fire, ShownAt("MageOrb(Clone)"));
 			Assert.Equal(WeaponAttack.EffectType.None, mage.weaponAttack.effectKind);
 
 			var minion = Minion("S", 0, -24);
-			DragTo(182, 32, Screen(0, -4.5f), 0);
+			DragTo(light, ShownAt("MageOrb(Clone)"));
 			Assert.NotNull(mage.GetComponent<LightOrbModifier>());
 			Commands.Wait(3);
 			Assert.NotNull(minion.GetComponent<LightMonsterModifier>());
