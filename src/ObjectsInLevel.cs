@@ -73,7 +73,8 @@ public abstract class ObjectsInLevel
 	}
 
 	// The closest object in the way from a point to the castle along an orientation (at the point's position or nearer
-	// to the castle), null when there is none.
+	// to the castle), null when there is none; the castle when nothing is and the point has come to it (within its
+	// radius, on the field's plane).
 	public static GameObject GetRawClosestObjectFrom(Vector3 from, string orientation)
 	{
 		GameObject closest = null;
@@ -91,6 +92,12 @@ public abstract class ObjectsInLevel
 					closestDistance = distance;
 				}
 			}
+		}
+		// A spell that moves to the centre and attacks whatever is there (monsterProjectile.MoveToCenterAndAttackWhatever)
+		// meets the castle there; the bosses, the meteors and the monsters ask from their quadrants, outside it.
+		if (closest == null && _castle != null && ((Vector2)(from - _castle.transform.position)).magnitude <= _castleRadius)
+		{
+			return _castle;
 		}
 		return closest;
 	}

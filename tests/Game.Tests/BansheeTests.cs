@@ -97,18 +97,23 @@ namespace Game.Tests
 			WaitUntil(() => Find<BansheeState3>() != null && Find<BansheeState2>() == null, 10);
 
 
-			// The demon: its last meteor falls on the castle, then its hands and head come; the head is in reach once
-			// both hands are down. A third off the head spreads its wings, whose dark beams strike the castle.
-			WaitUntil(() => CastleHP() < 100, 20);
-			Assert.Equal(90, CastleHP());
+			// The demon: its last meteor falls on the castle (the first form's missile took the first 10), then its hands
+			// and head come; a hand's spell flies to the centre and strikes the castle. The head is in reach once both
+			// hands are down. A third off the head spreads its wings, whose dark beams strike the castle.
+			WaitUntil(() => CastleHP() < 90, 20);
+			Assert.Equal(80, CastleHP());
 			Assert.Equal(2, Count("BansheeLimb(Clone)"));
+			WaitUntil(() => CastleHP() < 80, 10);
+			Assert.Equal(70, CastleHP());
+			var spell = Host.SceneObjects().Single(go => go.activeInHierarchy && go.name == "HandSpell(Clone)");
+			Assert.True(Mathf.Abs(spell.transform.position.x) <= 3);
 			Assert.False(InReach("BansheeHead(Clone)", "N", 3));
 			foreach (var hand in Host.SceneObjects().Where(go => go.activeInHierarchy && go.name == "BansheeLimb(Clone)").ToList())
 				hand.GetComponent<BansheeHealthControl>().SetDamage(200);
 			Commands.Wait(1);
 			Assert.True(InReach("BansheeHead(Clone)", "N", 3));
 			Target("BansheeHead(Clone)").SetDamage(800);
-			WaitUntil(() => CastleHP() < 90, 15);
+			WaitUntil(() => CastleHP() < 70, 15);
 			Assert.Equal(2, Find<BansheeState3>().GetBansheeState());
 			Target("BansheeHead(Clone)").SetDamage(700);
 			WaitUntil(() => Count("DarkInferno(Clone)") > 0, 15);

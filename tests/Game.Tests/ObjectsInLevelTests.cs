@@ -91,6 +91,22 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		// A spell with no target (the Banshee's hands') flies from its quadrant to the centre and asks on its way, as
+		// monsterProjectile.MoveToCenterAndAttackWhatever does: with nothing in its way it meets the castle on its edge.
+		[Fact]
+		public void SpellMeetsWhatIsInItsWayElseTheCastleAtTheCentre()
+		{
+			var castle = Level();
+			var barricade = Barricade("E", 1);
+			Host.Step(0.1f);
+			Assert.Null(ObjectsInLevel.GetRawClosestObjectFrom(new Vector3(-10, 0, -2), "W"));
+			GameObject met = ObjectsInLevel.GetRawClosestObjectFrom(new Vector3(-2.9f, 0, -2), "W");
+			Assert.Same(castle, met);
+			Assert.Equal(new Vector3(-3, 0, 0), ObjectsInLevel.GetPositionFromObject(met, "W"));
+			Assert.Same(barricade.gameObject, ObjectsInLevel.GetRawClosestObjectFrom(new Vector3(14, 0, -2), "E"));
+			NoErrors();
+		}
+
 		[Fact]
 		public void CastleIsHitOnItsEdgeFacingTheMonster()
 		{
