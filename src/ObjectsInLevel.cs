@@ -130,8 +130,9 @@ public abstract class ObjectsInLevel
 		return position;
 	}
 
+	// Measured on the field: a monster walks at its side's depth (MonsterPosition's end depths), the castle stands at 0.
 	public static float GetDistanceFromObject(Vector3 from, GameObject theObject, string orientation)
 	{
-		return (theObject == null) ? float.MaxValue : Vector3.Distance(from, GetPositionFromObject(theObject, orientation));
+		return (theObject == null) ? float.MaxValue : ((Vector2)from - (Vector2)GetPositionFromObject(theObject, orientation)).magnitude;
 	}
 }

@@ -62,8 +62,8 @@ namespace Game.Tests
 
 		// J26: with money the barricade, then the thorns, are held out of the tray and dropped on the east's middle
 		// quadrant; the level's first minion from the east is hurt by the thorns, stops at the barricade and hits it
-		// until it breaks, then walks on. Two more barricades leave too little money: the button is off and a drag
-		// makes nothing.
+		// until it breaks, then walks on to the castle's wall and stays there hitting it. Two more barricades leave too
+		// little money: the button is off and a drag makes nothing.
 		[Fact]
 		public void WallsAndThornsAreBoughtFromTheTray()
 		{
@@ -96,6 +96,19 @@ namespace Game.Tests
 			DragTo(880, 32, Screen(-10.9f, 10.9f), 0.4f);
 			Assert.Equal(15, MoneyControl.getMoney());
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("NW", 2));
+
+			// At the wall, as the minions with no barricade; the others are killed (as the orbs would) so that the hit is
+			// its own.
+			var castle = ObjectsInLevel.GetCastle().GetComponent<castleControl>();
+			Commands.Wait(1);
+			Assert.Equal(2, minion.monsterData.monsterState);
+			Assert.Equal(castle.gameObject, minion.monsterTarget);
+			Assert.InRange(minion.transform.position.x, 3, 5);
+			foreach (var other in Monsters().Where(m => m != minion)) other.setDamage(10000);
+			float hp = castle.currentHP;
+			Commands.Wait(1.6f);
+			Assert.True(castle.currentHP < hp);
+			Assert.InRange(minion.transform.position.x, 3, 5);
 			NoErrors();
 		}
 
