@@ -2,6 +2,7 @@
 // (monsterSpawner, monstersToSpawn, the flashing arrows), holes (HoleSpawner) and dark paths (DarkPathSpawner)
 // where a level has them, the minion prefabs (monsterControl and its parts), and the end screen shown
 // under the level manager's EndGameEvents (endScreenControl, KingsFavourControl).
+using System.Linq;
 using UnityEngine;
 
 namespace GamePlayer
@@ -92,21 +93,24 @@ namespace GamePlayer
 			});
 		}
 
-		// The level's waves: a first spawn in the spawner's own data, then timed waves, the last one marked.
+		// The level's waves: a first spawn in the spawner's own data, then timed waves, the last one marked. Levels 1
+		// and 2 teach the game: one weaker minion at a time, side after side, each with time for the arrow orb turned
+		// towards it to kill it before the next comes.
 		static GameObject AddWaves(Transform parent, int level)
 		{
 			var spawner = Build.Object("Waves" + (level < 10 ? "0" : "") + level, Vector3.zero, parent);
 			var arrow = Build.Prefab(Build.Sprite("SpawnArrow", Vector3.zero, new Vector3(3, 3, 1), null, false));
 			int count = 1 + (level - 1) % 10 / 3;
+			bool teaching = level <= 2;
 			bool holes = level > 10 && level % 10 != 0;
 			Build.Script<monsterSpawner>(spawner, s => {
 				s.monstersInLevel = new MonstersInLevel {
-					minion1 = Minion("MinionPumpkin", 60 + level * 10, 20, 3, 10),
+					minion1 = Minion("MinionPumpkin", teaching ? 40 : 60 + level * 10, 20, 3, 10),
 					minion2 = Minion("BigMo", 120 + level * 15, 30, 2, 20)
 				};
 				s.spawnData = new SpawnData {
 					spawnMonster = new[] { 1, 1 },
-					spawnSecond = new[] { 2f, 3f },
+					spawnSecond = new[] { 2f, teaching ? 10f : 3f },
 					spawnDirection = new[] { "E", "W" }
 				};
 				s.arrowSpawn = new ArrowSpawn { spawnArrow = arrow.transform };
@@ -116,7 +120,7 @@ namespace GamePlayer
 				var wave = Build.Object("Wave" + (w + 1), Vector3.zero, spawner.transform);
 				int first = w * 2;
 				Build.Script<monstersToSpawn>(wave, m => {
-					m.seconds = 8 + w * 8;
+					m.seconds = teaching ? 18 + w * 8 : 8 + w * 8;
 					m.isLastWave = w == 1;
 					m.monsters = new int[count];
 					m.orientation = new string[count];
@@ -153,6 +157,50 @@ namespace GamePlayer
 				});
 			}
 			return spawner;
+		}
+
+		// What a won level grants for good (ObjectLevelAllower raises it from level 0 to 1), by the level where the code
+		// needs it or reads it as found (OrbSelector's and MagicOrbSelector's orbs, the tutorials, MainLoadControl); the
+		// results screen's end banner says so. The cage, the egg and the Store grant the rest.
+		static readonly int[] grantLevels = { 1, 1, 2, 3, 4, 6, 10, 11, 13, 14, 20, 21, 23 };
+		static readonly System.Enum[] grantedItems = {
+			WeaponsEnumeration.ArrowOrb, DefensesEnumeration.WallDefense, ElementalsEnumeration.FireOrb, WeaponsEnumeration.MageOrb,
+			DefensesEnumeration.ThornDefense, ElementalsEnumeration.IceOrb, WeaponsEnumeration.SpearOrb, DefensesEnumeration.LightningSpell,
+			ElementalsEnumeration.AirOrb, WeaponsEnumeration.AxeOrb, WeaponsEnumeration.CatapultOrb, ElementalsEnumeration.ShadowOrb,
+			WeaponsEnumeration.BallistaOrb };
+		static readonly string[] grantedNames = {
+			"Arrow orb", "Barricade", "Fire elemental", "Mage orb", "Thorns of Nature", "Ice elemental", "Spear orb",
+			"Lightning spell", "Wind elemental", "Axe orb", "Catapult orb", "Shadow elemental", "Ballista orb" };
+
+		static void AddLevelGrants(GameObject level, int levelNumber)
+		{
+			for (int i = 0; i < grantLevels.Length; i++)
+			{
+				if (grantLevels[i] != levelNumber) continue;
+				System.Enum item = grantedItems[i];
+				Build.Script<ObjectLevelAllower>(level, a =>
+				{
+					a.TheLevelUnlocked = 1;
+					if (item is WeaponsEnumeration) a.TheWeapon = (WeaponsEnumeration)item;
+					else if (item is ElementalsEnumeration) a.TheElemental = (ElementalsEnumeration)item;
+					else a.TheDefense = (DefensesEnumeration)item;
+				});
+			}
+		}
+
+		static GameObject EndBannerPrefab(int levelNumber)
+		{
+			var banner = Build.Object("EndBanner" + levelNumber, Vector3.zero);
+			var names = grantedNames.Where((name, i) => grantLevels[i] == levelNumber);
+			GameObject[] parts = BannerParts("Unlocked: " + string.Join(" and ", names) + "!");
+			Build.Script<GeneralEndBannerControl>(banner, b =>
+			{
+				b.HorizontalBanner = parts[0];
+				b.VerticalBanner = parts[1];
+				b.TextObject = parts[2];
+				b.BannerColor = new Color(0.8f, 0.6f, 0.2f);
+			});
+			return Build.Prefab(banner);
 		}
 
 		// The results shown when the level ends, in front of the GUI camera; the parent is shown by the level manager.
@@ -207,8 +255,8 @@ namespace GamePlayer
 				e.BossSound.AddComponent<AudioSource>();
 				e.VictoryBackground = won;
 				e.DefeatBackground = lost;
-				e.BannerObjects = new GameObject[0];
-				e.BannerLevelsToUnlock = new int[0];
+				e.BannerLevelsToUnlock = grantLevels.Distinct().ToArray();
+				e.BannerObjects = e.BannerLevelsToUnlock.Select(EndBannerPrefab).ToArray();
 			});
 			Build.Script<SoundControl>(screen, sc => sc.SoundList = new[] { new AudioClip { name = "Victory" }, new AudioClip { name = "Defeat" } });
 		}

@@ -88,6 +88,7 @@ namespace GamePlayer
 				Build.Script<orbsToUse>(levelObject, o => o.orb1 = weaponOrbs[0]);
 				Build.Script<StartControls>(levelObject, s => { s.GUICamera = scene.GUICamera; s.StartMoney = 100; });
 				AddLevelPieces(scene, levelObject, n);
+				AddLevelGrants(levelObject, n);
 				AddLevelWaves(scene, levelObject, n);
 				AddBosses2(scene, levelObject, n);
 				AddBosses1(scene, levelObject, n);
@@ -366,19 +367,28 @@ namespace GamePlayer
 		static readonly string[] bannerTexts = { "New defense: Thorns of Nature!", "New elemental: Ice!", "New weapon: Spear orb!",
 			"New elemental: Wind!", "New weapon: Axe orb!", "New weapon: Catapult orb!", "New elemental: Shadow!", "New weapon: Ballista orb!" };
 
-		static GameObject BannerPrefab(int index)
+		// A banner's two bars and its text, as prefabs that its control (GeneralBannerControl before a level,
+		// GeneralEndBannerControl after it) clones; on the GUI camera's layer.
+		static GameObject[] BannerParts(string text)
 		{
-			var banner = Build.Object("Banner" + bannerLevels[index], Vector3.zero);
 			var horizontal = Build.Sprite("HorizontalBanner", Vector3.zero, new Vector3(30, 4, 1), null, false);
 			Build.Script<BannerColorChanger>(horizontal, c => c.ObjectToChangeColor = horizontal);
 			var vertical = Build.Sprite("VerticalBanner", Vector3.zero, new Vector3(4, 14, 1), null, false);
 			Build.Script<BannerColorChanger>(vertical, c => c.ObjectToChangeColor = vertical);
-			var text = Build.Text("BannerText", Vector3.zero, bannerTexts[index]);
+			var parts = new[] { horizontal, vertical, Build.Text("BannerText", Vector3.zero, text) };
+			foreach (var part in parts) Build.Prefab(part).layer = 1;
+			return parts;
+		}
+
+		static GameObject BannerPrefab(int index)
+		{
+			var banner = Build.Object("Banner" + bannerLevels[index], Vector3.zero);
+			GameObject[] parts = BannerParts(bannerTexts[index]);
 			Build.Script<GeneralBannerControl>(banner, b =>
 			{
-				b.HorizontalBanner = Build.Prefab(horizontal);
-				b.VerticalBanner = Build.Prefab(vertical);
-				b.TextObject = Build.Prefab(text);
+				b.HorizontalBanner = parts[0];
+				b.VerticalBanner = parts[1];
+				b.TextObject = parts[2];
 				b.LevelUnlocked = bannerLevels[index];
 				b.BannerColor = new Color(0.8f, 0.6f, 0.2f);
 				switch (bannerLevels[index])

@@ -141,8 +141,8 @@ namespace Game.Tests
 		}
 
 		// J24: the arrow orb (at its level 2: 25 a shot every 1.43 s, two quadrants) dragged east shoots the minion
-		// coming from the east once it is in reach; the third shot kills it: counted, its gold paid, taken from the
-		// east's quadrants, and gone 10 s later. The west minion is out of the orb's direction and keeps its health.
+		// coming from the east once it is in reach; the second shot kills it: counted, its gold paid, taken from the
+		// east's quadrants, and gone 10 s later. The west minion (at 10 s) is out of the orb's direction and keeps its health.
 		[Fact]
 		public void OrbsShootTheClosestMonsterInTheirDirection()
 		{
@@ -152,16 +152,16 @@ namespace Game.Tests
 			Assert.Equal("E", Orb("ArrowOrb").weaponAttack.orientation);
 			monsterControl east = Monsters("E").Single();
 			Commands.Wait(2);
-			Assert.Equal(70 - 25, east.GetHP());
+			Assert.Equal(40 - 25, east.GetHP());
 			Assert.Equal(0, GUIControl.DeadCounter);
 			Commands.Wait(4);
 			Assert.Equal(0, east.GetHP());
 			Assert.Equal(1, GUIControl.DeadCounter);
 			Assert.Equal(110, MoneyControl.getMoney());
 			Assert.Equal(0, MonsterPosition.getClosestMonsterPosition("E"));
-			Assert.Equal(70, Monsters("W").First().GetHP());
 			Commands.Wait(10);
 			Assert.True(east == null);
+			Assert.Equal(40, Monsters("W").First().GetHP());
 			NoErrors();
 		}
 

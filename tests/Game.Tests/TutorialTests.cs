@@ -132,13 +132,40 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// Level 3, first time, with the fire elemental earned: a tap sends the banner away, a tap on the pointer
+		// A new slot, as level 1's win leaves it (the arrow orb and the barricade at level 1), wins level 2 by turning
+		// the arrow orb to each minion as it comes: the level grants the fire elemental, whose end banner holds the
+		// results until a tap. Enter goes on to level 3, first time: a tap sends the banner away, a tap on the pointer
 		// and the tutorial drops fire on the first orb and starts the tray's cooldown; fire is found, the level plays.
 		[Fact]
-		public void FireTutorialRunsOnLevel3()
+		public void FireEarnedOnLevel2AndItsTutorialRunsOnLevel3()
 		{
-			GUIControl.MaxFireLevel = 1;
-			LoadKingdomLevel(3, 3);
+			GUIControl.CurrentSlot = 1;
+			GUIControl.MaxBarricadeLevel = 1;
+			LoadKingdomLevel(2, 2);
+			Commands.Wait(2);
+			Commands.Click(800, 600);
+			Commands.Wait(1);
+			Commands.Click(800, 600);
+			Commands.Wait(13.5f);
+			TurnArrowOrb("E");
+			Commands.Wait(5);
+			TurnArrowOrb("W");
+			Commands.Wait(8);
+			TurnArrowOrb("N");
+			Commands.Wait(10);
+			Assert.True(ManageLevel.isGameWon);
+			Assert.Equal(1, GUIControl.MaxFireLevel);
+			Assert.Equal("Unlocked: Fire elemental!", GameObject.Find("BannerText(Clone)").GetComponent<TextMesh>().text);
+			Assert.False(GameObject.Find("EnterButton").renderer.enabled);
+			Commands.Click(512, 384);
+			Commands.Wait(2);
+			Assert.False(Shown("BannerText(Clone)"));
+			Assert.Equal(1, PlayerPrefs.GetInt("frOb1"));
+			Tap("EnterButton");
+			Commands.Wait(3);
+			Assert.Equal("Kingdom1", Host.LoadedScenes.Last());
+			Assert.Equal(3, GUIControl.levelToLoad);
+
 			Commands.Wait(2);
 			Assert.Equal(-1, GUIControl.currentState);
 			Assert.True(Shown("TutorialText"));
@@ -155,6 +182,14 @@ namespace Game.Tests
 			var orb = GameObject.Find("_GameControl").GetComponent<orbsControl>().getOrb(1).GetComponent<weaponOrb>();
 			Assert.Equal(WeaponAttack.EffectType.Fire, orb.weaponAttack.effectKind);
 			NoErrors();
+		}
+
+		// Drags the arrow orb from where `show` prints it to a direction round the castle.
+		static void TurnArrowOrb(string orientation)
+		{
+			Vector2 from = ShownAt("ArrowOrb(Clone)");
+			Vector3 to = Commands.ScreenPosition(WeaponOrbs.GetOrbFromOrientation(orientation));
+			Commands.Drag(from.x, from.y, to.x, to.y);
 		}
 
 		// Level 4, first time: three taps (banner, pointer, charged spell) and the mage orb's spell blows up the
@@ -256,9 +291,9 @@ namespace Game.Tests
 			Kill();
 			Commands.Wait(9);
 			Kill();
-			Commands.Wait(5);
+			Commands.Wait(7);
 			Kill();
-			Commands.Wait(4);
+			Commands.Wait(7);
 			Assert.True(ManageLevel.isGameWon);
 			Commands.Wait(2);
 			Assert.True(Shown("StoreTutorialArea(Clone)"));

@@ -11,7 +11,7 @@ namespace Game.Tests
 	public class WavesTests : GameTest
 	{
 		// A level of Kingdom1 as LoadingScreen adds it, with the highest level reached: with two weapon orbs or fewer
-		// the level starts by itself. Level 1 is played again (its first play holds the tutorial, J40).
+		// the level starts by itself. Level 3 is played again (its first play holds the tutorial, J40).
 		static void StartLevel(int level, int highest)
 		{
 			GUIControl.CurrentSlot = 1;
@@ -47,7 +47,7 @@ namespace Game.Tests
 		[Fact]
 		public void WavesSpawnAtTheirSecondsAndDirections()
 		{
-			StartLevel(1, 2);
+			StartLevel(3, 4);
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(1);
 			Assert.Empty(Monsters());
@@ -68,7 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void MonstersWalkToTheCastleAndHitIt()
 		{
-			StartLevel(1, 2);
+			StartLevel(3, 4);
 			Commands.Wait(5);
 			var castle = Find("_Castle");
 			Assert.Equal(100, castle.GetComponent<castleControl>().currentHP);
@@ -89,7 +89,7 @@ namespace Game.Tests
 		[Fact]
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
 		{
-			StartLevel(1, 2);
+			StartLevel(3, 4);
 			Commands.Wait(12);
 			Assert.Equal(1, GUIControl.currentState);
 			Commands.Wait(4);
@@ -102,13 +102,13 @@ namespace Game.Tests
 			Commands.Wait(1);
 			Assert.Matches("^00:1[0-9]$", Text("TimeText"));
 			Assert.Equal("0", Text("CountText"));
-			Assert.Equal("30", Text("FavourText"));
-			Assert.Equal(30, PlayerPrefs.GetInt("kgFv1"));
-			Assert.Equal(2, PlayerPrefs.GetInt("mxLv1"));
+			Assert.Equal("40", Text("FavourText"));
+			Assert.Equal(40, PlayerPrefs.GetInt("kgFv1"));
+			Assert.Equal(4, PlayerPrefs.GetInt("mxLv1"));
 
 			Tap("ReturnButton");
 			Assert.Equal("LoadingScreen", Host.LoadedScenes.Last());
-			Assert.Equal(1, GUIControl.levelToLoad);
+			Assert.Equal(3, GUIControl.levelToLoad);
 			Assert.Equal("Kingdom1", GUIControl.sceneToLoad);
 			NoErrors();
 		}
