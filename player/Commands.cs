@@ -124,7 +124,10 @@ namespace GamePlayer
 			}
 			if (t.gameObject.layer == 1)
 				foreach (var go in Host.SceneObjects())
-					if (go.activeInHierarchy && go.GetComponent<Camera>() != null && go.GetComponent<Camera>() != Camera.main) return go.GetComponent<Camera>().WorldToScreenPoint(t.position);
+				{
+					var cam = go.GetComponent<Camera>();
+					if (cam != null && cam != Camera.main && go.activeInHierarchy) return cam.WorldToScreenPoint(t.position);
+				}
 			return ScreenPosition(t.position);
 		}
 

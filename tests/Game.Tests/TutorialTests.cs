@@ -47,13 +47,10 @@ namespace Game.Tests
 			Assert.False(Shown("TapToContinue"));
 			Assert.True(Shown("FingerMesh"));
 			var orb = GameObject.Find("ArrowOrb(Clone)");
-			Vector3 from = Commands.ScreenPosition(orb.transform);
-			Vector3 to = Commands.ScreenPosition(WeaponOrbs.GetOrbFromOrientation("W"));
-			Commands.Drag(from.x, from.y, to.x, to.y);
+			TurnArrowOrb("W");
 			Assert.Equal(new Vector3(0, 4.5f, -5.5f), orb.transform.position);	// only the east will do: back north
 			Assert.True(Shown("FingerMesh"));
-			to = Commands.ScreenPosition(WeaponOrbs.GetOrbFromOrientation("E"));
-			Commands.Drag(from.x, from.y, to.x, to.y);
+			TurnArrowOrb("E");
 			Assert.False(Shown("FingerMesh"));
 			Assert.Equal("E", orb.GetComponent<weaponOrb>().weaponAttack.orientation);
 			Commands.Wait(3);
