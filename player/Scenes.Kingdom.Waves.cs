@@ -95,7 +95,9 @@ namespace GamePlayer
 
 		// The level's waves: a first spawn in the spawner's own data, then timed waves, the last one marked. Levels 1
 		// and 2 teach the game: one weaker minion at a time, side after side, each with time for the arrow orb turned
-		// towards it to kill it before the next comes.
+		// towards it to kill it before the next comes. From level 3 the minions grow with the level and hit the castle
+		// lightly, and the waves come every 12 s: time for the orbs turned to each side, the barricades and the
+		// elementals to clear a wave before the next, while monsters left alone still take the castle.
 		static GameObject AddWaves(Transform parent, int level)
 		{
 			var spawner = Build.Object("Waves" + (level < 10 ? "0" : "") + level, Vector3.zero, parent);
@@ -105,8 +107,8 @@ namespace GamePlayer
 			bool holes = level > 10 && level % 10 != 0;
 			Build.Script<monsterSpawner>(spawner, s => {
 				s.monstersInLevel = new MonstersInLevel {
-					minion1 = Minion("MinionPumpkin", teaching ? 40 : 60 + level * 10, 20, 3, 10),
-					minion2 = Minion("BigMo", 120 + level * 15, 30, 2, 20)
+					minion1 = Minion("MinionPumpkin", teaching ? 40 : 30 + level * 5, teaching ? 20 : 8, 3, 10),
+					minion2 = Minion("BigMo", 60 + level * 10, 12, 2, 20)
 				};
 				s.spawnData = new SpawnData {
 					spawnMonster = new[] { 1, 1 },
@@ -120,7 +122,7 @@ namespace GamePlayer
 				var wave = Build.Object("Wave" + (w + 1), Vector3.zero, spawner.transform);
 				int first = w * 2;
 				Build.Script<monstersToSpawn>(wave, m => {
-					m.seconds = teaching ? 18 + w * 8 : 8 + w * 8;
+					m.seconds = teaching ? 18 + w * 8 : 12 + w * 12;
 					m.isLastWave = w == 1;
 					m.monsters = new int[count];
 					m.orientation = new string[count];

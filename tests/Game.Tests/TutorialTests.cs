@@ -132,7 +132,8 @@ namespace Game.Tests
 		// A new slot, as level 1's win leaves it (the arrow orb and the barricade at level 1), wins level 2 by turning
 		// the arrow orb to each minion as it comes: the level grants the fire elemental, whose end banner holds the
 		// results until a tap. Enter goes on to level 3, first time: a tap sends the banner away, a tap on the pointer
-		// and the tutorial drops fire on the first orb and starts the tray's cooldown; fire is found, the level plays.
+		// and the tutorial drops fire on the first orb and starts the tray's cooldown; fire is found, the level plays,
+		// and the orb turned east, west and south as the minions come wins it and the mage orb.
 		[Fact]
 		public void FireEarnedOnLevel2AndItsTutorialRunsOnLevel3()
 		{
@@ -178,6 +179,17 @@ namespace Game.Tests
 			Assert.True(GUIControl.FireFound);
 			var orb = GameObject.Find("_GameControl").GetComponent<orbsControl>().getOrb(1).GetComponent<weaponOrb>();
 			Assert.Equal(WeaponAttack.EffectType.Fire, orb.weaponAttack.effectKind);
+
+			Commands.Wait(2);
+			TurnArrowOrb("E");
+			Commands.Wait(4);
+			TurnArrowOrb("W");
+			Commands.Wait(5);
+			TurnArrowOrb("S");
+			Commands.Wait(15);
+			Assert.True(ManageLevel.isGameWon);
+			Assert.Equal("Unlocked: Mage orb!", GameObject.Find("BannerText(Clone)").GetComponent<TextMesh>().text);
+			Assert.Equal(1, GUIControl.MaxMageOrbLevel);
 			NoErrors();
 		}
 

@@ -43,7 +43,7 @@ namespace Game.Tests
 		}
 
 		// J16: the first two minions come at 2 s and 3 s from the east and the west, with their arrows flashing;
-		// the first wave follows at 8 s.
+		// the first wave follows at 12 s.
 		[Fact]
 		public void WavesSpawnAtTheirSecondsAndDirections()
 		{
@@ -59,7 +59,9 @@ namespace Game.Tests
 			Commands.Wait(1.5f);
 			Assert.Equal(0, Host.SceneObjects().Count(go => go.name == "SpawnArrow(Clone)" && go.activeInHierarchy));
 			Assert.Equal(new[] { "E", "W" }, Monsters().Select(m => m.monsterData.monsterOrientation).OrderBy(o => o).ToArray());
-			Commands.Wait(5);
+			Commands.Wait(8);
+			Assert.Equal(2, Monsters().Length);
+			Commands.Wait(1);
 			Assert.Equal(3, Monsters().Length);
 			NoErrors();
 		}
@@ -78,21 +80,21 @@ namespace Game.Tests
 			Assert.Equal(2, east.monsterData.monsterState);
 			Assert.Equal(castle, east.monsterTarget);
 			Assert.InRange(east.transform.position.x, 2, 5);
-			Assert.InRange(castle.GetComponent<castleControl>().currentHP, 20, 80);
+			Assert.InRange(castle.GetComponent<castleControl>().currentHP, 60, 92);
 			Commands.Wait(1);
-			Assert.InRange(int.Parse(Text("HealthPoints")), (int)castle.GetComponent<castleControl>().currentHP, 80);
+			Assert.InRange(int.Parse(Text("HealthPoints")), (int)castle.GetComponent<castleControl>().currentHP, 92);
 			NoErrors();
 		}
 
-		// J18, J20: at 0 health the level is lost; the end events show the defeat, the time, the kills and the
-		// favour, which is saved; Enter plays the level again.
+		// J18, J20: at 0 health the level is lost; the end events show the defeat, the time, the kills (the south
+		// wave's minion, which walked into the mage orb's beam) and the favour, which is saved; Enter plays the level again.
 		[Fact]
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
 		{
 			StartLevel(3, 4);
-			Commands.Wait(12);
+			Commands.Wait(16);
 			Assert.Equal(1, GUIControl.currentState);
-			Commands.Wait(4);
+			Commands.Wait(5);
 			Assert.Equal(2, GUIControl.currentState);
 			Assert.True(ManageLevel.isGameEnded);
 			Assert.False(ManageLevel.isGameWon);
@@ -100,8 +102,8 @@ namespace Game.Tests
 			Assert.True(Find("LoseText").activeInHierarchy);
 			Assert.False(Find("WonText").activeInHierarchy);
 			Commands.Wait(1);
-			Assert.Matches("^00:1[0-9]$", Text("TimeText"));
-			Assert.Equal("0", Text("CountText"));
+			Assert.Matches("^00:2[0-9]$", Text("TimeText"));
+			Assert.Equal("1", Text("CountText"));
 			Assert.Equal("40", Text("FavourText"));
 			Assert.Equal(40, PlayerPrefs.GetInt("kgFv1"));
 			Assert.Equal(4, PlayerPrefs.GetInt("mxLv1"));
@@ -125,7 +127,7 @@ namespace Game.Tests
 			Commands.Wait(9);
 			Kill(3);
 			Assert.False(ManageLevel.isLastWave);
-			Commands.Wait(4);
+			Commands.Wait(11.5f);
 			Assert.True(ManageLevel.isLastWave);
 			Kill(3);
 			Assert.False(ManageLevel.isGameEnded);
