@@ -73,20 +73,23 @@ public abstract class ObjectsInLevel
 	}
 
 	// The closest object in the way from a point to the castle along an orientation (at the point's position or nearer
-	// to the castle), null when there is none; the castle when nothing is and the point has come to it (within its
-	// radius, on the field's plane).
+	// to the castle, and no farther from the centre than the point: what it has passed, such as a tiger come up behind
+	// it, is not in its way), null when there is none; the castle when nothing is and the point has come to it (within
+	// its radius, on the field's plane).
 	public static GameObject GetRawClosestObjectFrom(Vector3 from, string orientation)
 	{
 		GameObject closest = null;
 		float closestDistance = float.MaxValue;
 		int fromPosition = LevelQuadrants.getPosition(LevelQuadrants.getClosestQuadrant(from));
+		Vector2 centre = new Vector2(LevelQuadrants.x_center, LevelQuadrants.y_center);
+		float fromCentre = ((Vector2)from - centre).magnitude;
 		for (int position = 1; position <= fromPosition; position++)
 		{
 			GameObject[] objects = GetAllObjectsFrom(orientation, position);
 			for (int i = 0; i < objects.Length; i++)
 			{
 				float distance = GetDistanceFromObject(from, objects[i], orientation);
-				if (distance < closestDistance)
+				if (distance < closestDistance && ((Vector2)GetPositionFromObject(objects[i], orientation) - centre).magnitude <= fromCentre)
 				{
 					closest = objects[i];
 					closestDistance = distance;

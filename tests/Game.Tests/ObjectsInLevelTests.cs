@@ -63,6 +63,8 @@ namespace Game.Tests
 			Assert.Same(middle.gameObject, ObjectsInLevel.GetClosestObjectFrom(atTheHole, "N"));
 			Vector3 pastTheMiddle = new Vector3(0, 11, 0);
 			Assert.Same(inner.gameObject, ObjectsInLevel.GetClosestObjectFrom(pastTheMiddle, "N"));
+			Vector3 pastTheInner = new Vector3(0, 6, 0);
+			Assert.Same(castle, ObjectsInLevel.GetClosestObjectFrom(pastTheInner, "N"));
 
 			Vector3 east = LevelQuadrants.getFromQuadrant("E", 3);
 			Assert.Same(castle, ObjectsInLevel.GetClosestObjectFrom(east, "E"));
