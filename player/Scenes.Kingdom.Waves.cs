@@ -107,8 +107,8 @@ namespace GamePlayer
 			bool holes = level > 10 && level % 10 != 0;
 			Build.Script<monsterSpawner>(spawner, s => {
 				s.monstersInLevel = new MonstersInLevel {
-					minion1 = Minion("MinionPumpkin", teaching ? 40 : 30 + level * 5, teaching ? 20 : 8, 3, 10),
-					minion2 = Minion("BigMo", 60 + level * 10, 12, 2, 20)
+					minion1 = Minion("MinionPumpkin", teaching ? 40 : 30 + level * 5, teaching ? 20 : 6, 3, 10),
+					minion2 = Minion("BigMo", 60 + level * 10, 9, 2, 20)
 				};
 				s.spawnData = new SpawnData {
 					spawnMonster = new[] { 1, 1 },

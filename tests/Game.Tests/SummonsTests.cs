@@ -177,7 +177,7 @@ namespace Game.Tests
 			Commands.Wait(3.5f);
 			Tap("MonsterShape", 1);
 			Commands.Wait(0.5f);
-			Assert.Equal(new[] { "Dudders", "45/45", "8" }, InfoTexts());
+			Assert.Equal(new[] { "Dudders", "45/45", "6" }, InfoTexts());
 			Assert.NotNull(GameObject.Find("HealthImage"));
 
 			Tap("ArrowOrb(Clone)");

@@ -75,7 +75,7 @@ namespace Game.Tests
 			Assert.InRange(stoppedAt, 16, 18);
 			Assert.True(barricade.GetHealth() < 30);
 			Assert.True(minion.GetHP() < minion.monsterData.monsterHP);
-			Commands.Wait(3);
+			Commands.Wait(4.5f);
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("E", 2));
 			Commands.Wait(1);
 			Assert.True(minion.transform.position.x < stoppedAt - 1);

@@ -80,9 +80,9 @@ namespace Game.Tests
 			Assert.Equal(2, east.monsterData.monsterState);
 			Assert.Equal(castle, east.monsterTarget);
 			Assert.InRange(east.transform.position.x, 2, 5);
-			Assert.InRange(castle.GetComponent<castleControl>().currentHP, 60, 92);
+			Assert.InRange(castle.GetComponent<castleControl>().currentHP, 60, 94);
 			Commands.Wait(1);
-			Assert.InRange(int.Parse(Text("HealthPoints")), (int)castle.GetComponent<castleControl>().currentHP, 92);
+			Assert.InRange(int.Parse(Text("HealthPoints")), (int)castle.GetComponent<castleControl>().currentHP, 94);
 			NoErrors();
 		}
 
@@ -92,9 +92,9 @@ namespace Game.Tests
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
 		{
 			StartLevel(3, 4);
-			Commands.Wait(16);
+			Commands.Wait(19);
 			Assert.Equal(1, GUIControl.currentState);
-			Commands.Wait(5);
+			Commands.Wait(6);
 			Assert.Equal(2, GUIControl.currentState);
 			Assert.True(ManageLevel.isGameEnded);
 			Assert.False(ManageLevel.isGameWon);
