@@ -114,11 +114,11 @@ namespace GamePlayer
 			c.Attack = 20 + 5 * level;
 			c.AttackDelay = 1;
 			c.MaxMonstersToAttack = 1;
-			c.AttackDistance = 4;
+			c.AttackDistance = 6;	// from a side's inner quadrant (9.2 out) to a monster at the castle's wall (4.4 out)
 			c.Speed = 6;
 			c.RespawnTime = 10;
 			c.SpecialAttack = 30 + 10 * level;
-			c.SpecialAttackRadius = 4;
+			c.SpecialAttackRadius = 6;
 			c.SpecialAttackCooldown = 6;
 			c.SpecialAttackStunTime = 2;
 			c.SpecialAttackMaxMonsters = 3;
@@ -147,7 +147,7 @@ namespace GamePlayer
 				s.Attack = 25;
 				s.AttackDelay = 1;
 				s.MaxMonstersToAttack = 1;
-				s.AttackDistance = 4;
+				s.AttackDistance = 6;
 				s.Speed = 6;
 				s.RespawnTime = 10;
 				s.SpawnEffect = Hidden("TigerSpawnEffect", t, new Vector3(3, 3, 1));
@@ -168,7 +168,7 @@ namespace GamePlayer
 			Build.Script<SpecialSkill>(tiger, k =>
 			{
 				k.Attack = 40;
-				k.AttackRadius = 4;
+				k.AttackRadius = 6;
 				k.AttackCooldown = 6;
 				k.AttackEffects = special;
 				k.StunTime = 2;

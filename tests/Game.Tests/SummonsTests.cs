@@ -65,10 +65,19 @@ namespace Game.Tests
 
 			TapIconThenLevel(GameObject.Find("TigerSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("E", 2));
 			var minion = Monster("E", 3);
-			Commands.Wait(10);
+			Commands.Wait(6);
+			var attacker = Monster("S", 1);
+			Commands.Wait(4);
 			Assert.Equal("E", LevelQuadrants.getOrientation(LevelQuadrants.getClosestQuadrant(tiger.transform.position)));
 			Assert.True(minion.GetHP() < 200);
 			Assert.True(tiger.GetTheHP() < 250);
+
+			// Sent south, where a minion now hits the castle's wall, the tiger claws and strikes it from the inner quadrant.
+			Assert.Equal(GameObject.Find("_Castle"), attacker.monsterTarget);
+			float hp = attacker.GetHP();
+			TapIconThenLevel(GameObject.Find("TigerSummonIcon(Clone)"), LevelQuadrants.getFromQuadrant("S", 1));
+			Commands.Wait(5);
+			Assert.True(attacker.GetHP() < hp - 50);
 			NoErrors();
 		}
 
