@@ -139,5 +139,20 @@ namespace Game.Tests
 			Assert.Equal(1, Count("Final Storyboard(Clone)"));
 			NoErrors();
 		}
+
+		// With no elementals and no defenses, the second form's deny finds the chosen tray empty and denies nothing.
+		[Fact]
+		public void DenyOfAnEmptyTrayDeniesNothing()
+		{
+			UnityEngine.Random.InitState(2);	// with this seed the deny picks a tray, not an orb
+			LoadKingdomLevel(51, 51);
+			Commands.Wait(5);
+			WaitUntil(() => GUIControl.currentState == 1, 5);
+			Target("Banshee").SetDamage(1000);
+			WaitUntil(() => Find<DenyControl>() != null, 25);
+			Commands.Wait(1);
+			Assert.Equal(0, Count("GUIDenyEffect(Clone)"));
+			NoErrors();
+		}
 	}
 }

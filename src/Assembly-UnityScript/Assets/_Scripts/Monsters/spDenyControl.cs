@@ -103,6 +103,12 @@ public class DenyControl : MonoBehaviour
 			valueIndex++;
 		}
 
+		if (valueIndex == 0)
+		{
+			_denyType = 0;
+			return;
+		}
+
 		trayNum = UnityEngine.Random.Range(0, valueIndex);
 		trayToDeny = control.GetTheButton(trayNumbers[trayNum]);
 
@@ -151,6 +157,12 @@ public class DenyControl : MonoBehaviour
 		{
 			trayNumbers[valueIndex] = 3;
 			valueIndex++;
+		}
+
+		if (valueIndex == 0)
+		{
+			_denyType = 0;
+			return;
 		}
 
 		trayNum = UnityEngine.Random.Range(0, valueIndex);
