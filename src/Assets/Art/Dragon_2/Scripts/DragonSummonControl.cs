@@ -1070,6 +1070,8 @@ public class DragonSummonControl : MonoBehaviour
         this._animation2.animationLoop = 1;
         this._transition.RestartTimer(); //this restart the looping
         this._animation1.RestartTimer();
+        if (!this.DragonCollider.activeInHierarchy)
+            this.DragonCollider.SetActive(true);
 
         if (!DragonSpawnMesh.renderer.enabled)
             DragonSpawnMesh.renderer.enabled = true;
@@ -1285,7 +1287,6 @@ public class DragonSummonControl : MonoBehaviour
     public virtual void AttackFunction()
     {
         this._attackTimer = this._attackTimer + Time.deltaTime; //the attack timer
-        this._specialAttackTimer = this._specialAttackTimer + Time.deltaTime;
         //the idle default position is to watch towards direction, so after attack, return a while to look north
         if (this._attackTimer > 1)
             this.IdleToDirection();
@@ -1392,7 +1393,10 @@ public class DragonSummonControl : MonoBehaviour
         }
 
         if (highestMonsters == 0)
+        {
+            this.GeneralAttackFunction();
             return;
+        }
 
         // Attack towards a random monster of the decided lane
         UnityScript.Lang.Array monsters = MonsterPosition.GetAllMonstersFromOrientation(orientations[bestOrientation]);
