@@ -308,6 +308,9 @@ public class levelSelect : MonoBehaviour {
 
 	public virtual void SetLevelTexts () {
 		for(var i=0; i<LevelTexts.Length; i++) {
+			if(Levels[i] == null) {
+				continue;
+			}
 			var newText = Instantiate(LevelTextObject, this.transform.position, this.transform.rotation) as GameObject;
 			var levelNumberText = GetLevelNumber(i);
 			newText.transform.parent = Levels[i].transform;
@@ -334,6 +337,7 @@ public class levelSelect : MonoBehaviour {
 		
 		var lastDistanceUsed = LevelGapDistance + LevelPositionY;
 		getUsableLevels();
+		_selectedLevel = Mathf.Clamp(_selectedLevel, 0, _usableLevels.Length-1);
 		setLevelPositions(lastDistanceUsed);
 		
 		_selectorBounds = getButtonArea(LevelSelector.transform);
