@@ -124,6 +124,10 @@ public static class ThornsInLevel
 		if (flag2 && flag3 == true)
 		{
 			num2 = ThornsInLevel.LastBloodyThornIndex;
+			for (int j = 0; j < 4 && ThornsInLevel.ActiveBloodyThorns[num2] == null; j++)
+			{
+				num2 = (num2 + 1) % 4;
+			}
 			if (num != ThornsInLevel.LastBloodyThornIndex)
 			{
 				for (int i = 0; i < ThornsInLevel.ActiveBloodyThorns.Length - 1; i++)
@@ -158,6 +162,10 @@ public static class ThornsInLevel
 		else if (flag2 && !flag3)
 		{
 			num2 = ThornsInLevel.LastThornIndex;
+			for (int j = 0; j < 4 && ThornsInLevel.ActiveThorns[num2] == null; j++)
+			{
+				num2 = (num2 + 1) % 4;
+			}
 			if (num != ThornsInLevel.LastThornIndex)
 			{
 				for (int i = 0; i < ThornsInLevel.ActiveThorns.Length - 1; i++)
