@@ -219,6 +219,8 @@ public class FireSpellControl : MonoBehaviour
     
     if(_isFree)
     {
+      if(_lastUsedIndex >= _affectedMonstersList.Length)
+        System.Array.Resize(ref _affectedMonstersList, _lastUsedIndex + 1);
       _affectedMonstersList[_lastUsedIndex] = theMonster;
       _lastUsedIndex += 1;
       
