@@ -324,7 +324,7 @@ public class LightningSpellControl : MonoBehaviour
 					entryData = monstersStore[scan] as GameObject;
 					
 					//if the function is being called on the current monsters, skip
-					if(entryData == lightnPath[i] || lightnPath[i] == null) {
+					if(entryData == null || entryData == lightnPath[i] || lightnPath[i] == null) {
 						continue;
 					}
 					
