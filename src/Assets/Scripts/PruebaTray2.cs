@@ -502,9 +502,9 @@ public class PruebaTray2 : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             if (mouseInArea(trayGUI.getBounds(0))) defenseButtonFunctions();
-            if (mouseInArea(trayGUI.getBounds(1)) && defenseButton1_A.renderer.enabled) { dragging = 1; applyDefenseObjectFunction(trayGUI.defenseObject1); }
-            if (mouseInArea(trayGUI.getBounds(2)) && defenseButton2_A.renderer.enabled) { dragging = 2; applyDefenseObjectFunction(trayGUI.defenseObject2); }
-            if (mouseInArea(trayGUI.getBounds(3)) && defenseButton3_A.renderer.enabled) { dragging = 3; applyDefenseObjectFunction(trayGUI.defenseObject3); }
+            if (getDefenseOpen && mouseInArea(trayGUI.getBounds(1)) && defenseButton1_A.renderer.enabled) { dragging = 1; applyDefenseObjectFunction(trayGUI.defenseObject1); }
+            if (getDefenseOpen && mouseInArea(trayGUI.getBounds(2)) && defenseButton2_A.renderer.enabled) { dragging = 2; applyDefenseObjectFunction(trayGUI.defenseObject2); }
+            if (getDefenseOpen && mouseInArea(trayGUI.getBounds(3)) && defenseButton3_A.renderer.enabled) { dragging = 3; applyDefenseObjectFunction(trayGUI.defenseObject3); }
         }
 
         dragIcon();
