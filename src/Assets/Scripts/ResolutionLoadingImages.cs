@@ -34,6 +34,9 @@ public class ResolutionLoadingImages : MonoBehaviour
                 AuxreturnedImage = Instantiate(IpadImagesList[theIndex], transform.position, transform.rotation) as GameObject;
         }
 
+        if (AuxreturnedImage == null)
+            return;
+
         int negativeZPosition = 30;
 
         AuxreturnedImage.transform.position = new Vector3(AuxreturnedImage.transform.position.x,
