@@ -99,7 +99,7 @@ namespace Game.Tests
 
 			// The demon: its last meteor falls on the castle (the first form's missile took the first 10), then its hands
 			// and head come; a hand's spell flies to the centre and strikes the castle. The head is in reach once both
-			// hands are down. A third off the head spreads its wings, whose dark beams strike the castle.
+			// hands are down. A third off the head spreads its wings, whose dark beams strike the castle, and dark missiles come.
 			WaitUntil(() => CastleHP() < 90, 20);
 			Assert.Equal(80, CastleHP());
 			Assert.Equal(2, Count("BansheeLimb(Clone)"));
@@ -118,6 +118,7 @@ namespace Game.Tests
 			Target("BansheeHead(Clone)").SetDamage(700);
 			WaitUntil(() => Count("DarkInferno(Clone)") > 0, 15);
 			Assert.Equal(3, Find<BansheeState3>().GetBansheeState());
+			WaitUntil(() => Count("DarkMissile(Clone)") > 0, 10);
 			Target("BansheeHead(Clone)").SetDamage(500);
 			WaitUntil(() => Find<BansheeState3>() == null, 10);
 			Assert.Equal(0, GUIControl.currentState);

@@ -1229,6 +1229,7 @@ public class BansheeState3 : MonoBehaviour
 	public bool CastDarkMissiles(float setTime)
 	{
 		bool whatToSend = false;
+		_darkMissileTimer += Time.deltaTime;
 		
 		if (_darkMissileCounter < _darkMissileToSpawn && _darkMissileTimer > (setTime + 2))
 		{
@@ -1728,6 +1729,7 @@ public class BansheeState3 : MonoBehaviour
 						_PreAudio.audio.Play();
 						
 						_firstReplayDone = false;
+						_justSpawned = false;
 					}
 					//Turn on the ligth
 					bool isLightDone;
