@@ -502,6 +502,7 @@ public class SlotSelectControl : MonoBehaviour
 							}
 						}
 						_confirmationClick = 0;
+						_clicking = 0;
 						if (AreYouSureContainer.activeInHierarchy)
 						{
 							AreYouSureContainer.SetActive(false);

@@ -116,6 +116,8 @@ namespace Game.Tests
 			Commands.Click(608, 346);	// No
 			Assert.Null(GameObject.Find("Are You Sure Text"));
 			Assert.Equal("Ana", SaveControl.GetName("1"));
+			Commands.Click(608, 346);	// a later tap at the same place does not ask again
+			Assert.Null(GameObject.Find("Are You Sure Text"));
 			Commands.Click(685, 346);
 			Commands.Click(416, 346);	// Yes
 			Assert.Equal("", SaveControl.GetName("1"));
