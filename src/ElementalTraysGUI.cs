@@ -457,7 +457,10 @@ public class ElementalTraysGUI : MonoBehaviour {
                mousePosition.GetComponent<mouseControl>().setDragger(-1);
         }
             else
-            mousePosition.GetComponent<mouseControl>().setDragger(-1);
+            {
+                orbToActivate = null;
+                mousePosition.GetComponent<mouseControl>().setDragger(-1);
+            }
 
         mousePosition.GetComponent<mouseControl>().setDraggingObject();
     }
