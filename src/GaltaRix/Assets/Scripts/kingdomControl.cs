@@ -66,7 +66,6 @@ public class kingdomControl : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{		
-		GUIControl.levelToLoad = 1;
 
 		if( GUIControl.levelToLoad == 0 )	
 		{
