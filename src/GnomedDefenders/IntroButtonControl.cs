@@ -183,10 +183,12 @@ public class IntroButtonControl : MonoBehaviour {
 			}
 			else {
 	
-				int _endAlpha = 1;
-				Color _endBackgroundColor = _theEndBackground.renderer.material.color;
-				_endBackgroundColor.a = _endAlpha;
-				_theEndBackground.renderer.material.color = _endBackgroundColor;
+				if(_theEndBackground != null) {
+					int _endAlpha = 1;
+					Color _endBackgroundColor = _theEndBackground.renderer.material.color;
+					_endBackgroundColor.a = _endAlpha;
+					_theEndBackground.renderer.material.color = _endBackgroundColor;
+				}
 				
 				_timer = 0;
 				_state = 1;
