@@ -75,11 +75,11 @@ public class MainLoadControl : MonoBehaviour {
         GUIControl.MaxCatapultOrbLevel = SaveControl.GetCatapultOrbLevel(_slotName);
         GUIControl.LastUsedOrbs = SaveControl.GetLastWeaponsUsed(_slotName);
 
-        if(_highestLevel > 4) GUIControl.MageOrbFound = true;
-        if(_highestLevel > 11) GUIControl.SpearOrbFound = true;
-        if(_highestLevel > 16) GUIControl.AxeOrbFound = true;
-        if(_highestLevel > 22) GUIControl.CatapultOrbFound = true;
-        if(_highestLevel > 25) GUIControl.BallistaOrbFound = true;
+        GUIControl.MageOrbFound = _highestLevel > 4;
+        GUIControl.SpearOrbFound = _highestLevel > 11;
+        GUIControl.AxeOrbFound = _highestLevel > 16;
+        GUIControl.CatapultOrbFound = _highestLevel > 22;
+        GUIControl.BallistaOrbFound = _highestLevel > 25;
 
         GUIControl.CurrentKingsFavor = SaveControl.GetKingsFavor(_slotName);
         GUIControl.currentName = SaveControl.GetName(_slotName);
