@@ -50,6 +50,11 @@ namespace Game.Tests
 			Commands.Wait(3);
 			Assert.Equal("Thorns", Text("ItemName"));
 
+			// The ice seal's row, below the hidden bloody thorns' row, still answers: its price is more than the favour.
+			Tap(At("ItemPurchaseButton", 32));
+			Assert.NotNull(GameObject.Find("NoMoneyMessage"));
+			Commands.Click(512, 700);
+
 			// A drag up scrolls the list, which stays while its last row is still below the first place.
 			float y = GameObject.Find("ItemContainer").transform.position.y;
 			Commands.Drag(512, 300, 512, 500);

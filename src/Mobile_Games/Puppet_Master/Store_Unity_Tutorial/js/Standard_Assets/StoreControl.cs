@@ -513,7 +513,7 @@ public class StoreControl : MonoBehaviour {
 		
 		
 		//We basically changed "Where" though our code gets confused with the buttons, so we need to check which one got clicked.
-		for (counter = 0; counter < (_lastActiveContainer + 1); counter++)
+		for (counter = 0; counter < _buttonList.Length; counter++)
 		{ //for
 			if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(theClickedObject, _buttonList[counter]))
 			{ //if (theClickedObject == _buttonList[counter])
