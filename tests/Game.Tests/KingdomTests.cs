@@ -88,7 +88,7 @@ namespace Game.Tests
 
 		// J13: with four defenses the chest opens on them; tap the thorns into the tray, drag the ice spell to its
 		// third slot; Return, then Start gives the defense tray those three. On level 6, before the tiger is found,
-		// the tiger takes the last place by itself.
+		// the tiger takes the last place by itself, and only one place when the thorns are tapped out of the tray.
 		[Fact]
 		public void DefensesArePickedInTheChest()
 		{
@@ -120,6 +120,19 @@ namespace Game.Tests
 			LoadLevel(6, 1);
 			Assert.Equal(new[] { 0, 8, 12 }, GUIControl.LastUsedDefenses);
 			Assert.Equal("TigerSummonIcon(Clone)", GameObject.Find("GUI CAMERA").GetComponent<DefenseTraysGUI>().GetTheButton(3).name);
+			NoErrors();
+
+			Host.Reset();
+			Scenes.RegisterAll();
+			GUIControl.LastUsedDefenses = new[] { 0, 6, -1 };
+			GUIControl.MaxThornLevel = 1;
+			LoadLevel(6, 1);
+			Commands.Click(986, 38);
+			Commands.Wait(0.5f);
+			Assert.Equal(new[] { 0, 6, 12 }, GUIControl.LastUsedDefenses);
+			Vector2 second = ShownAt("DefenseSlotPointer(Clone)", 1);
+			Commands.Click(second.x, second.y);
+			Assert.Equal(new[] { 0, 12, -1 }, GUIControl.LastUsedDefenses);
 			NoErrors();
 		}
 

@@ -544,16 +544,8 @@ public class DefensesSelector : MonoBehaviour
 					if(_selectedDefensesIndexesList[2] != -1)
 					{
 						_selectedDefensesIndexesList[1] = _selectedDefensesIndexesList[2];
-						_selectedDefensesIndexesList[2] = 12;
+						_selectedDefensesIndexesList[2] = -1;
 					}
-					else
-					{
-						_selectedDefensesIndexesList[1] = 12;
-					}
-				}
-				else
-				{
-					_selectedDefensesIndexesList[2] = 12;
 				}
 			}
 			else
@@ -611,16 +603,8 @@ public class DefensesSelector : MonoBehaviour
 					if(_selectedDefensesIndexesList[2] != -1)
 					{
 						_selectedDefensesIndexesList[1] = _selectedDefensesIndexesList[2];
-						_selectedDefensesIndexesList[2] = 13;
+						_selectedDefensesIndexesList[2] = -1;
 					}
-					else
-					{
-						_selectedDefensesIndexesList[1] = 13;
-					}
-				}
-				else
-				{
-					_selectedDefensesIndexesList[2] = 13;
 				}
 			}
 			else
