@@ -502,7 +502,7 @@ public class NewLevelSelect : MonoBehaviour {
 		}
 		else
 		{
-			actualMax = 0;
+			actualMax = _maxTextNumber;
 		}
 
 
@@ -739,7 +739,7 @@ public class NewLevelSelect : MonoBehaviour {
 						}
 						else
 						{
-							actualMax = 0;
+							actualMax = _maxTextNumber;
 						}
 						
                         if (hit.collider.gameObject == _textContainerList[i])
