@@ -247,6 +247,7 @@ public class BarricadeControl : MonoBehaviour{
 		if (!IsCrystalCoffin) {
 			if (!UsedDefenses.UseQuadrant (_orientation, Position - 1, 1)) {
 				Destroy (gameObject);	
+				return;
 			}
 		} else {
 			UsedDefenses.UseQuadrant (_orientation, Position - 1, 2);
