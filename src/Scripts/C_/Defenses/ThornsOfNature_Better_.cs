@@ -243,7 +243,10 @@ public class ThornsOfNature : MonoBehaviour
 		objectivePosition.z = 5;
 		for (var index = 0; index < DirtParticles.Length; index++)
 		{
-			DirtParticles[index].transform.position = DirtParticlesPosition[index];
+			if (DirtParticles[index] != null)
+			{
+				DirtParticles[index].transform.position = DirtParticlesPosition[index];
+			}
 		}
 		if (transform.position != objectivePosition)
 		{
@@ -262,6 +265,8 @@ public class ThornsOfNature : MonoBehaviour
 		if (!UsedDefenses.UseQuadrant(_orientation, Position - 1, 2))
 		{
 			UnityEngine.Object.Destroy(gameObject);
+			enabled = false;
+			return;
 		}
 		_soundControl = (SoundControl)(transform.GetComponent(typeof(SoundControl)));
 		if (IsPercentageDamage)
