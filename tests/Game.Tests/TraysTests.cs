@@ -147,6 +147,11 @@ namespace Game.Tests
 			float after = west.transform.position.x - x;
 			Assert.True(after < before * 0.7f);
 			Assert.True(west.GetHP() < west.monsterData.monsterHP);
+
+			// Three more minions come on each seal at once, more than the charges it has left: each seal hits them.
+			var more = new[] { Minion("E", 13, 0.5f), Minion("E", 13, -0.5f), Minion("E", 13, 0), Minion("W", -13, 0.5f), Minion("W", -13, -0.5f), Minion("W", -13, 0) };
+			Commands.Wait(2);
+			Assert.All(more, m => Assert.True(m.GetHP() < m.monsterData.monsterHP));
 			NoErrors();
 		}
 

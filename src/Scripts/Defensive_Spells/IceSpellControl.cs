@@ -266,6 +266,8 @@ public class IceSpellControl : MonoBehaviour
 		
 		if (returnValue)
 		{
+			if (_lastUsedIndex >= _affectedMonstersList.Length)
+				System.Array.Resize(ref _affectedMonstersList, _lastUsedIndex + 1);
 			_affectedMonstersList[_lastUsedIndex] = theMonster;
 			_lastUsedIndex++;
 			return true;
