@@ -93,18 +93,18 @@ public class RagdollControl : MonoBehaviour{
 			if (consoleRotation.z < -0.5f){
 				consoleRotation.z = -0.5f;	
 			}
-			if (consoleRotation.z <= -0.5f){
+			if (consoleRotation.z < -0.4f){
 				theForce.x = 75f;
-			} else if (consoleRotation.z <= -0.4f){
+			} else if (consoleRotation.z < -0.3f){
 				theForce.x = 60f;
-			} else if (consoleRotation.z <= -0.3f){
+			} else if (consoleRotation.z < -0.2f){
 				theForce.x = 45f;
-			} else if (consoleRotation.z <= -0.2f){
+			} else if (consoleRotation.z < -0.1f){
 				theForce.x = 30f;
 			} else if (consoleRotation.z <= -0.1f){
 				theForce.x = 15f;
 			} else if (consoleRotation.z <= 0){
-				theForce.x = 1;
+				theForce.x = 15f;
 			}
 							
 		} else if (consoleRotation.z > 0) {

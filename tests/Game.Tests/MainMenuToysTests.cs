@@ -50,7 +50,7 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(-30, -30, 0), Force("Ragdoll Left Arm Tip"));
 			Assert.Equal(new Vector3(-30, -30, 0), Force("Ragdoll Right Leg Tip"));
 			Commands.Tilt(0, 0, 30);
-			Assert.Equal(new Vector3(15, -30, 0), Force("Ragdoll Stem Base"));
+			Assert.Equal(new Vector3(30, -30, 0), Force("Ragdoll Stem Base"));
 
 			// Held, the head follows the pointer's move in that frame, whatever the tilt.
 			Vector3 head = At("Ragdoll Head");
@@ -62,7 +62,7 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(300, -150, 0), Force("Ragdoll Left Leg Tip"));
 			Host.SetButton(0, false);
 			Commands.Step(1);
-			Assert.Equal(new Vector3(15, -30, 0), Force("Ragdoll Left Leg Tip"));
+			Assert.Equal(new Vector3(30, -30, 0), Force("Ragdoll Left Leg Tip"));
 			NoErrors();
 		}
 	}
