@@ -306,7 +306,7 @@ public class slotSelection : MonoBehaviour
                 moveToMouseX(isMoving);
             }
             if (Input.GetMouseButtonUp(0))
-                checkOrbPosition(1);
+                checkOrbPosition(isMoving);
             if (isMoving == 0)
             {
                 returnToBase(1);
@@ -382,33 +382,34 @@ public class slotSelection : MonoBehaviour
                 }
                 writeText(text_3);
             }
-            if (orb_1 != null && (orb_1.gameObject.activeInHierarchy))
+            Transform chosenOrb = currentState == 1 ? orb_1 : (currentState == 2 ? orb_2 : orb_3);
+            if (chosenOrb != null && (chosenOrb.gameObject.activeInHierarchy))
             {
-                float tempCol = fadeColor(orb_1.gameObject, 1);
+                float tempCol = fadeColor(chosenOrb.gameObject, 1);
                 float newCol = tempCol;
-                Color newColor = orb_1.renderer.material.color;
+                Color newColor = chosenOrb.renderer.material.color;
                 newColor.a = newCol;
-                orb_1.renderer.material.color = newColor;
+                chosenOrb.renderer.material.color = newColor;
             }
             if (isMoving == 4)
             {
-                if (!(orb_1.position.x >= 18))
+                if (!(chosenOrb.position.x >= 18))
                 {
-                    float newLoc = orb_1.position.x + Time.deltaTime * 8;
-                    Vector3 newPos = orb_1.position;
+                    float newLoc = chosenOrb.position.x + Time.deltaTime * 8;
+                    Vector3 newPos = chosenOrb.position;
                     newPos.x = newLoc;
-                    orb_1.position = newPos;
+                    chosenOrb.position = newPos;
                 }
-                else if (!(orb_1.position.x >= 20))
+                else if (!(chosenOrb.position.x >= 20))
                 {
-                    float newLoc = orb_1.position.x + Time.deltaTime;
-                    Vector3 newPos = orb_1.position;
+                    float newLoc = chosenOrb.position.x + Time.deltaTime;
+                    Vector3 newPos = chosenOrb.position;
                     newPos.x = newLoc;
-                    orb_1.position = newPos;
+                    chosenOrb.position = newPos;
                 }
                 else
                 {
-                    UnityEngine.Object.Destroy(orb_1.gameObject);
+                    UnityEngine.Object.Destroy(chosenOrb.gameObject);
                     isMoving = 0;
                 }
             }
