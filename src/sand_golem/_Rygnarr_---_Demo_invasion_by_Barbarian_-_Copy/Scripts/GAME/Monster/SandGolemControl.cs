@@ -1561,7 +1561,7 @@ public class SandGolemControl : MonoBehaviour
 				
 				if (_attackAnimationTimer > 1)
 				{
-					if (_attackFinished) _innerState = _lastInnerState;
+					if (_attackFinished) { _innerState = _lastInnerState; _attackFinished = false; }
 					_attackAnimationTimer = 0;
 				}					
 			}
@@ -1771,7 +1771,7 @@ public class SandGolemControl : MonoBehaviour
 				
 				if (_attackAnimationTimer > 1)
 				{
-					if (_attackFinished) _innerState = _lastInnerState;
+					if (_attackFinished) { _innerState = _lastInnerState; _attackFinished = false; }
 					_attackAnimationTimer = 0;
 				}					
 			}			
