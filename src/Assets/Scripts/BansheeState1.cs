@@ -1716,8 +1716,10 @@ public class BansheeState1 : MonoBehaviour
 				
 				if (this._attackAnimationTimer > 1) {
 					
-					if (this._attackFinished)
+					if (this._attackFinished) {
 						this._innerState = this._lastInnerState;
+						this._attackFinished = false;
+					}
 					
 					this._attackAnimationTimer = 0;
 				}

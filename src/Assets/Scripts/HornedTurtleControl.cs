@@ -1227,7 +1227,7 @@ public class HornedTurtleControl : MonoBehaviour {
 					_attackAnimationTimer += Time.deltaTime;
 					AttackTarget();
 					if (_attackAnimationTimer > 1) {
-						if (_attackFinished) _innerState = this._lastInnerState;
+						if (_attackFinished) { _innerState = this._lastInnerState; _attackFinished = false; }
 						_attackAnimationTimer = 0;
 					}
 				}

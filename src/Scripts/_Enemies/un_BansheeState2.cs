@@ -1264,6 +1264,7 @@ public class BansheeState2 :MonoBehaviour{
 				if ( _attackAnimationTimer > 1f ){
 					if ( _attackFinished ){
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0;
 				}
@@ -1355,6 +1356,7 @@ public class BansheeState2 :MonoBehaviour{
 				if ( _attackAnimationTimer > 1f ){
 					if ( _attackFinished ){
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0;
 				}

@@ -1538,6 +1538,7 @@ public class PumpkingControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0;
 				}
@@ -1685,6 +1686,7 @@ public class PumpkingControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0;
 				}
@@ -1827,6 +1829,7 @@ public class PumpkingControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0;
 				}

@@ -1830,7 +1830,10 @@ public class IceBearControl : MonoBehaviour
 				if (_attackAnimationTimer > 1f)
 				{
 					if (_attackFinished)
+					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
+					}
 					_attackAnimationTimer = 0;
 				}
 			}
@@ -1982,7 +1985,10 @@ public class IceBearControl : MonoBehaviour
 				if (_attackAnimationTimer > 1f)
 				{
 					if (_attackFinished)
+					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
+					}
 					_attackAnimationTimer = 0;
 				}
 			}

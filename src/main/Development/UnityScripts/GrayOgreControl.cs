@@ -1884,6 +1884,7 @@ public class GrayOgreControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0f;
 				}
@@ -2099,6 +2100,7 @@ public class GrayOgreControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0f;
 				}
@@ -2274,6 +2276,7 @@ public class GrayOgreControl : MonoBehaviour
 					if (_attackFinished)
 					{
 						_innerState = _lastInnerState;
+						_attackFinished = false;
 					}
 					_attackAnimationTimer = 0f;
 				}
