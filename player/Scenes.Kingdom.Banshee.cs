@@ -1,4 +1,4 @@
-// The kingdom scene's last boss (issue 11, J39): the Banshee on level 51 (KingdomFinal). Its first form
+// The kingdom scene's last boss: the Banshee on level 51 (KingdomFinal). Its first form
 // (BansheeState1) waits in the level's piece beside the boss intro (Bosses1's BossIntro); beaten, it fades the
 // screen to black and becomes its second form (BansheeState2, a prefab), which denies an orb or a tray button,
 // casts lightning spheres, dark missiles, sand walls and frost novas and shields itself; beaten again, it fades to

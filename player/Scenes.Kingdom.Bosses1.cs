@@ -1,4 +1,4 @@
-// The kingdom scene's first three bosses (issue 10, J34-J36), each on its kingdom's last level: the Pumpking on
+// The kingdom scene's first three bosses, each on its kingdom's last level: the Pumpking on
 // level 10, the Gray Ogre on level 20, the Horned Turtle on level 30. The boss waits outside the field in its
 // level's piece of the level manager, which shows it with the piece; beside it the boss intro (BossAppearsEvent)
 // holds the level in state 0 while the camera looks at the boss walking in. Its holes are prefabs, its minions the
@@ -69,7 +69,7 @@ namespace GamePlayer
 			return Build.Prefab(hole);
 		}
 
-		// J34: the Pumpking comes from the north; it summons pumpkin minions from holes, runs away and comes
+		// The Pumpking comes from the north; it summons pumpkin minions from holes, runs away and comes
 		// back twice (from the south, then the north with four lasting holes), and dies on its third defeat.
 		static GameObject AddPumpking(Transform piece, Camera camera)
 		{
@@ -104,7 +104,7 @@ namespace GamePlayer
 			return b.Root;
 		}
 
-		// J35: the Gray Ogre comes from the north to the castle's door and calls minions while it hits; beaten, it
+		// The Gray Ogre comes from the north to the castle's door and calls minions while it hits; beaten, it
 		// hides in the forests, whose minions must die before it comes out rotting the ground, and at last it comes
 		// back shielded, calling minions from the forests and from two lasting holes.
 		static GameObject AddGrayOgre(Transform piece, Camera camera)
@@ -148,7 +148,7 @@ namespace GamePlayer
 			return b.Root;
 		}
 
-		// J36: the Horned Turtle comes up from the southern water and fires torpedoes (minions that run at the
+		// The Horned Turtle comes up from the southern water and fires torpedoes (minions that run at the
 		// castle) from around the field; each share of its health lost makes it dive, call minions and come up
 		// elsewhere, stronger, once they are nearly all dead.
 		static GameObject AddHornedTurtle(Transform piece, Camera camera)

@@ -1,4 +1,4 @@
-// The kingdom scene's last three bosses (issue 11, J37-J39), each on its kingdom's last level: the Sand Golem on
+// The kingdom scene's last three bosses, each on its kingdom's last level: the Sand Golem on
 // level 40 (the desert kingdom, Kingdom4), the Ice Bear on level 50 (the winter kingdom, Kingdom5, where the
 // weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits inactive in its level's piece of the level
 // manager beside the boss intro (BossAppearsEvent, which holds state 0 while it walks in) until the manager shows
@@ -82,7 +82,7 @@ namespace GamePlayer
 			return Build.Prefab(wall);
 		}
 
-		// J37: the Sand Golem comes from the north-east, raises a wall of sand in every quadrant, opens holes and
+		// The Sand Golem comes from the north-east, raises a wall of sand in every quadrant, opens holes and
 		// calls sand minions from them; beaten once, it sinks away and comes back from the north to strike the castle.
 		static GameObject AddSandGolem(Transform piece, Camera camera)
 		{
@@ -161,7 +161,7 @@ namespace GamePlayer
 			return Build.Prefab(nova);
 		}
 
-		// J38: the Ice Bear comes from the north, opens two holes and walks around the castle leaving a tundra aura,
+		// The Ice Bear comes from the north, opens two holes and walks around the castle leaving a tundra aura,
 		// calling ice minions and throwing frozen mist at the orbs; under half health it opens two more holes and
 		// casts frost novas, and comes in to strike the castle.
 		static GameObject AddIceBear(Transform piece, Camera camera)

@@ -1,4 +1,4 @@
-// The kingdom scene in play (issue 7, J21-J25): what the weapon orbs fire at each level (WeaponOrbLevelControl and
+// The kingdom scene in play: what the weapon orbs fire at each level (WeaponOrbLevelControl and
 // the weaponControl projectiles), the orbs' grip that the mouse pointer picks up (weaponOrbCollider), the quadrant
 // highlight (higlightControl) and a level with farms (FarmCreator, FarmControl). The HUD (GUIButtons), the camera and
 // the mouse pointer (mouseControl) stand in Scenes.Kingdom.cs.

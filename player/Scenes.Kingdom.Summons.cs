@@ -1,4 +1,4 @@
-// The kingdom scene's summons, hazards and info bar (issue 9, J30-J33): the tiger's cage on level 6 and the
+// The kingdom scene's summons, hazards and info bar: the tiger's cage on level 6 and the
 // dragon's egg on level 16 (children of their level objects, so that levelManager.SetStartElements starts the
 // level with them), the tiger and dragon prefabs with their tray icons (TigerSummonIcon, DragonSummonIcon),
 // the hazards of the levels that have them (forests, hell spikes, mountains, sand mountains, rotting ground),

@@ -1,4 +1,4 @@
-// The kingdom's trays (issue 8): what each defense tray button and elemental tray button is and what it makes.
+// The kingdom's trays: what each defense tray button and elemental tray button is and what it makes.
 // Walls and thorns: the tray drags a creator (BarricadeCreator, ThornCreator) and drops it on the closest quadrant.
 // Fire and ice seals and the lightning spark: the button is the spell's own icon (SealSpellIcon, LightningSpellIcon),
 // so it has no Button_asset for the tray to drag. Elements: an orb control that adds its effect to a weapon orb.

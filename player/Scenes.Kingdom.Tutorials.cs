@@ -1,4 +1,4 @@
-// The tutorials of the kingdom scenes (issue 12): each tutorial sits, inactive as in the scene file, under the
+// The tutorials of the kingdom scenes: each tutorial sits, inactive as in the scene file, under the
 // level object it teaches on, so that levelManager.SetStartElements turns it on when that level starts; the
 // tutorial itself decides whether it runs (its level played for the first time) and holds the state at -1.
 // Its banners, pointers, icons and show pieces are prefabs made here with placeholder art.
@@ -177,7 +177,7 @@ namespace GamePlayer
 		}
 
 		// Level 2: the barricade tray. The tutorial shows the tray and places a barricade by itself with the
-		// creator the tray would drop (BarricadeCreator, here the plainest one: the trays are issue 8's).
+		// creator the tray would drop (BarricadeCreator, here the plainest one).
 		static void Tutorial2(KingdomScene scene, Transform level)
 		{
 			var go = TutorialObject("Tutorial_2", level);
@@ -225,7 +225,7 @@ namespace GamePlayer
 		}
 
 		// Level 3: the fire elemental. The tutorial drops the fire orb creator (FireOrbControl, here the plainest
-		// one: elementals are issue 8's) on the first weapon orb and starts the elemental tray's cooldown.
+		// one) on the first weapon orb and starts the elemental tray's cooldown.
 		static void Tutorial3(KingdomScene scene, Transform level)
 		{
 			var go = TutorialObject("Tutorial_3", level);
@@ -356,7 +356,7 @@ namespace GamePlayer
 		}
 
 		// After a level won while level 3 is the highest reached: the end screen holds its buttons and this points
-		// to the Store (a tap on its area loads the Store through LoadingScreen). The end screen is issue 6's.
+		// to the Store (a tap on its area loads the Store through LoadingScreen). The end screen is built with the waves.
 		static void TutorialStore(KingdomScene scene)
 		{
 			GameObject endScreen = null;

@@ -1,4 +1,4 @@
-// The kingdom scene's waves and results (issue 6, J16-J20): each level's monster spawner with its waves
+// The kingdom scene's waves and results: each level's monster spawner with its waves
 // (monsterSpawner, monstersToSpawn, the flashing arrows), holes (HoleSpawner) and dark paths (DarkPathSpawner)
 // where a level has them, the minion prefabs (monsterControl and its parts), and the end screen shown
 // under the level manager's EndGameEvents (endScreenControl, KingsFavourControl).

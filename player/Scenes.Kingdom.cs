@@ -480,7 +480,7 @@ namespace GamePlayer
 		static partial void AddLevelWaves(KingdomScene scene, GameObject level, int levelNumber);
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelResults(KingdomScene scene);
-		// the bosses of levels 40, 50 and 51 (issue 11), in their level's piece.
+		// the bosses of levels 40, 50 and 51, in their level's piece.
 		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
 		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
 		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
@@ -492,7 +492,7 @@ namespace GamePlayer
 		static partial void AddSummonDefense(GameObject icon, GameObject defense, int index);
 		// the summons' and hazards' shared prefabs and the info bar (Scenes.Kingdom.Summons.cs).
 		static partial void AddKingdomSummons(KingdomScene scene);
-		// the tutorials and the talk of their levels (issue 12), under their level objects.
+		// the tutorials and the talk of their levels, under their level objects.
 		static partial void AddTutorials(KingdomScene scene);
 	}
 }

@@ -1,4 +1,4 @@
-// J39: the Banshee on level 51 (KingdomFinal) through the kingdom builder and frames, in its three forms. The test
+// The Banshee on level 51 (KingdomFinal) through the kingdom builder and frames, in its three forms. The test
 // plays the orbs' part: it hits the Banshee, its limbs and its head through their BansheeHealthControl.SetDamage
 // and the minions through their setDamage, as a weapon's hit does.
 using System;

@@ -1,4 +1,4 @@
-// J34-J36: each boss through the kingdom builder and frames: it walks in during the boss intro, goes through its
+// Each boss through the kingdom builder and frames: it walks in during the boss intro, goes through its
 // phases, attacks the castle, and at 0 health in its last phase ends the level won. The test plays the orbs' part:
 // it hits the boss through its SetDamage and the minions through their setDamage, as a weapon's hit does.
 using System.Linq;

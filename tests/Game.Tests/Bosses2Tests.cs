@@ -1,4 +1,4 @@
-// The kingdom scene's last bosses (J37-J39) on their levels, played through the player's builder and frames.
+// The kingdom scene's last bosses on their levels, played through the player's builder and frames.
 // A boss takes its damage through its SetDamage, as the weapons' hits call it.
 using System;
 using System.Linq;
@@ -49,7 +49,7 @@ namespace Game.Tests
 			return hp - CastleHP();
 		}
 
-		// J37: the Sand Golem walks in from the north-east and raises sand walls; beaten once it sinks away and
+		// The Sand Golem walks in from the north-east and raises sand walls; beaten once it sinks away and
 		// comes back stronger from the north, calls minions from its holes and strikes the castle; beaten again
 		// it wins the level.
 		[Fact]
@@ -77,7 +77,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J38: the Ice Bear walks in from the north, opens its holes, leaves a tundra aura and throws frozen mist
+		// The Ice Bear walks in from the north, opens its holes, leaves a tundra aura and throws frozen mist
 		// that slows an orb; under half health it opens new holes and casts a frost nova that freezes the orbs
 		// under crystals, and it strikes the castle; its death wins the level.
 		[Fact]

@@ -1,4 +1,4 @@
-// The Credits (J42): CreditsControl's timed roll, and the tap at its end that goes back to the main menu.
+// The Credits: CreditsControl's timed roll, and the tap at its end that goes back to the main menu.
 using GamePlayer;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The end of the lite game (J43): PromoScreenControl on EndScreen.
+// The end of the lite game: PromoScreenControl on EndScreen.
 using GamePlayer;
 using UnityEngine;
 using Xunit;

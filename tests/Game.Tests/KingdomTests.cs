@@ -26,7 +26,7 @@ namespace Game.Tests
 			return Host.SceneObjects().Where(go => go.activeInHierarchy && go.name.StartsWith(prefix)).Select(go => go.name).OrderBy(n => n).ToArray();
 		}
 
-		// J11: the loadout opens with four orbs; drag the mage orb to the south slot, tap the spear in, tap the arrow out,
+		// The loadout opens with four orbs; drag the mage orb to the south slot, tap the spear in, tap the arrow out,
 		// drag the axe to the north slot; Start puts those orbs round the castle.
 		[Fact]
 		public void WeaponOrbsArePickedAndSetRoundTheCastle()
@@ -52,7 +52,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J12: with four elementals the chest opens on them; tap ice into the tray, drag earth to its third slot,
+		// With four elementals the chest opens on them; tap ice into the tray, drag earth to its third slot,
 		// drag fire back out; Return, then Start gives the elemental tray those three.
 		[Fact]
 		public void ElementalsArePickedInTheChest()
@@ -86,7 +86,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J13: with four defenses the chest opens on them; tap the thorns into the tray, drag the ice spell to its
+		// With four defenses the chest opens on them; tap the thorns into the tray, drag the ice spell to its
 		// third slot; Return, then Start gives the defense tray those three. On level 6, before the tiger is found,
 		// the tiger takes the last place by itself, and only one place when the thorns are tapped out of the tray.
 		[Fact]
@@ -136,7 +136,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J14: on level 7, reached for the first time, the ice banner comes in and holds the level; a tap sends it
+		// On level 7, reached for the first time, the ice banner comes in and holds the level; a tap sends it
 		// away, finds the ice elemental, and the level (three items or fewer) starts by itself.
 		[Fact]
 		public void UnlockBannerFindsItsItem()
@@ -156,7 +156,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J15: Start turns on the current level only, sets the trays (the elemental tray stays hidden before level 3)
+		// Start turns on the current level only, sets the trays (the elemental tray stays hidden before level 3)
 		// and the start money; the level runs.
 		[Fact]
 		public void StartSetsUpTheLevel()
@@ -170,7 +170,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Level02" }, levels.Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray());
 			Assert.Equal(10, levels.Count());
 			Assert.Equal(100, MoneyControl.getMoney());
-			Assert.Equal(-1, GUIControl.currentState);	// level 2's first play: its tutorial (J40) holds the level
+			Assert.Equal(-1, GUIControl.currentState);	// level 2's first play: its tutorial holds the level
 			Assert.False(GameObject.Find("GUI CAMERA").transform.Cast<Transform>().First(t => t.name == "Elemental_Tray").gameObject.activeSelf);
 			Assert.NotNull(GameObject.Find("Def_Tray"));
 			NoErrors();

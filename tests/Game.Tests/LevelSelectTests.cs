@@ -6,7 +6,7 @@ using Host = UnityEngine.Player;
 
 namespace Game.Tests
 {
-	// Level select (J9, J10): the centred level row is at (512, 192), the rows below step by 69 pixels,
+	// Level select: the centred level row is at (512, 192), the rows below step by 69 pixels,
 	// the dagger starts at (256, 192), the kingdoms are dragged at y 460.
 	public class LevelSelectTests : GameTest
 	{
@@ -27,7 +27,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_KingdomThenLevelThenDaggerLoadsTheLevel()
+		public void KingdomThenLevelThenDaggerLoadsTheLevel()
 		{
 			Enter(15, 15);
 			Assert.Equal("Desert Kingdom", GameObject.Find("Kingdom Name").GetComponent<TextMesh>().text);
@@ -50,7 +50,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_LevelsAboveTheHighestAreHiddenAndCannotBePicked()
+		public void LevelsAboveTheHighestAreHiddenAndCannotBePicked()
 		{
 			Enter(3, 3);
 			Commands.Click(512, 192);
@@ -67,7 +67,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_MenuAndStoreButtons()
+		public void MenuAndStoreButtons()
 		{
 			Enter(5, 5);
 			Commands.Click(102, 77);

@@ -1,4 +1,4 @@
-// The main menu's extra objects: the credits button (J42), the cheat button (J44) and the ragdoll (J45).
+// The main menu's extra objects: the credits button, the cheat button and the ragdoll.
 using GamePlayer;
 using UnityEngine;
 using Xunit;

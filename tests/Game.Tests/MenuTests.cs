@@ -8,7 +8,7 @@ using Host = UnityEngine.Player;
 
 namespace Game.Tests
 {
-	// The main menu (J1-J6), the loading screen (J7) and the storyboards (J8), played through the player's builders.
+	// The main menu, the loading screen and the storyboards, played through the player's builders.
 	public class MenuTests : GameTest
 	{
 		// Slot selectors sit at x 320, slots 1..3 at y 346, 223, 100; the keyboard's Accept at (435, 307), Cancel at (589, 307).
@@ -27,7 +27,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J1_SplashEndsWithTheStartButton()
+		public void SplashEndsWithTheStartButton()
 		{
 			Host.LoadScene("MainMenu");
 			Commands.Step(1);
@@ -41,7 +41,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J2_SlidingTheButtonOpensTheMenuWithTheSlots()
+		public void SlidingTheButtonOpensTheMenuWithTheSlots()
 		{
 			SaveControl.CreateKeysIfUnexistent();
 			SaveControl.SetName("2", "Bob");
@@ -54,7 +54,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J3_J4_NamingANewSlotLoadsTheFirstStoryboard()
+		public void NamingANewSlotLoadsTheFirstStoryboard()
 		{
 			OpenMenu();
 			Commands.Drag(320, 346, 950, 346);
@@ -85,7 +85,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J4_AnOldSlotLoadsItsDataAndGoesToLevelSelect()
+		public void AnOldSlotLoadsItsDataAndGoesToLevelSelect()
 		{
 			SaveControl.CreateKeysIfUnexistent();
 			SaveControl.SetName("2", "Bob");
@@ -105,7 +105,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J5_DeletingASlotAsksFirst()
+		public void DeletingASlotAsksFirst()
 		{
 			SaveControl.CreateKeysIfUnexistent();
 			SaveControl.SetName("1", "Ana");
@@ -129,7 +129,7 @@ namespace Game.Tests
 
 		// The player saves on quit, as Unity writes PlayerPrefs when the application quits.
 		[Fact]
-		public void J5_ASlotDeletedBeforeQuittingIsGoneFromTheFile()
+		public void ASlotDeletedBeforeQuittingIsGoneFromTheFile()
 		{
 			SaveControl.CreateKeysIfUnexistent();
 			SaveControl.SetName("2", "Cid");
@@ -143,7 +143,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J6_LinkIconsOpenTheStudiosAddresses()
+		public void LinkIconsOpenTheStudiosAddresses()
 		{
 			OpenMenu();
 			Commands.Click(61, 714);
@@ -153,7 +153,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_LoadingScreenSavesTheSlotThenAddsTheScene()
+		public void LoadingScreenSavesTheSlotThenAddsTheScene()
 		{
 			GUIControl.CurrentSlot = 3;
 			GUIControl.highestLevelLoaded = 4;
@@ -172,7 +172,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_LoadingWaitsLongerOnLevelsTwoAndFour()
+		public void LoadingWaitsLongerOnLevelsTwoAndFour()
 		{
 			GUIControl.highestLevelLoaded = 4;
 			GUIControl.sceneToLoad = "LevelSelect";
@@ -186,7 +186,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_FirstStoryboardShowsItsPicturesThenLoadsTheFirstLevel()
+		public void FirstStoryboardShowsItsPicturesThenLoadsTheFirstLevel()
 		{
 			GUIControl.sceneNumber = 1;
 			Host.LoadScene("StoryBoard");
@@ -205,7 +205,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_FinalStoryboardGoesOnToTheNextThenToTheEndScreen()
+		public void FinalStoryboardGoesOnToTheNextThenToTheEndScreen()
 		{
 			GUIControl.sceneNumber = 7;
 			Host.LoadScene("StoryBoard");

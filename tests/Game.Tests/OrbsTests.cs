@@ -1,5 +1,5 @@
-// A level in play: the HUD's pause, restart and menu (J21), the camera's pan and zoom (J22), the weapon orbs dragged
-// to a direction (J23), their shots (J24) and the gold (J25), played through the player's builder, frames and input.
+// A level in play: the HUD's pause, restart and menu, the camera's pan and zoom, the weapon orbs dragged
+// to a direction, their shots and the gold, played through the player's builder, frames and input.
 using System.Linq;
 using GamePlayer;
 using UnityEngine;
@@ -37,7 +37,7 @@ namespace Game.Tests
 			return Find(name + "(Clone)").GetComponent<weaponOrb>();
 		}
 
-		// J21: the pause button (top right of the GUI camera) stops time and shows Enter, Restart and Menu; Enter
+		// The pause button (top right of the GUI camera) stops time and shows Enter, Restart and Menu; Enter
 		// resumes; Restart goes to LoadingScreen for the same level, Menu to LoadingScreen for LevelSelect.
 		[Fact]
 		public void PauseResumesRestartsAndLeaves()
@@ -69,7 +69,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J22: the first zoom opens the view to 30, taller than the field, so a vertical pan leaves it centred frame after
+		// The first zoom opens the view to 30, taller than the field, so a vertical pan leaves it centred frame after
 		// frame; the wheel zooms in to 15; a drag pans the camera, its view held within 25 units of the centre; a pinch
 		// (two touches coming together) zooms out.
 		[Fact]
@@ -99,7 +99,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J23: the arrow orb (north) is dragged south, over the quadrants its range reaches, which the highlight shows;
+		// The arrow orb (north) is dragged south, over the quadrants its range reaches, which the highlight shows;
 		// released, it takes the south place and the mage orb there swaps to the north. A press on the castle
 		// that slides onto the mage orb picks it up too; it is dropped to the east.
 		[Fact]
@@ -140,7 +140,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J24: the arrow orb (at its level 2: 25 a shot every 1.43 s, two quadrants) dragged east shoots the minion
+		// The arrow orb (at its level 2: 25 a shot every 1.43 s, two quadrants) dragged east shoots the minion
 		// coming from the east once it is in reach; the second shot kills it: counted, its gold paid, taken from the
 		// east's quadrants, and gone 10 s later. The west minion (at 10 s) is out of the orb's direction and keeps its health.
 		[Fact]
@@ -165,7 +165,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J25: on the farm level a monster's gold is halved (GoldMultiplier 0.5); the farm's gold icon shows after
+		// On the farm level a monster's gold is halved (GoldMultiplier 0.5); the farm's gold icon shows after
 		// 5 s and a tap on it gives 15; a kill then gives 10 x 0.5; the HUD counts up to the money.
 		[Fact]
 		public void KillsAndFarmsGiveGold()

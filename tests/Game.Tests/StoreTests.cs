@@ -1,4 +1,4 @@
-// The Store (J41): StoreControl's categories, list and purchases through ItemDataControl, and MainStoreButtons.
+// The Store: StoreControl's categories, list and purchases through ItemDataControl, and MainStoreButtons.
 using GamePlayer;
 using UnityEngine;
 using Xunit;

@@ -41,7 +41,7 @@ namespace Game.Tests
 			Commands.Click(q.x, q.y);
 		}
 
-		// J30: on level 6 the tiger waits in its cage; the orbs' hits (fire twice as hard) break it and the tiger is
+		// On level 6 the tiger waits in its cage; the orbs' hits (fire twice as hard) break it and the tiger is
 		// found; its tray icon selects it, a tap on the east road sends it there, and it and a minion come that way fight.
 		[Fact]
 		public void TigerIsFreedAndFights()
@@ -81,7 +81,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J31: on level 16 the dragon sleeps in its egg; only sword-type hits crack it, and the dragon hatches
+		// On level 16 the dragon sleeps in its egg; only sword-type hits crack it, and the dragon hatches
 		// and is found; its tray icon selects it, a tap on the east road sends it there, and its fireballs
 		// burn a minion that comes that way.
 		[Fact]
@@ -123,7 +123,7 @@ namespace Game.Tests
 			return ObjectsInLevel.GetAllObjectsFrom(orientation, position).Count(o => o != null && o.GetComponent<MountainControl>() != null);
 		}
 
-		// J32: the forest on level 8 slows a minion on its quadrant and lets it dodge; the hell spikes on level 46
+		// The forest on level 8 slows a minion on its quadrant and lets it dodge; the hell spikes on level 46
 		// heal a hurt one; the mountains on level 13 close their quadrant so a minion turns aside; the sand
 		// mountains on level 36 rise into ObjectsInLevel; the rotting ground on level 18 and the ice bear's tundra
 		// aura hurt the tiger standing on their quadrant.
@@ -176,7 +176,7 @@ namespace Game.Tests
 				.Select(go => go.GetComponent<TextMesh>().text).ToArray();
 		}
 
-		// J33: a tap on the level's minion from the west (the second, at 3 s) shows its name, health and attack in the
+		// A tap on the level's minion from the west (the second, at 3 s) shows its name, health and attack in the
 		// info bar, a tap on an orb its name and delay; a tap on empty ground hides the bar.
 		[Fact]
 		public void InfoBarShowsWhatIsTapped()

@@ -51,7 +51,7 @@ namespace Game.Tests
 			return minion.GetComponent<monsterControl>();
 		}
 
-		// J26: with money the barricade, then the thorns, are held out of the tray and dropped on the east's middle
+		// With money the barricade, then the thorns, are held out of the tray and dropped on the east's middle
 		// quadrant; the level's first minion from the east is hurt by the thorns, stops at the barricade and hits it
 		// until it breaks, then walks on to the castle's wall and stays there hitting it. Two more barricades leave too
 		// little money: the button is off and a drag makes nothing.
@@ -109,7 +109,7 @@ namespace Game.Tests
 			return Host.SceneObjects().Where(go => go.GetComponent<T>() != null).ToArray();
 		}
 
-		// J27: the fire seal dragged to the east's inner quadrant costs its price; the ice seal dropped on the same
+		// The fire seal dragged to the east's inner quadrant costs its price; the ice seal dropped on the same
 		// quadrant is refused (UsedDefenses) and costs nothing, and once its short cooldown is over it is dropped on the
 		// west. The level's first minion from the east is hit by the fire seal and keeps burning; the one from the west
 		// slows down over the ice seal.
@@ -155,7 +155,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J28: pressing the lightning icon buys a spark that follows the pointer; held over three minions close together
+		// Pressing the lightning icon buys a spark that follows the pointer; held over three minions close together
 		// on the south-east it strikes the nearest and chains to the two others, stunning them where they stand; a
 		// minion farther out is left alone. Letting go removes the spark.
 		[Fact]
@@ -197,7 +197,7 @@ namespace Game.Tests
 			return Host.SceneObjects().Single(go => go.name == name && go.activeInHierarchy);
 		}
 
-		// J29: fire dragged from the elemental tray onto the arrow orb (north) adds its effect to that orb and starts the
+		// Fire dragged from the elemental tray onto the arrow orb (north) adds its effect to that orb and starts the
 		// button's cooldown, so a second drag does nothing; light dropped on the mage orb (south) strikes the monsters
 		// of its lane.
 		[Fact]

@@ -1,4 +1,4 @@
-// The tutorials (J40), played through the kingdom builder, frames and taps: each runs on its level the first
+// The tutorials, played through the kingdom builder, frames and taps: each runs on its level the first
 // time that level is played, holds the state at -1 while it shows its steps, and lets the level play at its end.
 using System.Linq;
 using GamePlayer;
@@ -229,7 +229,7 @@ namespace Game.Tests
 
 		// Level 11, first time: two taps and three pumpkins walk in, the spears hit each four times and kill them;
 		// the spear orb is found and the level is loaded again through LoadingScreen, this time without tutorial
-		// (the spear's unlock banner, J14, shows again while the level is the highest reached: a tap and it plays).
+		// (the spear's unlock banner shows again while the level is the highest reached: a tap and it plays).
 		[Fact]
 		public void SpearTutorialRunsOnLevel11ThenReloadsTheLevel()
 		{
@@ -316,7 +316,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// The monsters on the field, killed as the orbs would (the waves are issue 6's).
+		// The monsters on the field, killed as the orbs would.
 		static void Kill()
 		{
 			foreach (var go in Host.SceneObjects().Where(go => go.activeInHierarchy).ToArray())

@@ -11,7 +11,7 @@ namespace Game.Tests
 	public class WavesTests : GameTest
 	{
 		// A level of Kingdom1 as LoadingScreen adds it, with the highest level reached: with two weapon orbs or fewer
-		// the level starts by itself. Level 3 is played again (its first play holds the tutorial, J40).
+		// the level starts by itself. Level 3 is played again (its first play holds the tutorial).
 		static void StartLevel(int level, int highest)
 		{
 			GUIControl.CurrentSlot = 1;
@@ -42,7 +42,7 @@ namespace Game.Tests
 			return Find(name).GetComponent<TextMesh>().text;
 		}
 
-		// J16: the first two minions come at 2 s and 3 s from the east and the west, with their arrows flashing;
+		// The first two minions come at 2 s and 3 s from the east and the west, with their arrows flashing;
 		// the first wave follows at 12 s.
 		[Fact]
 		public void WavesSpawnAtTheirSecondsAndDirections()
@@ -66,7 +66,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J17: the minions walk to the castle, stop at its edge and hit it; its health and the HUD's number fall.
+		// The minions walk to the castle, stop at its edge and hit it; its health and the HUD's number fall.
 		[Fact]
 		public void MonstersWalkToTheCastleAndHitIt()
 		{
@@ -86,7 +86,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J18, J20: at 0 health the level is lost; the end events show the defeat, the time, the kills (the south
+		// At 0 health the level is lost; the end events show the defeat, the time, the kills (the south
 		// wave's minion, which walked into the mage orb's beam) and the favour, which is saved; Enter plays the level again.
 		[Fact]
 		public void CastleDestroyedLosesTheLevelAndEnterRetries()
@@ -115,7 +115,7 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// J19, J20: level 8 played for the first time (no tutorial there), its minions killed through
+		// Level 8 played for the first time (no tutorial there), its minions killed through
 		// monsterControl.setDamage as they come (three a wave); when the last wave is dead the level is won, the
 		// favour for a full castle with the first-time bonus is added and saved, the next level is open, Enter goes to it.
 		[Fact]
