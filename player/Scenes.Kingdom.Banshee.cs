@@ -1,12 +1,12 @@
 // The kingdom scene's last boss: the Banshee on level 51 (KingdomFinal). Its first form
-// (BansheeState1) waits in the level's piece beside the boss intro (Bosses1's BossIntro); beaten, it fades the
+// (BansheeState1) waits in the level's piece beside the boss intro (EarlyBosses' BossIntro); beaten, it fades the
 // screen to black and becomes its second form (BansheeState2, a prefab), which denies an orb or a tray button,
 // casts lightning spheres, dark missiles, sand walls and frost novas and shields itself; beaten again, it fades to
 // white and becomes the demon (BansheeState3, a prefab) with its meteors, hands, head, wings, dark beams and dark
 // infernos. BansheeHealthControl on each of them (and on the head and the limbs) takes the hits and routes them. At
 // the end the ghost (GhostTalking on "_GhostController") tells its text and goes to the last storyboard.
-// The minions are the waves' (Scenes.Kingdom.Waves.cs), the hole Bosses1's; the sand wall and frost nova prefabs
-// and the boss figure and parts are Scenes.Kingdom.Bosses2.cs's.
+// The minions are the waves' (Scenes.Kingdom.Waves.cs), the hole EarlyBosses'; the sand wall and frost nova prefabs
+// and the boss figure and parts are Scenes.Kingdom.LateBosses.cs's.
 using UnityEngine;
 
 namespace GamePlayer

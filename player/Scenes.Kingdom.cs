@@ -90,8 +90,8 @@ namespace GamePlayer
 				AddLevelPieces(scene, levelObject, n);
 				AddLevelGrants(levelObject, n);
 				AddLevelWaves(scene, levelObject, n);
-				AddBosses2(scene, levelObject, n);
-				AddBosses1(scene, levelObject, n);
+				AddLateBosses(scene, levelObject, n);
+				AddEarlyBosses(scene, levelObject, n);
 				AddBanshee(scene, levelObject, n);
 				AddLevelSummons(scene, levelObject, n);
 			}
@@ -481,9 +481,9 @@ namespace GamePlayer
 		// the results shown under EndGameEvents (Scenes.Kingdom.Waves.cs).
 		static partial void AddLevelResults(KingdomScene scene);
 		// the bosses of levels 40, 50 and 51, in their level's piece.
-		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber);
-		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.Bosses1.cs).
-		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber);
+		static partial void AddLateBosses(KingdomScene scene, GameObject level, int levelNumber);
+		// the Pumpking, Gray Ogre and Horned Turtle on levels 10, 20 and 30 (Scenes.Kingdom.EarlyBosses.cs).
+		static partial void AddEarlyBosses(KingdomScene scene, GameObject level, int levelNumber);
 		// the Banshee on level 51 (Scenes.Kingdom.Banshee.cs).
 		static partial void AddBanshee(KingdomScene scene, GameObject level, int levelNumber);
 		// the cage, egg and hazards of a level (Scenes.Kingdom.Summons.cs).

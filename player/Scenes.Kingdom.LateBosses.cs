@@ -2,15 +2,15 @@
 // level 40 (the desert kingdom, Kingdom4), the Ice Bear on level 50 (the winter kingdom, Kingdom5, where the
 // weapons throw ice), the Banshee on level 51 (KingdomFinal). Each waits inactive in its level's piece of the level
 // manager beside the boss intro (BossAppearsEvent, which holds state 0 while it walks in) until the manager shows
-// them with the piece (Scenes.Kingdom.Bosses1.cs's BossIntro). Its walls and spells are prefabs; its holes are
-// Bosses1's BossHole, its minions the waves' Minion prefab (Scenes.Kingdom.Waves.cs).
+// them with the piece (Scenes.Kingdom.EarlyBosses.cs's BossIntro). Its walls and spells are prefabs; its holes are
+// EarlyBosses' BossHole, its minions the waves' Minion prefab (Scenes.Kingdom.Waves.cs).
 using UnityEngine;
 
 namespace GamePlayer
 {
 	static partial class Scenes
 	{
-		static partial void AddBosses2(KingdomScene scene, GameObject level, int levelNumber)
+		static partial void AddLateBosses(KingdomScene scene, GameObject level, int levelNumber)
 		{
 			if (levelNumber == 40) AddSandGolem(level.transform, scene.MainCamera);
 			else if (levelNumber == 50) AddIceBear(level.transform, scene.MainCamera);

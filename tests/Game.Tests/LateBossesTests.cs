@@ -9,7 +9,7 @@ using Host = UnityEngine.Player;
 
 namespace Game.Tests
 {
-	public class Bosses2Tests : GameTest
+	public class LateBossesTests : GameTest
 	{
 		// A boss level reached as LoadingScreen adds it: its three orbs (arrow, mage, spear) let the loadout start by itself.
 		static void LoadBossLevel(int level)

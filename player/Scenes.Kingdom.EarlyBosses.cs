@@ -199,7 +199,7 @@ namespace GamePlayer
 		}
 
 		// Each boss on its kingdom's last level.
-		static partial void AddBosses1(KingdomScene scene, GameObject level, int levelNumber)
+		static partial void AddEarlyBosses(KingdomScene scene, GameObject level, int levelNumber)
 		{
 			if (levelNumber == 10) AddPumpking(level.transform, scene.MainCamera);
 			else if (levelNumber == 20) AddGrayOgre(level.transform, scene.MainCamera);
