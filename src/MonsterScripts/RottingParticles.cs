@@ -18,15 +18,15 @@ public class RottingParticles : MonoBehaviour
         _position = LevelQuadrants.getPosition(transform.position);
     }
     
-    public virtual void AttackMonstersLoop() {
+    public virtual void AttackDefensesLoop() {
         _attackTimer += Time.deltaTime;
         if ((_attackTimer >= DamageDelay)) {
             _attackTimer = 0f;
-            GameObject[] monstersInLeverQuadrant = ObjectsInLevel.GetAllObjectsFrom(_orientation, _position);
-            int monstersCount = monstersInLeverQuadrant.Length;
-            for (int i = 0; (i < monstersCount); (i)++) {
-                if ((monstersInLeverQuadrant[i] != null)) {
-                    this.AttackDefensesInQuadrant(monstersInLeverQuadrant[i]);
+            GameObject[] defensesInQuadrant = ObjectsInLevel.GetAllObjectsFrom(_orientation, _position);
+            int defensesCount = defensesInQuadrant.Length;
+            for (int i = 0; (i < defensesCount); (i)++) {
+                if ((defensesInQuadrant[i] != null)) {
+                    this.AttackDefensesInQuadrant(defensesInQuadrant[i]);
                 }
             }
             GameObject thorn = ThornsInLevel.GetThornsFrom(_orientation, (_position - 1));
@@ -36,21 +36,21 @@ public class RottingParticles : MonoBehaviour
         }
     }
     
-    public virtual void AttackDefensesInQuadrant(GameObject monsterTarget) {
-        if (((monsterTarget != null) 
-                    && (monsterTarget.GetComponent(typeof(healthControl)) != null))) {
-            if ((monsterTarget.tag == "summon")
-                        && (monsterTarget.GetComponent(typeof(SummonMonster)))) {
-                ((SummonMonster)(monsterTarget.GetComponent(typeof(SummonMonster)))).SetDamage(Damage);
+    public virtual void AttackDefensesInQuadrant(GameObject target) {
+        if (((target != null) 
+                    && (target.GetComponent(typeof(healthControl)) != null))) {
+            if ((target.tag == "summon")
+                        && (target.GetComponent(typeof(SummonMonster)))) {
+                ((SummonMonster)(target.GetComponent(typeof(SummonMonster)))).SetDamage(Damage);
             } else {
-                if (monsterTarget.GetComponent(typeof(BarricadeControl))) {
-                    ((BarricadeControl)(monsterTarget.GetComponent(typeof(BarricadeControl)))).SetDamage(Damage);
+                if (target.GetComponent(typeof(BarricadeControl))) {
+                    ((BarricadeControl)(target.GetComponent(typeof(BarricadeControl)))).SetDamage(Damage);
                 }
             }
         } else {
-            if (((monsterTarget != null) 
-                        && monsterTarget.GetComponent(typeof(ThornsOfNature)))) {
-                ((ThornsOfNature)(monsterTarget.GetComponent(typeof(ThornsOfNature)))).MakeDie();
+            if (((target != null) 
+                        && target.GetComponent(typeof(ThornsOfNature)))) {
+                ((ThornsOfNature)(target.GetComponent(typeof(ThornsOfNature)))).MakeDie();
             }
         }
     }
@@ -60,7 +60,7 @@ public class RottingParticles : MonoBehaviour
 	}
 
 	public virtual void Update() {
-		AttackMonstersLoop();
+		AttackDefensesLoop();
 	}
 
 	public virtual void Main() {

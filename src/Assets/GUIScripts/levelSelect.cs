@@ -151,8 +151,8 @@ public class levelSelect : MonoBehaviour {
 		}else if(!(positionX >= 0)) {
 			positionX = 0;
 		}
-		var japanWest = (positionX * _sceneWidth) / _windowWidth;
-		var moveTo = japanWest - (_sceneWidth) /2;
+		var sceneX = (positionX * _sceneWidth) / _windowWidth;
+		var moveTo = sceneX - (_sceneWidth) /2;
 		if(!(moveTo >= _farPosition)) {
 			moveTo = _farPosition;
 		}else if(!(moveTo <= (_farPosition * -1))) {

@@ -113,9 +113,9 @@ public class FireSpellControl : MonoBehaviour
   {
     Vector3 newPosition = LevelQuadrants.getClosestQuadrant(transform.position);
     transform.position = newPosition;
-    Vector3 fuckyou = transform.position;
-    fuckyou.z = -0.2f;
-    transform.position = fuckyou;
+    Vector3 sealPosition = transform.position;
+    sealPosition.z = -0.2f;
+    transform.position = sealPosition;
     _relativePosition = newPosition;
     _relativePosition.z = 0;
     GetLocationData(newPosition);
@@ -141,13 +141,13 @@ public class FireSpellControl : MonoBehaviour
   
   public virtual void ShowMoney()
   {
-    GameObject theRise = (GameObject)Instantiate(MoneyObject,  transform.position, MoneyObject.transform.rotation);
-    var set = theRise.transform.position.z - 1;
-    theRise.transform.position = new Vector3(theRise.transform.position.x, theRise.transform.position.y, set);
-    GameObject theNumber = (GameObject)Instantiate(MoneyText, theRise.transform.position, MoneyText.transform.rotation);
+    GameObject coin = (GameObject)Instantiate(MoneyObject,  transform.position, MoneyObject.transform.rotation);
+    var set = coin.transform.position.z - 1;
+    coin.transform.position = new Vector3(coin.transform.position.x, coin.transform.position.y, set);
+    GameObject theNumber = (GameObject)Instantiate(MoneyText, coin.transform.position, MoneyText.transform.rotation);
     var other = theNumber.transform.position.x + 0.95f;
     theNumber.transform.position = new Vector3(other, theNumber.transform.position.y, theNumber.transform.position.z);
-    theNumber.transform.parent = theRise.transform;
+    theNumber.transform.parent = coin.transform;
     ((TextMesh)theNumber.GetComponent(typeof(TextMesh))).text = "-" + _theCost.ToString();
   }
   
@@ -232,7 +232,7 @@ public class FireSpellControl : MonoBehaviour
   public virtual void AttackAllMonstersInQuadrant()
   {
     // Activar
-    bool achiourgo = false;
+    bool hasAttacked = false;
     var theMonsters = MonsterPosition.getMonstersFrom(_theOrientation, _thePosition);
     
     if(theMonsters != null && theMonsters.length > 0)
@@ -249,7 +249,7 @@ public class FireSpellControl : MonoBehaviour
           ((monsterControl)temporalObject.GetComponent(typeof(monsterControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(EggControl)))
         {
@@ -258,7 +258,7 @@ public class FireSpellControl : MonoBehaviour
           ((EggControl)temporalObject.GetComponent(typeof(EggControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(PumpkingControl)))
         {
@@ -267,7 +267,7 @@ public class FireSpellControl : MonoBehaviour
           ((PumpkingControl)temporalObject.GetComponent(typeof(PumpkingControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(GrayOgreControl)))
         {
@@ -276,12 +276,12 @@ public class FireSpellControl : MonoBehaviour
           ((GrayOgreControl)temporalObject.GetComponent(typeof(GrayOgreControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(HornedTurtleControl)))
         {
           ((HornedTurtleControl)temporalObject.GetComponent(typeof(HornedTurtleControl))).SetDamage(Damage);
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(SandGolemControl)))
         {
@@ -290,7 +290,7 @@ public class FireSpellControl : MonoBehaviour
           ((SandGolemControl)temporalObject.GetComponent(typeof(SandGolemControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(IceBearControl)))
         {
@@ -299,7 +299,7 @@ public class FireSpellControl : MonoBehaviour
           ((IceBearControl)temporalObject.GetComponent(typeof(IceBearControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
         else if(temporalObject.GetComponent(typeof(BansheeHealthControl)))
         {
@@ -308,11 +308,11 @@ public class FireSpellControl : MonoBehaviour
           ((BansheeHealthControl)temporalObject.GetComponent(typeof(BansheeHealthControl))).AddParticleEffect(EffectParticles);
           FireEffectMonsterControl.AddMonster(temporalObject, DamageOverTime, DamageDuration);
         
-          achiourgo = true;
+          hasAttacked = true;
         }
       }
       
-      if(achiourgo)
+      if(hasAttacked)
       {
         _spellCounter += 1;
         ActivateCurrentEffects();

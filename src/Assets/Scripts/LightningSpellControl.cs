@@ -292,10 +292,10 @@ public class LightningSpellControl : MonoBehaviour
 		monstersStore = MonsterPosition.GetAllMonstersFromOrientation(orientation);
 		if(monstersStore == null) return;
 		
-		GameObject[] lightnPath = new GameObject[MaxChainMonsters + 1];
+		GameObject[] chainPath = new GameObject[MaxChainMonsters + 1];
 		
 		//store the original object
-		lightnPath[0] = theMonster;
+		chainPath[0] = theMonster;
 		
 		//Counter for amount of chained monsters found
 		int counter = 1;
@@ -305,12 +305,12 @@ public class LightningSpellControl : MonoBehaviour
 		float holdChainDistance;
 		GameObject[] closestMonsters = new GameObject[MaxChainMonsters];
 		int localCounter = 0;
-		bool foundDuplicate;
+		bool isNew;
 		int queueValue;
 		
 		int listLength = (MaxChainMonsters + 1);
-		int differenceValue;
-		int weaknessToFire;
+		int directDamage;
+		int chainDamage;
 		
 		for(int i = 0; i<listLength; i++)
 		{
@@ -324,12 +324,12 @@ public class LightningSpellControl : MonoBehaviour
 					entryData = monstersStore[scan] as GameObject;
 					
 					//if the function is being called on the current monsters, skip
-					if(entryData == null || entryData == lightnPath[i] || lightnPath[i] == null) {
+					if(entryData == null || entryData == chainPath[i] || chainPath[i] == null) {
 						continue;
 					}
 					
 					//get the distance to the monster, etc
-					holdChainDistance = Vector3.Distance(entryData.transform.position, lightnPath[i].transform.position);
+					holdChainDistance = Vector3.Distance(entryData.transform.position, chainPath[i].transform.position);
 					
 					//add it to the array
 					if(holdChainDistance <= ChainEffectDistance && localCounter < MaxChainMonsters)
@@ -347,23 +347,23 @@ public class LightningSpellControl : MonoBehaviour
 				//now fill the path with available monsters
 				for(int addPath = 0; addPath < MaxChainMonsters; addPath++)
 				{
-					foundDuplicate = true;
+					isNew = true;
 					
 					//scan the previous queue for duplicates
 					for(queueValue = 0; queueValue < counter; queueValue++)
 					{
 						//if duplicate is flagged, break out of the loop
-						if(closestMonsters[addPath] == lightnPath[queueValue] || closestMonsters[addPath] == null)
+						if(closestMonsters[addPath] == chainPath[queueValue] || closestMonsters[addPath] == null)
 						{
-							foundDuplicate = false;
+							isNew = false;
 							break;
 						}
 					}
 					
 					//if there's not any duplicate occurances, we add the monster to the queue
-					if(foundDuplicate)
+					if(isNew)
 					{
-						lightnPath[counter] = closestMonsters[addPath];
+						chainPath[counter] = closestMonsters[addPath];
 						counter++;
 						
 						//if the counter reaches max chain monster, we have enough monsters
@@ -375,91 +375,91 @@ public class LightningSpellControl : MonoBehaviour
 			}
 			
 			//process the damage value
-			if(lightnPath[i] == null)
+			if(chainPath[i] == null)
 			{
 				continue;
 			} else {
 				
 				//if the damage dealt is in water level multiply base damage
-				differenceValue = DirectDamage;
-				weaknessToFire = ChainDamage;
+				directDamage = DirectDamage;
+				chainDamage = ChainDamage;
 				
 				if(GUIControl.sceneToLoad == "Kingdom3")
 				{
-					differenceValue = (int)(differenceValue * WaterLevelMultiplier);
-					weaknessToFire = (int)(weaknessToFire * WaterLevelMultiplier);
+					directDamage = (int)(directDamage * WaterLevelMultiplier);
+					chainDamage = (int)(chainDamage * WaterLevelMultiplier);
 				}
 				
 				if(i == 0)
 				{
-					if(lightnPath[i].GetComponent(typeof(monsterControl)))
+					if(chainPath[i].GetComponent(typeof(monsterControl)))
 					{
-						if(((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).monsterData.IsFlying)
+						if(((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).monsterData.IsFlying)
 						{
-							((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).setDamage(differenceValue * FlyingMultiplier);
+							((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).setDamage(directDamage * FlyingMultiplier);
 						} else {
-							((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).setDamage(differenceValue);
+							((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).setDamage(directDamage);
 						}
-					} else if(lightnPath[i].GetComponent(typeof(PumpkingControl)))
+					} else if(chainPath[i].GetComponent(typeof(PumpkingControl)))
 					{
-						((PumpkingControl)lightnPath[i].GetComponent(typeof(PumpkingControl))).SetDamage(differenceValue);
-					} else if(lightnPath[i].GetComponent(typeof(GrayOgreControl)))
+						((PumpkingControl)chainPath[i].GetComponent(typeof(PumpkingControl))).SetDamage(directDamage);
+					} else if(chainPath[i].GetComponent(typeof(GrayOgreControl)))
 					{
-						((GrayOgreControl)lightnPath[i].GetComponent(typeof(GrayOgreControl))).SetDamage(differenceValue);
-					} else if(lightnPath[i].GetComponent(typeof(HornedTurtleControl)))
+						((GrayOgreControl)chainPath[i].GetComponent(typeof(GrayOgreControl))).SetDamage(directDamage);
+					} else if(chainPath[i].GetComponent(typeof(HornedTurtleControl)))
 					{
-						((HornedTurtleControl)lightnPath[i].GetComponent(typeof(HornedTurtleControl))).SetDamage(differenceValue);
-					} else if(lightnPath[i].GetComponent(typeof(SandGolemControl)))
+						((HornedTurtleControl)chainPath[i].GetComponent(typeof(HornedTurtleControl))).SetDamage(directDamage);
+					} else if(chainPath[i].GetComponent(typeof(SandGolemControl)))
 					{
-						((SandGolemControl)lightnPath[i].GetComponent(typeof(SandGolemControl))).SetDamage(differenceValue);
-					} else if(lightnPath[i].GetComponent(typeof(IceBearControl)))
+						((SandGolemControl)chainPath[i].GetComponent(typeof(SandGolemControl))).SetDamage(directDamage);
+					} else if(chainPath[i].GetComponent(typeof(IceBearControl)))
 					{
-						((IceBearControl)lightnPath[i].GetComponent(typeof(IceBearControl))).SetDamage(differenceValue);
-					} else if(lightnPath[i].GetComponent(typeof(BansheeHealthControl)))
+						((IceBearControl)chainPath[i].GetComponent(typeof(IceBearControl))).SetDamage(directDamage);
+					} else if(chainPath[i].GetComponent(typeof(BansheeHealthControl)))
 					{
-						((BansheeHealthControl)lightnPath[i].GetComponent(typeof(BansheeHealthControl))).SetDamage(differenceValue);
+						((BansheeHealthControl)chainPath[i].GetComponent(typeof(BansheeHealthControl))).SetDamage(directDamage);
 					}
 				} else {
-					if(lightnPath[i].GetComponent(typeof(monsterControl)))
+					if(chainPath[i].GetComponent(typeof(monsterControl)))
 					{
-						if(((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).monsterData.IsFlying)
+						if(((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).monsterData.IsFlying)
 						{
-							((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).setDamage(weaknessToFire * FlyingMultiplier);
+							((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).setDamage(chainDamage * FlyingMultiplier);
 						} else {
-							((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).setDamage(weaknessToFire);
+							((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).setDamage(chainDamage);
 						}
-					} else if(lightnPath[i].GetComponent(typeof(PumpkingControl)))
+					} else if(chainPath[i].GetComponent(typeof(PumpkingControl)))
 					{
-						((PumpkingControl)lightnPath[i].GetComponent(typeof(PumpkingControl))).SetDamage(weaknessToFire);
-					} else if(lightnPath[i].GetComponent(typeof(GrayOgreControl)))
+						((PumpkingControl)chainPath[i].GetComponent(typeof(PumpkingControl))).SetDamage(chainDamage);
+					} else if(chainPath[i].GetComponent(typeof(GrayOgreControl)))
 					{
-						((GrayOgreControl)lightnPath[i].GetComponent(typeof(GrayOgreControl))).SetDamage(weaknessToFire);
-					} else if(lightnPath[i].GetComponent(typeof(HornedTurtleControl)))
+						((GrayOgreControl)chainPath[i].GetComponent(typeof(GrayOgreControl))).SetDamage(chainDamage);
+					} else if(chainPath[i].GetComponent(typeof(HornedTurtleControl)))
 					{
-						((HornedTurtleControl)lightnPath[i].GetComponent(typeof(HornedTurtleControl))).SetDamage(weaknessToFire);
-					} else if(lightnPath[i].GetComponent(typeof(SandGolemControl)))
+						((HornedTurtleControl)chainPath[i].GetComponent(typeof(HornedTurtleControl))).SetDamage(chainDamage);
+					} else if(chainPath[i].GetComponent(typeof(SandGolemControl)))
 					{
-						((SandGolemControl)lightnPath[i].GetComponent(typeof(SandGolemControl))).SetDamage(weaknessToFire);
-					} else if(lightnPath[i].GetComponent(typeof(IceBearControl)))
+						((SandGolemControl)chainPath[i].GetComponent(typeof(SandGolemControl))).SetDamage(chainDamage);
+					} else if(chainPath[i].GetComponent(typeof(IceBearControl)))
 					{
-						((IceBearControl)lightnPath[i].GetComponent(typeof(IceBearControl))).SetDamage(weaknessToFire);
-					} else if(lightnPath[i].GetComponent(typeof(BansheeHealthControl)))
+						((IceBearControl)chainPath[i].GetComponent(typeof(IceBearControl))).SetDamage(chainDamage);
+					} else if(chainPath[i].GetComponent(typeof(BansheeHealthControl)))
 					{
-						((BansheeHealthControl)lightnPath[i].GetComponent(typeof(BansheeHealthControl))).SetDamage(weaknessToFire);
+						((BansheeHealthControl)chainPath[i].GetComponent(typeof(BansheeHealthControl))).SetDamage(chainDamage);
 					}
 				}
 				
 				//process the stun point and animation
-				if(lightnPath[i].GetComponent(typeof(monsterControl)))
+				if(chainPath[i].GetComponent(typeof(monsterControl)))
 				{
-					((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).MakeStunned(StunDuration);
-					((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).AddParticleEffect(StunEffects);
-					((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).setMonsterEffectTime(StunDuration);
-					((monsterControl)lightnPath[i].GetComponent(typeof(monsterControl))).MakeChangeColorStun(StunColor);
+					((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).MakeStunned(StunDuration);
+					((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).AddParticleEffect(StunEffects);
+					((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).setMonsterEffectTime(StunDuration);
+					((monsterControl)chainPath[i].GetComponent(typeof(monsterControl))).MakeChangeColorStun(StunColor);
 				}
 				
 				//process the effect
-				GameObject newEffect = (GameObject)Object.Instantiate(ExplosionEffect, lightnPath[i].transform.position, ExplosionEffect.transform.rotation);
+				GameObject newEffect = (GameObject)Object.Instantiate(ExplosionEffect, chainPath[i].transform.position, ExplosionEffect.transform.rotation);
 				if(!newEffect.activeInHierarchy)newEffect.SetActive(true);
 				
 				newEffect.AddComponent(typeof(DestroyAfterTime));
@@ -467,22 +467,22 @@ public class LightningSpellControl : MonoBehaviour
 				newEffect.transform.position = new Vector3(newEffect.transform.position.x, newEffect.transform.position.y, newEffect.transform.position.z - 0.2f);
 				
 				//process the chain
-				if(i < (MaxChainMonsters - 1) && lightnPath[i + 1] != null)
+				if(i < (MaxChainMonsters - 1) && chainPath[i + 1] != null)
 				{
-					GameObject newObj = (GameObject)Object.Instantiate(ChainObject, lightnPath[i].transform.position, ChainObject.transform.rotation);
+					GameObject newObj = (GameObject)Object.Instantiate(ChainObject, chainPath[i].transform.position, ChainObject.transform.rotation);
 					GameObject resizeFrom = null;
 					
 					//Get the middle point between the two monsters
 					float hypotenuzeDistance = 0;
-					newObj.transform.position = Vector3.Lerp(lightnPath[i].transform.position, lightnPath[i + 1].transform.position, 0.5f);
-					hypotenuzeDistance = Vector3.Distance(lightnPath[i].transform.position, lightnPath[i + 1].transform.position);
+					newObj.transform.position = Vector3.Lerp(chainPath[i].transform.position, chainPath[i + 1].transform.position, 0.5f);
+					hypotenuzeDistance = Vector3.Distance(chainPath[i].transform.position, chainPath[i + 1].transform.position);
 					
 					//check if current object is more left
-					if(lightnPath[i].transform.position.x < newObj.transform.position.x)
+					if(chainPath[i].transform.position.x < newObj.transform.position.x)
 					{
-						resizeFrom = lightnPath[i];
+						resizeFrom = chainPath[i];
 					} else {
-						resizeFrom = lightnPath[i + 1];
+						resizeFrom = chainPath[i + 1];
 					}
 					
 					//look at the target monster

@@ -285,21 +285,21 @@ public class BansheeState2 :MonoBehaviour{
 		
 		_isDead = false;
 		
-		int setX = 8;
-		Vector3 theP = RedBar.transform.localPosition;
-		theP.y = setX;
-		RedBar.transform.localPosition = theP;
+		int barY = 8;
+		Vector3 barPosition = RedBar.transform.localPosition;
+		barPosition.y = barY;
+		RedBar.transform.localPosition = barPosition;
 		
-		float setY = -1.8f;
-		theP = RedBar.transform.localPosition;
-		theP.x = setY;
-		RedBar.transform.localPosition = theP;
+		float barX = -1.8f;
+		barPosition = RedBar.transform.localPosition;
+		barPosition.x = barX;
+		RedBar.transform.localPosition = barPosition;
 		
 		GreenBar.position = RedBar.transform.position;
 		float setZ = GreenBar.position.z - 0.2f;
-		theP = GreenBar.position;
-		theP.z = setZ;
-		GreenBar.position = theP;
+		barPosition = GreenBar.position;
+		barPosition.z = setZ;
+		GreenBar.position = barPosition;
 		
 		if ( RedBar.activeInHierarchy ){
 			RedBar.SetActive( false );
@@ -1186,10 +1186,10 @@ public class BansheeState2 :MonoBehaviour{
 							tempColor.a = theAlpha2;
 						_theBlackScreen.renderer.material.color = tempColor;
 					} else {
-						int getR = 0;
+						int alpha = 0;
 						
 						Color tempColor = _theBlackScreen.renderer.material.color;
-							tempColor.a = getR;
+							tempColor.a = alpha;
 						_theBlackScreen.renderer.material.color = tempColor;
 						
 						Destroy( _theBlackScreen );

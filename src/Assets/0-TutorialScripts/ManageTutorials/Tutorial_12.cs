@@ -70,7 +70,7 @@ public class Tutorial_12 : MonoBehaviour
 	
 	public virtual bool AnimateBannerIn()
 	{
-		bool foo = false;
+		bool doneAnimating = false;
 		int i = 0; 
 		
 		float distance = Time.deltaTime * 2 * _horizontalBannerDistance;
@@ -113,17 +113,17 @@ public class Tutorial_12 : MonoBehaviour
 		
 		if(i == 2)
 		{
-			foo = true;
+			doneAnimating = true;
 			TextObject.SetActive(true);
 		}
 
-		return foo;
+		return doneAnimating;
 	}
 	
 	
 	public virtual bool AnimateBannerOut()
 	{
-		bool foo = false;
+		bool doneAnimating = false;
 		int i = 0; 
 		
 		float distance = Time.deltaTime * 2 * 100;
@@ -158,10 +158,10 @@ public class Tutorial_12 : MonoBehaviour
 		{
 			Destroy( VerticalBanner);
 			Destroy( HorizontalBanner);
-			foo = true;
+			doneAnimating = true;
 		}
 
-		return foo;
+		return doneAnimating;
 	}
 	
 	public virtual void PointIcon()
@@ -253,7 +253,7 @@ public class Tutorial_12 : MonoBehaviour
 	
 	public virtual bool MovePointerToMonster(int theIndex)
 	{
-		bool foo = false;
+		bool doneAnimating = false;
 		
 		float deltaTime = Time.deltaTime * 6;
 		
@@ -275,14 +275,14 @@ public class Tutorial_12 : MonoBehaviour
 		Vector3 value = Vector3.MoveTowards(ArrowPointerIcon.transform.position, destination, deltaTime);
 		if(value == destination)
 		{
-			foo = true;
+			doneAnimating = true;
 		}
 		
 		ArrowPointerIcon.transform.position = value;
 		LightningParticlesObject.transform.position = value;
 		
 		
-		return foo;
+		return doneAnimating;
 	}
 	
 	public virtual void ShowChainParticlesAndStun()

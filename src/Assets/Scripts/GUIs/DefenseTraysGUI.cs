@@ -15,7 +15,7 @@ public class DefenseTraysGUI : MonoBehaviour {
     public GUIControl guiControl;
     private bool _isOpen = true;
     private bool _isSmaller = false;
-    private int _isEnabled = 0;
+    private int _pressedButton = 0;
     /// <summary>
     /// Timer to make the difference between drag a tile and just press it
     /// </summary>
@@ -700,7 +700,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 if (mouseInArea(defenseGUI.getDefenseBounds(1)))
                     if (defenseButton1_A != null)
                         if (defenseButton1_A.GetComponent<Renderer>().enabled && _deniedDefense != 1) {
-                            _isEnabled = 1;
+                            _pressedButton = 1;
                             if (!DropIconImage.activeInHierarchy) DropIconImage.SetActive(true);
                             DropIconImage.transform.position = defenseButton1_D.position;
                             Vector3 v3 = DropIconImage.transform.position;
@@ -716,7 +716,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 if (mouseInArea(defenseGUI.getDefenseBounds(2)))
                     if (defenseButton2_A != null)
                         if (defenseButton2_A.GetComponent<Renderer>().enabled && _deniedDefense != 2) {
-                            _isEnabled = 2;
+                            _pressedButton = 2;
                             if (!DropIconImage.activeInHierarchy) DropIconImage.SetActive(true);
                             DropIconImage.transform.position = defenseButton2_D.position;
                             Vector3 v3 = DropIconImage.transform.position;
@@ -729,7 +729,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 if (mouseInArea(defenseGUI.getDefenseBounds(3)))
                     if (defenseButton3_A != null)
                         if (defenseButton3_A.GetComponent<Renderer>().enabled && _deniedDefense != 3) {
-                            _isEnabled = 3;
+                            _pressedButton = 3;
                             if (!DropIconImage.activeInHierarchy) DropIconImage.SetActive(true);
                             DropIconImage.transform.position = defenseButton3_D.position;
                             Vector3 v3 = DropIconImage.transform.position;
@@ -746,14 +746,14 @@ public class DefenseTraysGUI : MonoBehaviour {
 
 
 
-        if (_isEnabled > 0 && Input.GetMouseButton(0))
+        if (_pressedButton > 0 && Input.GetMouseButton(0))
         {
             _dragTimer += Time.deltaTime;
 
             if (_dragTimer > 0.3f)
             {
 
-                dragging = _isEnabled;
+                dragging = _pressedButton;
 
                 if (_canCreate) {
                     if (dragging == 1)
@@ -781,11 +781,11 @@ public class DefenseTraysGUI : MonoBehaviour {
             var isThereSomethingToCreate = false;
             _canCreate = true;
 
-            if (_isEnabled == 1)
+            if (_pressedButton == 1)
                 if (mouseInArea(defenseGUI.getDefenseBounds(1)) && _dragTimer >= 0.3f)
                 {
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     defenseButton1_A.position = defenseGUI.getPosition(1);
 
                 }
@@ -793,33 +793,33 @@ public class DefenseTraysGUI : MonoBehaviour {
                 {
                     defenseButton1_A.position = defenseGUI.getPosition(1);
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     isThereSomethingToCreate = true;
                 }
                 else _dragTimer = 1;
-            else if (_isEnabled == 2)
+            else if (_pressedButton == 2)
                 if (mouseInArea(defenseGUI.getDefenseBounds(2)) && _dragTimer >= 0.3f)
                 {
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     defenseButton2_A.position = defenseGUI.getPosition(2);
                 }
                 else if (_dragTimer >= 0.3f)
                 {
                     defenseButton2_A.position = defenseGUI.getPosition(2);
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     isThereSomethingToCreate = true;
                 }
                 else _dragTimer = 1;
 
 
 
-            else if (_isEnabled == 3)
+            else if (_pressedButton == 3)
                 if (mouseInArea(defenseGUI.getDefenseBounds(3)) && _dragTimer >= 0.3f)
                 {
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     defenseButton3_A.position = defenseGUI.getPosition(3);
 
                 }
@@ -827,7 +827,7 @@ public class DefenseTraysGUI : MonoBehaviour {
                 {
                     defenseButton3_A.position = defenseGUI.getPosition(3);
                     _dragTimer = 0;
-                    _isEnabled = 0;
+                    _pressedButton = 0;
                     isThereSomethingToCreate = true;
                 }
                 else _dragTimer = 1;

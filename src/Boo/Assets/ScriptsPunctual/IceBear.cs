@@ -1352,7 +1352,7 @@ public class IceBearControl : MonoBehaviour
 	{
 		var tempObject = (orbsControl)GameObject.Find("_GameControl").GetComponent(typeof(orbsControl));
 
-		GameObject theNPS = null;
+		GameObject affectedOrb = null;
 
 		var get = default(int);
 
@@ -1382,10 +1382,10 @@ public class IceBearControl : MonoBehaviour
 
 		get = Random.Range(0, currentInt);
 
-		theNPS = tempObject.GetTheOrb(tempArray[get]);
+		affectedOrb = tempObject.GetTheOrb(tempArray[get]);
 		var tempHit = (GameObject)Instantiate(FrozenMistObject, transform.position, FrozenMistObject.transform.rotation);
 
-		((FrozenMistControl)tempHit.GetComponent(typeof(FrozenMistControl))).AffectedOrb = theNPS;
+		((FrozenMistControl)tempHit.GetComponent(typeof(FrozenMistControl))).AffectedOrb = affectedOrb;
 	}
 
 	public virtual void DropPermanentHoles()

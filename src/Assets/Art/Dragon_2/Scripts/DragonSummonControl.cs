@@ -1304,14 +1304,14 @@ public class DragonSummonControl : MonoBehaviour
     public virtual void GeneralAttackFunction()
     {
         //we have to catch all the monsters in all the west way (from requested position)        
-        int orientationToCheck = this._position;
-        UnityScript.Lang.Array monsters = MonsterPosition.getMonstersFrom(this._orientation, orientationToCheck);
+        int positionToCheck = this._position;
+        UnityScript.Lang.Array monsters = MonsterPosition.getMonstersFrom(this._orientation, positionToCheck);
 
         //check for more monsters in better ranges
-        if (monsters.length == 0 && orientationToCheck < 3)
+        if (monsters.length == 0 && positionToCheck < 3)
         {
-            orientationToCheck++;
-            monsters = MonsterPosition.getMonstersFrom(this._orientation, orientationToCheck);
+            positionToCheck++;
+            monsters = MonsterPosition.getMonstersFrom(this._orientation, positionToCheck);
         }
         if (monsters.length > 0)
         {
@@ -1328,7 +1328,7 @@ public class DragonSummonControl : MonoBehaviour
                     doMonsterAttack = true;
 
                     string attackOrientation = this._orientation;
-                    int attackPosition = orientationToCheck;
+                    int attackPosition = positionToCheck;
                     Vector3 currentPosition = this.transform.position;
                     Vector3 newRotation = new Vector3(0, 0, WeaponOrbs.getPositionAngle(attackOrientation));
                     GameObject clone = null;
