@@ -19,8 +19,8 @@ namespace GamePlayer
 				c.NameText = Build.Text("NameText", new Vector3(0, 0, -3), "");
 				c.Categories = new[] { "Game Design", "Programming", "Art\nand Animation" };
 				c.PeopleNameList = new[] { "Designer", "Programmer", "Artist", "Animator" };
-				c.PeopleImageList = new GameObject[4];
-				for (int i = 0; i < 4; i++)
+				c.PeopleImageList = new GameObject[c.PeopleNameList.Length];
+				for (int i = 0; i < c.PeopleNameList.Length; i++)
 					c.PeopleImageList[i] = Build.Prefab(Build.Sprite(c.PeopleNameList[i] + "Picture", Vector3.zero, new Vector3(3, 3, 1), null, false));
 				c.CategoryPeople = new[] { new Vector3(0, -1, -1), new Vector3(1, -1, -1), new Vector3(2, 3, -1) };
 				c.BetaTestName = "Beta Testers";

@@ -9,7 +9,7 @@ namespace GamePlayer
 		static void EndScreen()
 		{
 			Build.Camera("EndScreenCamera", new Vector3(0, 0, -10), 10, "MainCamera");
-			Build.Sprite("PromoImage", new Vector3(0, 0, 2), new Vector3(26.7f, 20, 1), null, false);
+			Build.Sprite("PromoImage", new Vector3(0, 0, 2), MenuScreenSize, null, false);
 			Build.Text("PromoText", new Vector3(0, 6, 1), "Get the full game!");
 			Build.Script<PromoScreenControl>(Build.Object("PromoScreenControl", Vector3.zero), p =>
 			{

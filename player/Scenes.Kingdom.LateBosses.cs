@@ -75,9 +75,9 @@ namespace GamePlayer
 			Build.Script<MountainControl>(wall, m => {
 				m.IsSand = true;
 				m.IsAnimated = true;
-				m.Quadrant1 = Part("SandQuadrant1", wall.transform, new Vector3(6.5f, 6.5f, 0), new Vector3(5, 2, 1));
-				m.Quadrant2 = Part("SandQuadrant2", wall.transform, new Vector3(10.9f, 10.9f, 0), new Vector3(5, 2, 1));
-				m.Quadrant3 = Part("SandQuadrant3", wall.transform, new Vector3(15.3f, 15.3f, 0), new Vector3(5, 2, 1));
+				m.Quadrant1 = Part("SandQuadrant1", wall.transform, new Vector3(LevelQuadrants.diag_innerDistance, LevelQuadrants.diag_innerDistance, 0), new Vector3(5, 2, 1));
+				m.Quadrant2 = Part("SandQuadrant2", wall.transform, new Vector3(LevelQuadrants.diag_middleDistance, LevelQuadrants.diag_middleDistance, 0), new Vector3(5, 2, 1));
+				m.Quadrant3 = Part("SandQuadrant3", wall.transform, new Vector3(LevelQuadrants.diag_outerDistance, LevelQuadrants.diag_outerDistance, 0), new Vector3(5, 2, 1));
 			});
 			return Build.Prefab(wall);
 		}

@@ -140,7 +140,7 @@ namespace GamePlayer
 				Build.Script<HoleControl>(hole, h => h.HoleMesh = mesh);
 				Build.Script<HoleSpawner>(spawner, h => {
 					h.HoleObject = hole;
-					h.Orientations = new[] { waveDirections[level % 8] };
+					h.Orientations = new[] { waveDirections[level % waveDirections.Length] };
 					h.Positions = new[] { 2 };
 					h.SpawnTimes = new[] { 4f };
 					h.Durations = new[] { 0f };
@@ -154,7 +154,7 @@ namespace GamePlayer
 					d.DarkPathObject = path;
 					d.SpawnTimes = new[] { 6f };
 					d.Durations = new[] { 15f };
-					d.Orientations = new[] { waveDirections[(level + 1) % 8] };
+					d.Orientations = new[] { waveDirections[(level + 1) % waveDirections.Length] };
 					d.Positions = new[] { 3 };
 				});
 			}

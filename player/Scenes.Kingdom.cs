@@ -226,8 +226,6 @@ namespace GamePlayer
 		// raycasts its own collider, mouseControl its child tagged weaponOrbCollider.
 		static GameObject WeaponOrbPrefab(string name, int index)
 		{
-			int[] ranges = { 2, 2, 1, 1, 3, 3 };
-			float[] delays = { 1.5f, 2, 1, 1.2f, 4, 3 };
 			var orb = Build.Sprite(name, Vector3.zero, new Vector3(1.5f, 1.5f, 1));
 			orb.AddComponent<AudioSource>();
 			var grip = Build.Object(name + "Collider", Vector3.zero, orb.transform);
@@ -237,8 +235,8 @@ namespace GamePlayer
 			{
 				w.weaponStates = new WeaponStates();
 				w.weaponAttack = new WeaponAttack();
-				w.weaponAttack.range = ranges[index];
-				w.weaponAttack.weaponDelay = delays[index];
+				w.weaponAttack.range = orbRange[index];
+				w.weaponAttack.weaponDelay = orbDelay[index];
 				w.weaponAttack.orbEffectTime = 10;
 			});
 			AddWeaponOrb(orb, index);

@@ -15,7 +15,7 @@ namespace GamePlayer
 		static void LevelSelect()
 		{
 			Build.Camera("Main Camera", new Vector3(0, 0, -10), 10, "MainCamera");
-			var background = Build.Sprite("Level Select Background", new Vector3(0, 0, 8), new Vector3(26.7f, 20, 1), null, false);
+			var background = Build.Sprite("Level Select Background", new Vector3(0, 0, 8), MenuScreenSize, null, false);
 			var time = Build.Object("TimeEffectControl", Vector3.zero);
 			Build.Script<TimeEffectControl>(time, t => {
 				t.BackgroundImage = background;

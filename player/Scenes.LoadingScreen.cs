@@ -13,7 +13,7 @@ namespace GamePlayer
 			Build.Script<loadingScreen>(root);
 			var cam = Build.Camera("Loading Camera", new Vector3(0, 0, -10), 10);
 			cam.transform.parent = root.transform;
-			Build.Sprite("Loading Background", new Vector3(0, 0, 5), new Vector3(26.7f, 20, 1), root.transform, false);
+			Build.Sprite("Loading Background", new Vector3(0, 0, 5), MenuScreenSize, root.transform, false);
 			Build.Text("Loading Text", new Vector3(0, -8, -1), "Loading...", root.transform);
 			var egg = Build.Sprite("Loading Egg", new Vector3(10, -7, -1), new Vector3(2, 2.5f, 1), root.transform, false);
 			Build.Script<LoadingEggControl>(egg);
@@ -21,8 +21,8 @@ namespace GamePlayer
 			var images = Build.Object("Loading Images", Vector3.zero, root.transform);
 			Build.Script<LoadingScreenImageControl>(images, c => {
 				c.TheCamera = cam.gameObject;
-				c.FirstLevelLoadingScreen = Build.Prefab(Build.Sprite("Loading Screen Level 2", Vector3.zero, new Vector3(26.7f, 20, 1), null, false));
-				c.ThirdLevelLoadingScreen = Build.Prefab(Build.Sprite("Loading Screen Level 4", Vector3.zero, new Vector3(26.7f, 20, 1), null, false));
+				c.FirstLevelLoadingScreen = Build.Prefab(Build.Sprite("Loading Screen Level 2", Vector3.zero, MenuScreenSize, null, false));
+				c.ThirdLevelLoadingScreen = Build.Prefab(Build.Sprite("Loading Screen Level 4", Vector3.zero, MenuScreenSize, null, false));
 				c.AppstoreLoadingImage = Build.Sprite("Appstore Loading Image", new Vector3(0, -4, -1), new Vector3(4, 4, 1), images.transform, false);
 				c.AppstoreLoadingImage.SetActive(false);
 				c.TitleTextObject = Build.Text("Tip Title", new Vector3(0, 6, -1), "", images.transform);
@@ -46,8 +46,8 @@ namespace GamePlayer
 				r.IpadImagesList = new GameObject[3];
 				for (int i = 0; i < 3; i++)
 				{
-					r.IphoneImagesList[i] = Build.Prefab(Build.Sprite("Loading Image iPhone " + (i + 1), Vector3.zero, new Vector3(26.7f, 20, 1), null, false));
-					r.IpadImagesList[i] = Build.Prefab(Build.Sprite("Loading Image " + (i + 1), Vector3.zero, new Vector3(26.7f, 20, 1), null, false));
+					r.IphoneImagesList[i] = Build.Prefab(Build.Sprite("Loading Image iPhone " + (i + 1), Vector3.zero, MenuScreenSize, null, false));
+					r.IpadImagesList[i] = Build.Prefab(Build.Sprite("Loading Image " + (i + 1), Vector3.zero, MenuScreenSize, null, false));
 				}
 				r.KingdomAllowedImages = new[] { 0, 0, 1, 1, 2, 2 };
 			});

@@ -51,7 +51,7 @@ namespace GamePlayer
 				{
 					c.LoadStoryboardInstead = true;
 					c.OtherStoryboard = next;
-					c.BlackScreen = Build.Sprite(name + " Black Screen", new Vector3(0, 0, -1), new Vector3(26.7f, 20, 1), root.transform, false);
+					c.BlackScreen = Build.Sprite(name + " Black Screen", new Vector3(0, 0, -1), MenuScreenSize, root.transform, false);
 					c.BlackScreen.SetActive(false);
 				}
 			});

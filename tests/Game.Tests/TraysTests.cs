@@ -62,10 +62,10 @@ namespace Game.Tests
 			GUIControl.MaxThornLevel = 1;
 			StartLevel();
 			Vector2 walls = ShownAt("Button_asset"), thorns = ShownAt("Button_asset", 1);
-			DragTo(walls, Screen(15.3f, 0), 0.4f);
+			DragTo(walls, Screen(LevelQuadrants.rect_middleDistance, 0), 0.4f);
 			Assert.Equal(80, MoneyControl.getMoney());
 			var barricade = ObjectsInLevel.GetAllObjectsFrom("E", 2).Single().GetComponent<BarricadeControl>();
-			DragTo(thorns, Screen(15.3f, 0), 0.4f);
+			DragTo(thorns, Screen(LevelQuadrants.rect_middleDistance, 0), 0.4f);
 			Assert.Equal(55, MoneyControl.getMoney());
 			Assert.NotNull(ThornsInLevel.GetThornsFrom("E", 1));
 
@@ -80,12 +80,12 @@ namespace Game.Tests
 			Commands.Wait(1);
 			Assert.True(minion.transform.position.x < stoppedAt - 1);
 
-			DragTo(walls, Screen(10.9f, 10.9f), 0.4f);
-			DragTo(walls, Screen(10.9f, -10.9f), 0.4f);
+			DragTo(walls, Screen(LevelQuadrants.diag_middleDistance, LevelQuadrants.diag_middleDistance), 0.4f);
+			DragTo(walls, Screen(LevelQuadrants.diag_middleDistance, -LevelQuadrants.diag_middleDistance), 0.4f);
 			Assert.Equal(15, MoneyControl.getMoney());
 			var button = Host.SceneObjects().Where(go => go.name == "Button_asset" && go.activeInHierarchy).OrderBy(go => -go.transform.position.x).First();
 			Assert.False(button.renderer.enabled);
-			DragTo(walls, Screen(-10.9f, 10.9f), 0.4f);
+			DragTo(walls, Screen(-LevelQuadrants.diag_middleDistance, LevelQuadrants.diag_middleDistance), 0.4f);
 			Assert.Equal(15, MoneyControl.getMoney());
 			Assert.Empty(ObjectsInLevel.GetAllObjectsFrom("NW", 2));
 
@@ -120,15 +120,15 @@ namespace Game.Tests
 			GUIControl.MaxIceSpell = 1;
 			StartLevel();
 			Vector2 fire = ShownAt("ActiveIcon"), ice = ShownAt("ActiveIcon", 1);
-			DragTo(fire, Screen(9.2f, 0), 0.4f);
+			DragTo(fire, Screen(LevelQuadrants.rect_innerDistance, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Equal(new Vector3(9.2f, 0, -0.2f), With<FireSpellControl>().Single().transform.position);
-			DragTo(ice, Screen(9.2f, 0), 0.4f);
+			DragTo(ice, Screen(LevelQuadrants.rect_innerDistance, 0), 0.4f);
 			Assert.Equal(70, MoneyControl.getMoney());
 			Assert.Empty(With<IceSpellControl>());
 
 			Commands.Wait(1.2f);
-			DragTo(ice, Screen(-9.2f, 0), 0.4f);
+			DragTo(ice, Screen(-LevelQuadrants.rect_innerDistance, 0), 0.4f);
 			Assert.Equal(40, MoneyControl.getMoney());
 			var west = FirstMinion("W");
 			float x = west.transform.position.x;

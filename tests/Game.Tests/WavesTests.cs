@@ -136,7 +136,7 @@ namespace Game.Tests
 			Assert.Equal(2, GUIControl.currentState);
 			Assert.True(Find("WonText").activeInHierarchy);
 			Commands.Wait(1);
-			Assert.Equal("8", GUIControl.DeadCounter.ToString());
+			Assert.Equal(8, GUIControl.DeadCounter);
 			Assert.Equal("100", Text("CountText"));
 			Assert.Equal("580", Text("FavourText"));
 			Assert.Equal(580, PlayerPrefs.GetInt("kgFv1"));
