@@ -207,19 +207,19 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void SetProportions()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0));
-		Vector3 vector2 = Camera.main.WorldToScreenPoint(new Vector3(1, 1, 0));
-		_proportions = new Vector2(vector2.x - vector.x, vector2.y - vector.y);
+		Vector3 originOnScreen = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0));
+		Vector3 unitOnScreen = Camera.main.WorldToScreenPoint(new Vector3(1, 1, 0));
+		_proportions = new Vector2(unitOnScreen.x - originOnScreen.x, unitOnScreen.y - originOnScreen.y);
 	}
 
 	public virtual void HealSummon(int healValue)
 	{
-		int num = _hp + healValue;
-		if (!(num <= ((healthControl)GetComponent(typeof(healthControl))).healthPoints))
+		int newHp = _hp + healValue;
+		if (!(newHp <= ((healthControl)GetComponent(typeof(healthControl))).healthPoints))
 		{
-			num = (int)((healthControl)GetComponent(typeof(healthControl))).healthPoints;
+			newHp = (int)((healthControl)GetComponent(typeof(healthControl))).healthPoints;
 		}
-		_hp = num;
+		_hp = newHp;
 		((TigerSummonIcon)_summonIcon.GetComponent(typeof(TigerSummonIcon))).SetNewHealthPoints(_hp);
 	}
 
@@ -227,7 +227,7 @@ public class SummonMonster : MonoBehaviour
 	{
 		Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		_moveToFinal = LevelQuadrants.getClosestQuadrant(position);
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(DestinationParticles, _moveToFinal, DestinationParticles.transform.rotation);
+		GameObject spawnedParticles = (GameObject)UnityEngine.Object.Instantiate(DestinationParticles, _moveToFinal, DestinationParticles.transform.rotation);
 		_destPosition = LevelQuadrants.getPosition(_moveToFinal);
 		_destOrientation = LevelQuadrants.getOrientation(_moveToFinal);
 		_startPosition = transform.position;
@@ -268,51 +268,51 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual bool CheckIfInside(Vector3 theMonster)
 	{
-		Vector2 vector = new Vector2(_proportions.x * (SummonMesh1.localScale.x / 2f), _proportions.y * (SummonMesh1.localScale.y / 2f));
-		Vector2 vector2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-		if (!(vector.x >= 0))
+		Vector2 halfSize = new Vector2(_proportions.x * (SummonMesh1.localScale.x / 2f), _proportions.y * (SummonMesh1.localScale.y / 2f));
+		Vector2 clickPoint = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+		if (!(halfSize.x >= 0))
 		{
-			vector.x *= -1f;
+			halfSize.x *= -1f;
 		}
-		if (!(vector.y >= 0))
+		if (!(halfSize.y >= 0))
 		{
-			vector.y *= -1f;
+			halfSize.y *= -1f;
 		}
-		bool flag = false;
-		bool flag2 = false;
-		if (!(vector2.x >= theMonster.x + vector.x) && !(vector2.x <= theMonster.x - vector.x))
+		bool insideX = false;
+		bool insideY = false;
+		if (!(clickPoint.x >= theMonster.x + halfSize.x) && !(clickPoint.x <= theMonster.x - halfSize.x))
 		{
-			flag = true;
+			insideX = true;
 		}
-		if (!(vector2.y >= theMonster.y + vector.y) && !(vector2.y <= theMonster.y - vector.y))
+		if (!(clickPoint.y >= theMonster.y + halfSize.y) && !(clickPoint.y <= theMonster.y - halfSize.y))
 		{
-			flag2 = true;
+			insideY = true;
 		}
-		return (flag && flag2) ? true : false;
+		return (insideX && insideY) ? true : false;
 	}
 
 	public virtual void TurnToDirection(Vector3 theDirection)
 	{
-		int num = 0;
+		int meshIndex = 0;
 		if (!(theDirection.x < 0) && !(theDirection.y < 0))
 		{
 			if (!(theDirection.x >= theDirection.y * 0.3f))
 			{
-				num = 3;
+				meshIndex = 3;
 				_animation3.walkAnimationStart = 8;
 				_animation3.walkAnimationEnd = 16;
 				_animation3.changeMaterial(_animation3.atlas3, 1);
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y))
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 8;
 				_animation2.walkAnimationEnd = 16;
 				_animation2.changeMaterial(_animation2.atlas2, -1);
 			}
 			else
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 40;
 				_animation2.walkAnimationEnd = 48;
 				_animation2.changeMaterial(_animation2.atlas2, -1);
@@ -322,21 +322,21 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 8;
 				_animation1.walkAnimationEnd = 16;
 				_animation1.changeMaterial(_animation1.atlas1, 1);
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y * -1f))
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 8;
 				_animation2.walkAnimationEnd = 16;
 				_animation2.changeMaterial(_animation2.atlas2, -1);
 			}
 			else
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 40;
 				_animation1.walkAnimationEnd = 48;
 				_animation1.changeMaterial(_animation1.atlas1, -1);
@@ -346,21 +346,21 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 8;
 				_animation1.walkAnimationEnd = 16;
 				_animation1.changeMaterial(_animation1.atlas1, 1);
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y * -1f))
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 8;
 				_animation2.walkAnimationEnd = 16;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
 			}
 			else
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 40;
 				_animation1.walkAnimationEnd = 48;
 				_animation1.changeMaterial(_animation1.atlas1, 1);
@@ -370,27 +370,27 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * 0.25f))
 			{
-				num = 3;
+				meshIndex = 3;
 				_animation3.walkAnimationStart = 8;
 				_animation3.walkAnimationEnd = 16;
 				_animation3.changeMaterial(_animation3.atlas3, 1);
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y))
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 8;
 				_animation2.walkAnimationEnd = 16;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
 			}
 			else
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 40;
 				_animation2.walkAnimationEnd = 48;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
 			}
 		}
-		if (num == 1)
+		if (meshIndex == 1)
 		{
 			if (!SummonMesh1.renderer.enabled)
 			{
@@ -408,7 +408,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 0;
 			_animation3.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (meshIndex == 2)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -426,7 +426,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 1;
 			_animation3.animationLoop = 0;
 		}
-		if (num == 3)
+		if (meshIndex == 3)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -448,61 +448,61 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void IdleToDirection()
 	{
-		int num = 0;
+		int meshIndex = 0;
 		if (_justAttackedTo == string.Empty)
 		{
 			if (_orientation == "N")
 			{
-				num = 3;
+				meshIndex = 3;
 				_animation3.walkAnimationStart = 0;
 				_animation3.walkAnimationEnd = 8;
 				_animation3.changeMaterial(_animation3.atlas3, 1);
 			}
 			else if (_orientation == "NE")
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 32;
 				_animation2.walkAnimationEnd = 40;
 				_animation2.changeMaterial(_animation2.atlas2, -1);
 			}
 			else if (_orientation == "E")
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 0;
 				_animation2.walkAnimationEnd = 8;
 				_animation2.changeMaterial(_animation2.atlas2, -1);
 			}
 			else if (_orientation == "SE")
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 32;
 				_animation1.walkAnimationEnd = 40;
 				_animation1.changeMaterial(_animation1.atlas1, -1);
 			}
 			else if (_orientation == "S")
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 0;
 				_animation1.walkAnimationEnd = 8;
 				_animation1.changeMaterial(_animation1.atlas1, 1);
 			}
 			else if (_orientation == "SW")
 			{
-				num = 1;
+				meshIndex = 1;
 				_animation1.walkAnimationStart = 32;
 				_animation1.walkAnimationEnd = 40;
 				_animation1.changeMaterial(_animation1.atlas1, 1);
 			}
 			else if (_orientation == "W")
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 0;
 				_animation2.walkAnimationEnd = 8;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
 			}
 			else if (_orientation == "NW")
 			{
-				num = 2;
+				meshIndex = 2;
 				_animation2.walkAnimationStart = 32;
 				_animation2.walkAnimationEnd = 40;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
@@ -510,61 +510,61 @@ public class SummonMonster : MonoBehaviour
 		}
 		else if (_justAttackedTo == "S")
 		{
-			num = 3;
+			meshIndex = 3;
 			_animation3.walkAnimationStart = 0;
 			_animation3.walkAnimationEnd = 8;
 			_animation3.changeMaterial(_animation3.atlas3, 1);
 		}
 		else if (_justAttackedTo == "SW")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 32;
 			_animation2.walkAnimationEnd = 40;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_justAttackedTo == "W")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 0;
 			_animation2.walkAnimationEnd = 8;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_justAttackedTo == "NW")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 32;
 			_animation1.walkAnimationEnd = 40;
 			_animation1.changeMaterial(_animation1.atlas1, -1);
 		}
 		else if (_justAttackedTo == "N")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 0;
 			_animation1.walkAnimationEnd = 8;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_justAttackedTo == "NE")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 32;
 			_animation1.walkAnimationEnd = 40;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_justAttackedTo == "E")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 0;
 			_animation2.walkAnimationEnd = 8;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
 		else if (_justAttackedTo == "SE")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 32;
 			_animation2.walkAnimationEnd = 40;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
-		if (num == 1)
+		if (meshIndex == 1)
 		{
 			if (!SummonMesh1.renderer.enabled)
 			{
@@ -582,7 +582,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 0;
 			_animation3.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (meshIndex == 2)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -600,7 +600,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 1;
 			_animation3.animationLoop = 0;
 		}
-		if (num == 3)
+		if (meshIndex == 3)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -622,12 +622,12 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void AttackTowards(Vector3 theDirection)
 	{
-		int num = 0;
+		int meshIndex = 0;
 		if (!(theDirection.x < 0) && !(theDirection.y < 0))
 		{
 			if (!(theDirection.x >= theDirection.y * 0.3f))
 			{
-				num = 3;
+				meshIndex = 3;
 				_justAttackedTo = "S";
 				_animation3.walkAnimationStart = 16;
 				_animation3.walkAnimationEnd = 24;
@@ -635,7 +635,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y))
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "W";
 				_animation2.walkAnimationStart = 16;
 				_animation2.walkAnimationEnd = 24;
@@ -643,7 +643,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "SW";
 				_animation2.walkAnimationStart = 48;
 				_animation2.walkAnimationEnd = 56;
@@ -654,7 +654,7 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				meshIndex = 1;
 				_justAttackedTo = "N";
 				_animation1.walkAnimationStart = 16;
 				_animation1.walkAnimationEnd = 24;
@@ -662,7 +662,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y * -1f))
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "W";
 				_animation2.walkAnimationStart = 16;
 				_animation2.walkAnimationEnd = 24;
@@ -670,7 +670,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else
 			{
-				num = 1;
+				meshIndex = 1;
 				_justAttackedTo = "NW";
 				_animation1.walkAnimationStart = 48;
 				_animation1.walkAnimationEnd = 56;
@@ -681,7 +681,7 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				meshIndex = 1;
 				_justAttackedTo = "N";
 				_animation1.walkAnimationStart = 16;
 				_animation1.walkAnimationEnd = 24;
@@ -689,7 +689,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y * -1f))
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "E";
 				_animation2.walkAnimationStart = 16;
 				_animation2.walkAnimationEnd = 24;
@@ -697,7 +697,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else
 			{
-				num = 1;
+				meshIndex = 1;
 				_justAttackedTo = "NE";
 				_animation1.walkAnimationStart = 48;
 				_animation1.walkAnimationEnd = 56;
@@ -708,7 +708,7 @@ public class SummonMonster : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * 0.25f))
 			{
-				num = 3;
+				meshIndex = 3;
 				_justAttackedTo = "S";
 				_animation3.walkAnimationStart = 16;
 				_animation3.walkAnimationEnd = 24;
@@ -716,7 +716,7 @@ public class SummonMonster : MonoBehaviour
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y))
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "E";
 				_animation2.walkAnimationStart = 16;
 				_animation2.walkAnimationEnd = 24;
@@ -724,14 +724,14 @@ public class SummonMonster : MonoBehaviour
 			}
 			else
 			{
-				num = 2;
+				meshIndex = 2;
 				_justAttackedTo = "SE";
 				_animation2.walkAnimationStart = 48;
 				_animation2.walkAnimationEnd = 56;
 				_animation2.changeMaterial(_animation2.atlas2, 1);
 			}
 		}
-		if (num == 1)
+		if (meshIndex == 1)
 		{
 			if (!SummonMesh1.renderer.enabled)
 			{
@@ -749,7 +749,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 0;
 			_animation3.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (meshIndex == 2)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -767,7 +767,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 1;
 			_animation3.animationLoop = 0;
 		}
-		if (num == 3)
+		if (meshIndex == 3)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -789,64 +789,64 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void AttackToDirection()
 	{
-		int num = 0;
+		int meshIndex = 0;
 		if (_orientation == "N")
 		{
-			num = 3;
+			meshIndex = 3;
 			_animation3.walkAnimationStart = 16;
 			_animation3.walkAnimationEnd = 24;
 			_animation3.changeMaterial(_animation3.atlas3, 1);
 		}
 		else if (_orientation == "NE")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 48;
 			_animation2.walkAnimationEnd = 56;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_orientation == "E")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 16;
 			_animation2.walkAnimationEnd = 24;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_orientation == "SE")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 48;
 			_animation1.walkAnimationEnd = 56;
 			_animation1.changeMaterial(_animation1.atlas1, -1);
 		}
 		else if (_orientation == "S")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 16;
 			_animation1.walkAnimationEnd = 24;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_orientation == "SW")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.walkAnimationStart = 48;
 			_animation1.walkAnimationEnd = 56;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_orientation == "W")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 16;
 			_animation2.walkAnimationEnd = 24;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
 		else if (_orientation == "NW")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.walkAnimationStart = 48;
 			_animation2.walkAnimationEnd = 56;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
-		if (num == 1)
+		if (meshIndex == 1)
 		{
 			if (!SummonMesh1.renderer.enabled)
 			{
@@ -864,7 +864,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 0;
 			_animation3.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (meshIndex == 2)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -882,7 +882,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 1;
 			_animation3.animationLoop = 0;
 		}
-		if (num == 3)
+		if (meshIndex == 3)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -904,64 +904,64 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void DieToDirection()
 	{
-		int num = 0;
+		int meshIndex = 0;
 		if (_orientation == "N")
 		{
-			num = 3;
+			meshIndex = 3;
 			_animation3.dieAnimationStart = 24;
 			_animation3.dieAnimationEnd = 32;
 			_animation3.changeMaterial(_animation3.atlas3, 1);
 		}
 		else if (_orientation == "NE")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.dieAnimationStart = 56;
 			_animation2.dieAnimationEnd = 64;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_orientation == "E")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.dieAnimationStart = 24;
 			_animation2.dieAnimationEnd = 32;
 			_animation2.changeMaterial(_animation2.atlas2, -1);
 		}
 		else if (_orientation == "SE")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.dieAnimationStart = 56;
 			_animation1.dieAnimationEnd = 64;
 			_animation1.changeMaterial(_animation1.atlas1, -1);
 		}
 		else if (_orientation == "S")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.dieAnimationStart = 24;
 			_animation1.dieAnimationEnd = 32;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_orientation == "SW")
 		{
-			num = 1;
+			meshIndex = 1;
 			_animation1.dieAnimationStart = 56;
 			_animation1.dieAnimationEnd = 64;
 			_animation1.changeMaterial(_animation1.atlas1, 1);
 		}
 		else if (_orientation == "W")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.dieAnimationStart = 24;
 			_animation2.dieAnimationEnd = 32;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
 		else if (_orientation == "NW")
 		{
-			num = 2;
+			meshIndex = 2;
 			_animation2.dieAnimationStart = 56;
 			_animation2.dieAnimationEnd = 64;
 			_animation2.changeMaterial(_animation2.atlas2, 1);
 		}
-		if (num == 1)
+		if (meshIndex == 1)
 		{
 			if (!SummonMesh1.renderer.enabled)
 			{
@@ -979,7 +979,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 0;
 			_animation3.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (meshIndex == 2)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -997,7 +997,7 @@ public class SummonMonster : MonoBehaviour
 			_animation2.animationLoop = 3;
 			_animation3.animationLoop = 0;
 		}
-		if (num == 3)
+		if (meshIndex == 3)
 		{
 			if (SummonMesh1.renderer.enabled)
 			{
@@ -1031,9 +1031,9 @@ public class SummonMonster : MonoBehaviour
 
 	public virtual void MoveIfCloseToCenter()
 	{
-		float num = Vector3.Distance(transform.position, new Vector3(0, 0, 0));
-		float num2 = Vector3.Distance(transform.position, _moveTo);
-		if (!(num >= 6) && !(num >= num2))
+		float distanceToCenter = Vector3.Distance(transform.position, new Vector3(0, 0, 0));
+		float distanceToDestination = Vector3.Distance(transform.position, _moveTo);
+		if (!(distanceToCenter >= 6) && !(distanceToCenter >= distanceToDestination))
 		{
 			if (_lastOrientation == "N")
 			{
@@ -1138,74 +1138,74 @@ public class SummonMonster : MonoBehaviour
 			_currentTime = 0f;
 			if (_orientation != null && _position != 0)
 			{
-				UnityScript.Lang.Array array = MonsterPosition.getMonstersFrom(_orientation, _position);
-				if (array.length == 0 && _position < 3)
+				UnityScript.Lang.Array monsters = MonsterPosition.getMonstersFrom(_orientation, _position);
+				if (monsters.length == 0 && _position < 3)
 				{
-					array = MonsterPosition.getMonstersFrom(_orientation, _position + 1);
+					monsters = MonsterPosition.getMonstersFrom(_orientation, _position + 1);
 				}
-				if (array.length > 0)
+				if (monsters.length > 0)
 				{
 					_isAttacking = true;
-					int num = 0;
-					bool flag = false;
-					num = ((MaxMonstersToAttack == 0 || MaxMonstersToAttack > array.length) ? array.length : MaxMonstersToAttack);
-					GameObject gameObject = null;
-					for (int i = 0; i < num; i++)
+					int attackCount = 0;
+					bool hitAny = false;
+					attackCount = ((MaxMonstersToAttack == 0 || MaxMonstersToAttack > monsters.length) ? monsters.length : MaxMonstersToAttack);
+					GameObject target = null;
+					for (int i = 0; i < attackCount; i++)
 					{
-						GameObject gameObject2 = array[i] as GameObject;
-						if (!(gameObject2 != null))
+						GameObject monster = monsters[i] as GameObject;
+						if (!(monster != null))
 						{
 							continue;
 						}
-						float num2 = Vector3.Distance(transform.position, gameObject2.transform.position);
-						if (!(num2 >= AttackDistance))
+						float distance = Vector3.Distance(transform.position, monster.transform.position);
+						if (!(distance >= AttackDistance))
 						{
-							if ((bool)gameObject2.GetComponent(typeof(monsterControl)))
+							if ((bool)monster.GetComponent(typeof(monsterControl)))
 							{
-								((monsterControl)gameObject2.GetComponent(typeof(monsterControl))).setDamage((float)Attack);
-								flag = true;
+								((monsterControl)monster.GetComponent(typeof(monsterControl))).setDamage((float)Attack);
+								hitAny = true;
 							}
-							else if ((bool)gameObject2.GetComponent(typeof(PumpkingControl)))
+							else if ((bool)monster.GetComponent(typeof(PumpkingControl)))
 							{
-								((PumpkingControl)gameObject2.GetComponent(typeof(PumpkingControl))).SetDamage((float)Attack);
-								flag = true;
+								((PumpkingControl)monster.GetComponent(typeof(PumpkingControl))).SetDamage((float)Attack);
+								hitAny = true;
 							}
-							else if ((bool)gameObject2.GetComponent(typeof(GrayOgreControl)))
+							else if ((bool)monster.GetComponent(typeof(GrayOgreControl)))
 							{
-								((GrayOgreControl)gameObject2.GetComponent(typeof(GrayOgreControl))).SetDamage((float)Attack);
-								flag = true;
+								((GrayOgreControl)monster.GetComponent(typeof(GrayOgreControl))).SetDamage((float)Attack);
+								hitAny = true;
 							}
-							else if ((bool)gameObject2.GetComponent(typeof(SandGolemControl)))
+							else if ((bool)monster.GetComponent(typeof(SandGolemControl)))
 							{
-								((SandGolemControl)gameObject2.GetComponent(typeof(SandGolemControl))).SetDamage((float)Attack);
-								flag = true;
+								((SandGolemControl)monster.GetComponent(typeof(SandGolemControl))).SetDamage((float)Attack);
+								hitAny = true;
 							}
-							else if ((bool)gameObject2.GetComponent(typeof(IceBearControl)))
+							else if ((bool)monster.GetComponent(typeof(IceBearControl)))
 							{
-								((IceBearControl)gameObject2.GetComponent(typeof(IceBearControl))).SetDamage((float)Attack);
-								flag = true;
+								((IceBearControl)monster.GetComponent(typeof(IceBearControl))).SetDamage((float)Attack);
+								hitAny = true;
 							}
-							else if ((bool)gameObject2.GetComponent(typeof(BansheeHealthControl)))
+							else if ((bool)monster.GetComponent(typeof(BansheeHealthControl)))
 							{
-								((BansheeHealthControl)gameObject2.GetComponent(typeof(BansheeHealthControl))).SetDamage((float)Attack);
-								flag = true;
+								((BansheeHealthControl)monster.GetComponent(typeof(BansheeHealthControl))).SetDamage((float)Attack);
+								hitAny = true;
 							}
 							if (MaxMonstersToAttack == 1)
 							{
-								gameObject = gameObject2;
+								target = monster;
 							}
 						}
 					}
 					if (MaxMonstersToAttack == 1)
 					{
-						if (flag)
+						if (hitAny)
 						{
 							_summonGrunts.PlaySound(4);
-							Vector3 theDirection = gameObject.transform.position - transform.position;
+							Vector3 theDirection = target.transform.position - transform.position;
 							AttackTowards(theDirection);
 						}
 					}
-					else if (flag)
+					else if (hitAny)
 					{
 						_summonGrunts.PlaySound(4);
 						AttackToDirection();
@@ -1488,16 +1488,16 @@ public class SummonMonster : MonoBehaviour
 			}
 		}
 		Vector3 localScale = SpawnSelection.transform.localScale;
-		float num = 0f;
+		float scaleStep = 0f;
 		if (!(localScale.x >= 1f))
 		{
-			num = Time.deltaTime * 4f;
-			SpawnSelection.transform.localScale = new Vector3(localScale.x + num, localScale.y + num, localScale.z + num);
+			scaleStep = Time.deltaTime * 4f;
+			SpawnSelection.transform.localScale = new Vector3(localScale.x + scaleStep, localScale.y + scaleStep, localScale.z + scaleStep);
 		}
 		else if (!(localScale.x <= 1f))
 		{
-			num = Time.deltaTime;
-			localScale = new Vector3(localScale.x - num, localScale.y - num, localScale.z - num);
+			scaleStep = Time.deltaTime;
+			localScale = new Vector3(localScale.x - scaleStep, localScale.y - scaleStep, localScale.z - scaleStep);
 			if (!(localScale.x >= 1f))
 			{
 				localScale = new Vector3(1, 1, 1);
@@ -1567,26 +1567,26 @@ public class SummonMonster : MonoBehaviour
 			}
 			if (!(SummonAppearMesh.transform.localScale.x >= _startSize.x))
 			{
-				float num3 = SummonAppearMesh.transform.localScale.x + Time.deltaTime * _startSize.x;
-				if (!(num3 < _startSize.x))
+				float grownScale = SummonAppearMesh.transform.localScale.x + Time.deltaTime * _startSize.x;
+				if (!(grownScale < _startSize.x))
 				{
-					num3 = _startSize.x;
+					grownScale = _startSize.x;
 					SummonMesh1.renderer.enabled = true;
 				}
-				SummonAppearMesh.transform.localScale = new Vector3(num3, num3, num3);
+				SummonAppearMesh.transform.localScale = new Vector3(grownScale, grownScale, grownScale);
 				return;
 			}
-			float num4 = SummonAppearMesh.renderer.material.color.a - Time.deltaTime;
-			if (num4 >= 0f)
+			float fadeOutAlpha = SummonAppearMesh.renderer.material.color.a - Time.deltaTime;
+			if (fadeOutAlpha >= 0f)
 			{
-				Color color3 = SummonAppearMesh.renderer.material.color;
-				color3.a = num4;
-				SummonAppearMesh.renderer.material.color = color3;
+				Color fadeOutColor = SummonAppearMesh.renderer.material.color;
+				fadeOutColor.a = fadeOutAlpha;
+				SummonAppearMesh.renderer.material.color = fadeOutColor;
 				return;
 			}
-			Color color5 = SummonAppearMesh.renderer.material.color;
-			color5.a = 0f;
-			SummonAppearMesh.renderer.material.color = color5;
+			Color transparentColor = SummonAppearMesh.renderer.material.color;
+			transparentColor.a = 0f;
+			SummonAppearMesh.renderer.material.color = transparentColor;
 		}
 		else
 		{
@@ -1756,12 +1756,12 @@ public class SummonMonster : MonoBehaviour
 			}
 			if (!(SummonAppearMesh.renderer.material.color.a >= 1))
 			{
-				float num = SummonAppearMesh.renderer.material.color.a + Time.deltaTime;
-				if (!(num <= 1))
+				float fadeInAlpha = SummonAppearMesh.renderer.material.color.a + Time.deltaTime;
+				if (!(fadeInAlpha <= 1))
 				{
-					Color color2 = SummonAppearMesh.renderer.material.color;
-					color2.a = 1f;
-					SummonAppearMesh.renderer.material.color = color2;
+					Color opaqueColor = SummonAppearMesh.renderer.material.color;
+					opaqueColor.a = 1f;
+					SummonAppearMesh.renderer.material.color = opaqueColor;
 					if (SummonMesh1.renderer.enabled)
 					{
 						SummonMesh1.renderer.enabled = false;
@@ -1781,19 +1781,19 @@ public class SummonMonster : MonoBehaviour
 				}
 				else
 				{
-					Color color4 = SummonAppearMesh.renderer.material.color;
-					color4.a = num;
-					SummonAppearMesh.renderer.material.color = color4;
+					Color fadeInColor = SummonAppearMesh.renderer.material.color;
+					fadeInColor.a = fadeInAlpha;
+					SummonAppearMesh.renderer.material.color = fadeInColor;
 				}
 			}
 			else
 			{
-				float num5 = SummonAppearMesh.transform.localScale.x - Time.deltaTime * _startSize.x;
-				if (!(num5 >= 0.1f))
+				float shrunkScale = SummonAppearMesh.transform.localScale.x - Time.deltaTime * _startSize.x;
+				if (!(shrunkScale >= 0.1f))
 				{
-					num5 = 0.1f;
+					shrunkScale = 0.1f;
 				}
-				SummonAppearMesh.transform.localScale = new Vector3(num5, num5, num5);
+				SummonAppearMesh.transform.localScale = new Vector3(shrunkScale, shrunkScale, shrunkScale);
 			}
 		}
 		else
