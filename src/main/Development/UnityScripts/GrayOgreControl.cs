@@ -289,7 +289,7 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 zero = Vector3.zero;
+		Vector3 targetDirection = Vector3.zero;
 		if (_canAttack)
 		{
 			_canAttack = false;
@@ -297,20 +297,20 @@ public class GrayOgreControl : MonoBehaviour
 			if (_monsterTarget != null && _monsterTarget.GetComponent(typeof(healthControl)) != null && !(bool)_monsterTarget.GetComponent(typeof(ThornsOfNature)))
 			{
 				_isAttacking = true;
-				bool flag = false;
-				int num = 0;
+				bool attacked = false;
+				int attackFlags = 0;
 				if (_startAttacking)
 				{
-					num = 1;
+					attackFlags = 1;
 				}
-				float num2 = Vector3.Distance(base.transform.position, _attackedCollider);
-				if (!(num2 >= AttackDistance))
+				float targetDistance = Vector3.Distance(base.transform.position, _attackedCollider);
+				if (!(targetDistance >= AttackDistance))
 				{
-					num += 2;
+					attackFlags += 2;
 				}
-				if ((num2 < AttackDistance || _startAttacking) && _monsterTarget.tag == "castle")
+				if ((targetDistance < AttackDistance || _startAttacking) && _monsterTarget.tag == "castle")
 				{
-					flag = true;
+					attacked = true;
 					if (!((castleControl)this._monsterTarget.GetComponent(typeof(castleControl))).setDamage((float)this.Attack))
 					{
 						this.DontMove();
@@ -324,13 +324,13 @@ public class GrayOgreControl : MonoBehaviour
 					_attackFinished = true;
 					_startAttacking = false;
 				}
-				else if (_monsterTarget.tag == "summon" && num > 1)
+				else if (_monsterTarget.tag == "summon" && attackFlags > 1)
 				{
 					_attackedCollider = ObjectsInLevel.GetPositionFromObject(_monsterTarget, _orientation);
-					num2 = Vector3.Distance(base.transform.position, _attackedCollider);
-					if (!(num2 >= AttackDistance))
+					targetDistance = Vector3.Distance(base.transform.position, _attackedCollider);
+					if (!(targetDistance >= AttackDistance))
 					{
-						flag = true;
+						attacked = true;
 						if ((bool)this._monsterTarget.GetComponent(typeof(SummonMonster)))
 						{
 							if (!((SummonMonster)this._monsterTarget.GetComponent(typeof(SummonMonster))).SetDamage(Attack))
@@ -353,9 +353,9 @@ public class GrayOgreControl : MonoBehaviour
 						_animationChanged = false;
 					}
 				}
-				else if (num > 1)
+				else if (attackFlags > 1)
 				{
-					flag = true;
+					attacked = true;
 					if (!((BarricadeControl)this._monsterTarget.GetComponent(typeof(BarricadeControl))).SetDamage((float)Attack))
 					{
 						_isAttacking = false;
@@ -363,20 +363,20 @@ public class GrayOgreControl : MonoBehaviour
 						_animationChanged = false;
 					}
 				}
-				else if (num == 1)
+				else if (attackFlags == 1)
 				{
 					_attackFinished = true;
 				}
-				if (flag)
+				if (attacked)
 				{
-					zero = _attackedCollider - base.transform.position;
-					this.AttackTowards(zero);
+					targetDirection = _attackedCollider - base.transform.position;
+					this.AttackTowards(targetDirection);
 					AudioSource.PlayClipAtPoint(this.AttackGrunt, base.transform.position);
 				}
 				else
 				{
-					zero = _attackedCollider - base.transform.position;
-					this.IdleToDirection(zero);
+					targetDirection = _attackedCollider - base.transform.position;
+					this.IdleToDirection(targetDirection);
 				}
 			}
 			else
@@ -387,8 +387,8 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (!(_currentTime <= 1f) && _isAttacking)
 		{
-			zero = _attackedCollider - base.transform.position;
-			this.IdleToDirection(zero);
+			targetDirection = _attackedCollider - base.transform.position;
+			this.IdleToDirection(targetDirection);
 		}
 	}
 
@@ -404,8 +404,8 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void SetMovement()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		this._moveToFinal = LevelQuadrants.getClosestQuadrant(vector);
+		Vector3 clickWorldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		this._moveToFinal = LevelQuadrants.getClosestQuadrant(clickWorldPoint);
 		this._destPosition = LevelQuadrants.getPosition(this._moveToFinal);
 		this._destOrientation = LevelQuadrants.getOrientation(this._moveToFinal);
 		this._startPosition = base.transform.position;
@@ -417,19 +417,19 @@ public class GrayOgreControl : MonoBehaviour
 	{
 		if (this._orientation != this._destOrientation)
 		{
-			string closeOrientation = this.GetCloseOrientation(_orientation, true);
-			string closeOrientation2 = this.GetCloseOrientation(_orientation, false);
-			Vector3 fromQuadrant = LevelQuadrants.getFromQuadrant(closeOrientation, _position);
-			Vector3 fromQuadrant2 = LevelQuadrants.getFromQuadrant(closeOrientation2, _position);
-			float num = Vector3.Distance(fromQuadrant, _moveToFinal);
-			float num2 = Vector3.Distance(fromQuadrant2, _moveToFinal);
-			if (!(num > num2))
+			string leftOrientation = this.GetCloseOrientation(_orientation, true);
+			string rightOrientation = this.GetCloseOrientation(_orientation, false);
+			Vector3 leftQuadrant = LevelQuadrants.getFromQuadrant(leftOrientation, _position);
+			Vector3 rightQuadrant = LevelQuadrants.getFromQuadrant(rightOrientation, _position);
+			float leftDistance = Vector3.Distance(leftQuadrant, _moveToFinal);
+			float rightDistance = Vector3.Distance(rightQuadrant, _moveToFinal);
+			if (!(leftDistance > rightDistance))
 			{
-				_moveTo = fromQuadrant;
+				_moveTo = leftQuadrant;
 			}
 			else
 			{
-				_moveTo = fromQuadrant2;
+				_moveTo = rightQuadrant;
 			}
 		}
 		else if (this._position != this._destPosition)
@@ -496,26 +496,26 @@ public class GrayOgreControl : MonoBehaviour
 	{
 		if (!_animationChanged)
 		{
-			int num = 0;
+			int activeMesh = 0;
 			if (!(theDirection.x < 0f) && !(theDirection.y < 0f))
 			{
 				if (!(theDirection.x >= theDirection.y * 0.3f))
 				{
-					num = 2;
+					activeMesh = 2;
 					this._animation2.walkAnimationStart = 32;
 					this._animation2.walkAnimationEnd = 40;
 					this._animation2.changeMaterial(this._animation2.atlas2, 1);
 				}
 				else if (!(theDirection.x * 0.3f <= theDirection.y))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 48;
 					this._animation1.walkAnimationEnd = 56;
 					this._animation1.changeMaterial(this._animation1.atlas1, -1);
 				}
 				else
 				{
-					num = 2;
+					activeMesh = 2;
 					this._animation2.walkAnimationStart = 8;
 					this._animation2.walkAnimationEnd = 16;
 					this._animation2.changeMaterial(this._animation2.atlas2, -1);
@@ -525,21 +525,21 @@ public class GrayOgreControl : MonoBehaviour
 			{
 				if (!(theDirection.x >= theDirection.y * -0.3f))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 0;
 					this._animation1.walkAnimationEnd = 8;
 					this._animation1.changeMaterial(this._animation1.atlas1, 1);
 				}
 				else if (!(theDirection.x * 0.3f <= theDirection.y * -1f))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 48;
 					this._animation1.walkAnimationEnd = 56;
 					this._animation1.changeMaterial(this._animation1.atlas1, -1);
 				}
 				else
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 24;
 					this._animation1.walkAnimationEnd = 32;
 					this._animation1.changeMaterial(this._animation1.atlas1, -1);
@@ -549,21 +549,21 @@ public class GrayOgreControl : MonoBehaviour
 			{
 				if (!(theDirection.x * -1f >= theDirection.y * -0.3f))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 0;
 					this._animation1.walkAnimationEnd = 8;
 					this._animation1.changeMaterial(this._animation1.atlas1, 1);
 				}
 				else if (!(theDirection.x * -0.3f <= theDirection.y * -1f))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 48;
 					this._animation1.walkAnimationEnd = 56;
 					this._animation1.changeMaterial(this._animation1.atlas1, 1);
 				}
 				else
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 24;
 					this._animation1.walkAnimationEnd = 32;
 					this._animation1.changeMaterial(this._animation1.atlas1, 1);
@@ -573,27 +573,27 @@ public class GrayOgreControl : MonoBehaviour
 			{
 				if (!(theDirection.x * -1f >= theDirection.y * 0.25f))
 				{
-					num = 2;
+					activeMesh = 2;
 					this._animation2.walkAnimationStart = 32;
 					this._animation2.walkAnimationEnd = 40;
 					this._animation2.changeMaterial(this._animation2.atlas2, 1);
 				}
 				else if (!(theDirection.x * -0.3f <= theDirection.y))
 				{
-					num = 1;
+					activeMesh = 1;
 					this._animation1.walkAnimationStart = 48;
 					this._animation1.walkAnimationEnd = 56;
 					this._animation1.changeMaterial(this._animation1.atlas1, 1);
 				}
 				else
 				{
-					num = 2;
+					activeMesh = 2;
 					this._animation2.walkAnimationStart = 8;
 					this._animation2.walkAnimationEnd = 16;
 					this._animation2.changeMaterial(this._animation2.atlas2, 1);
 				}
 			}
-			if (num == 1)
+			if (activeMesh == 1)
 			{
 				if (!((Renderer)this.SummonMesh1.renderer).enabled)
 				{
@@ -606,7 +606,7 @@ public class GrayOgreControl : MonoBehaviour
 				_animation1.animationLoop = 1;
 				_animation2.animationLoop = 0;
 			}
-			else if (num == 2)
+			else if (activeMesh == 2)
 			{
 				if (((Renderer)this.SummonMesh1.renderer).enabled)
 				{
@@ -625,26 +625,26 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void IdleToDirection(Vector3 theDirection)
 	{
-		int num = 0;
+		int activeMesh = 0;
 		if (!(theDirection.x < 0f) && !(theDirection.y < 0f))
 		{
 			if (!(theDirection.x >= theDirection.y * 0.3f))
 			{
-				num = 2;
+				activeMesh = 2;
 				this._animation2.walkAnimationStart = 40;
 				this._animation2.walkAnimationEnd = 41;
 				this._animation2.changeMaterial(this._animation2.atlas2, 1);
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 57;
 				this._animation1.changeMaterial(this._animation1.atlas1, -1);
 			}
 			else
 			{
-				num = 2;
+				activeMesh = 2;
 				this._animation2.walkAnimationStart = 16;
 				this._animation2.walkAnimationEnd = 17;
 				this._animation2.changeMaterial(this._animation2.atlas2, -1);
@@ -654,21 +654,21 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 8;
 				this._animation1.walkAnimationEnd = 9;
 				this._animation1.changeMaterial(this._animation1.atlas1, 1);
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y * -1f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 57;
 				this._animation1.changeMaterial(this._animation1.atlas1, -1);
 			}
 			else
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 32;
 				this._animation1.walkAnimationEnd = 33;
 				this._animation1.changeMaterial(this._animation1.atlas1, -1);
@@ -678,21 +678,21 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 8;
 				this._animation1.walkAnimationEnd = 9;
 				this._animation1.changeMaterial(this._animation1.atlas1, 1);
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y * -1f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 57;
 				this._animation1.changeMaterial(this._animation1.atlas1, 1);
 			}
 			else
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 32;
 				this._animation1.walkAnimationEnd = 33;
 				this._animation1.changeMaterial(this._animation1.atlas1, 1);
@@ -702,27 +702,27 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * 0.25f))
 			{
-				num = 2;
+				activeMesh = 2;
 				this._animation2.walkAnimationStart = 40;
 				this._animation2.walkAnimationEnd = 41;
 				this._animation2.changeMaterial(this._animation2.atlas2, 1);
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 57;
 				this._animation1.changeMaterial(this._animation1.atlas1, 1);
 			}
 			else
 			{
-				num = 2;
+				activeMesh = 2;
 				this._animation2.walkAnimationStart = 16;
 				this._animation2.walkAnimationEnd = 17;
 				this._animation2.changeMaterial(this._animation2.atlas2, 1);
 			}
 		}
-		if (num == 1)
+		if (activeMesh == 1)
 		{
 			if (!((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -735,7 +735,7 @@ public class GrayOgreControl : MonoBehaviour
 			_animation1.animationLoop = 1;
 			_animation2.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (activeMesh == 2)
 		{
 			if (((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -752,12 +752,12 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void AttackTowards(Vector3 theDirection)
 	{
-		int num = 0;
+		int activeMesh = 0;
 		if (!(theDirection.x < 0f) && !(theDirection.y < 0f))
 		{
 			if (!(theDirection.x >= theDirection.y * 0.3f))
 			{
-				num = 2;
+				activeMesh = 2;
 				this._justAttackedTo = "S";
 				this._animation2.walkAnimationStart = 40;
 				this._animation2.walkAnimationEnd = 48;
@@ -765,7 +765,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "W";
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 64;
@@ -773,7 +773,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else
 			{
-				num = 2;
+				activeMesh = 2;
 				this._justAttackedTo = "SW";
 				this._animation2.walkAnimationStart = 16;
 				this._animation2.walkAnimationEnd = 24;
@@ -784,7 +784,7 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "N";
 				this._animation1.walkAnimationStart = 8;
 				this._animation1.walkAnimationEnd = 16;
@@ -792,7 +792,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else if (!(theDirection.x * 0.3f <= theDirection.y * -1f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "W";
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 64;
@@ -800,7 +800,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "NW";
 				this._animation1.walkAnimationStart = 32;
 				this._animation1.walkAnimationEnd = 40;
@@ -811,7 +811,7 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * -0.3f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "N";
 				this._animation1.walkAnimationStart = 8;
 				this._animation1.walkAnimationEnd = 16;
@@ -819,7 +819,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y * -1f))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "W";
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 64;
@@ -827,7 +827,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "NW";
 				this._animation1.walkAnimationStart = 32;
 				this._animation1.walkAnimationEnd = 40;
@@ -838,7 +838,7 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			if (!(theDirection.x * -1f >= theDirection.y * 0.25f))
 			{
-				num = 2;
+				activeMesh = 2;
 				this._justAttackedTo = "S";
 				this._animation2.walkAnimationStart = 40;
 				this._animation2.walkAnimationEnd = 48;
@@ -846,7 +846,7 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else if (!(theDirection.x * -0.3f <= theDirection.y))
 			{
-				num = 1;
+				activeMesh = 1;
 				this._justAttackedTo = "W";
 				this._animation1.walkAnimationStart = 56;
 				this._animation1.walkAnimationEnd = 64;
@@ -854,14 +854,14 @@ public class GrayOgreControl : MonoBehaviour
 			}
 			else
 			{
-				num = 2;
+				activeMesh = 2;
 				this._justAttackedTo = "SW";
 				this._animation2.walkAnimationStart = 16;
 				this._animation2.walkAnimationEnd = 24;
 				this._animation2.changeMaterial(this._animation2.atlas2, 1);
 			}
 		}
-		if (num == 1)
+		if (activeMesh == 1)
 		{
 			if (!((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -874,7 +874,7 @@ public class GrayOgreControl : MonoBehaviour
 			_animation1.animationLoop = 1;
 			_animation2.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (activeMesh == 2)
 		{
 			if (((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -891,8 +891,8 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void MoveToNextPosition()
 	{
-		Vector3 vector = _moveTo - _startPosition;
-		TurnToDirection(vector);
+		Vector3 moveDirection = _moveTo - _startPosition;
+		TurnToDirection(moveDirection);
 		base.transform.position = Vector3.MoveTowards(base.transform.position, _moveTo, Time.deltaTime * Speed * this._specialSlowModifier);
 		if (base.transform.position == _moveTo)
 		{
@@ -939,26 +939,26 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			((Renderer)this.SummonMesh2.renderer).enabled = true;
 		}
-		float y = this.SummonMesh1.transform.localScale.y;
-		Vector3 localScale = this.SummonMesh1.transform.localScale;
-		localScale.x = y;
-		this.SummonMesh1.transform.localScale = localScale;
-		float y2 = this.SummonMesh2.transform.localScale.y;
-		Vector3 localScale2 = this.SummonMesh2.transform.localScale;
-		localScale2.x = y2;
-		this.SummonMesh2.transform.localScale = localScale2;
-		float num = this.SummonMesh1.transform.localScale.y / 2f;
+		float mesh1ScaleY = this.SummonMesh1.transform.localScale.y;
+		Vector3 mesh1Scale = this.SummonMesh1.transform.localScale;
+		mesh1Scale.x = mesh1ScaleY;
+		this.SummonMesh1.transform.localScale = mesh1Scale;
+		float mesh2ScaleY = this.SummonMesh2.transform.localScale.y;
+		Vector3 mesh2Scale = this.SummonMesh2.transform.localScale;
+		mesh2Scale.x = mesh2ScaleY;
+		this.SummonMesh2.transform.localScale = mesh2Scale;
+		float redBarY = this.SummonMesh1.transform.localScale.y / 2f;
 		Vector3 localPosition = this.RedBar.transform.localPosition;
-		localPosition.y = num;
+		localPosition.y = redBarY;
 		this.RedBar.transform.localPosition = localPosition;
-		float x3 = -1.8f;
+		float redBarX = -1.8f;
 		Vector3 localPosition2 = this.RedBar.transform.localPosition;
-		localPosition2.x = x3;
+		localPosition2.x = redBarX;
 		this.RedBar.transform.localPosition = localPosition2;
 		this.GreenBar.position = this.RedBar.transform.position;
-		float num2 = this.GreenBar.position.z - 0.2f;
+		float greenBarZ = this.GreenBar.position.z - 0.2f;
 		Vector3 position = this.GreenBar.position;
-		position.z = num2;
+		position.z = greenBarZ;
 		this.GreenBar.position = position;
 		if (this.RedBar.activeInHierarchy)
 		{
@@ -1048,9 +1048,9 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual string RandomNewOrientation()
 	{
-		int num = UnityEngine.Random.Range(0, 8);
+		int randomIndex = UnityEngine.Random.Range(0, 8);
 		string result = "N";
-		if (num == 0)
+		if (randomIndex == 0)
 		{
 			result = "N";
 			if (_orientation == "N")
@@ -1058,7 +1058,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "NE";
 			}
 		}
-		else if (num == 1)
+		else if (randomIndex == 1)
 		{
 			result = "NE";
 			if (_orientation == "NE")
@@ -1066,7 +1066,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "E";
 			}
 		}
-		else if (num == 2)
+		else if (randomIndex == 2)
 		{
 			result = "E";
 			if (_orientation == "E")
@@ -1074,7 +1074,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "SE";
 			}
 		}
-		else if (num == 3)
+		else if (randomIndex == 3)
 		{
 			result = "SE";
 			if (_orientation == "SE")
@@ -1082,7 +1082,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "S";
 			}
 		}
-		else if (num == 4)
+		else if (randomIndex == 4)
 		{
 			result = "S";
 			if (_orientation == "S")
@@ -1090,7 +1090,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "SW";
 			}
 		}
-		else if (num == 5)
+		else if (randomIndex == 5)
 		{
 			result = "SW";
 			if (_orientation == "SW")
@@ -1098,7 +1098,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "W";
 			}
 		}
-		else if (num == 6)
+		else if (randomIndex == 6)
 		{
 			result = "W";
 			if (_orientation == "W")
@@ -1106,7 +1106,7 @@ public class GrayOgreControl : MonoBehaviour
 				result = "NW";
 			}
 		}
-		else if (num == 7)
+		else if (randomIndex == 7)
 		{
 			result = "NW";
 			if (_orientation == "NW")
@@ -1141,20 +1141,20 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual string RandomNextOrientation(string theOrientation)
 	{
-		int num = UnityEngine.Random.Range(0, 2);
-		bool flag = default(bool);
+		int randomChoice = UnityEngine.Random.Range(0, 2);
+		bool turnLeft = default(bool);
 		string result = null;
-		if (num == 0)
+		if (randomChoice == 0)
 		{
-			flag = true;
+			turnLeft = true;
 		}
 		else
 		{
-			flag = false;
+			turnLeft = false;
 		}
 		if (theOrientation == "N")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "NW";
 			}
@@ -1165,7 +1165,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "NE")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "N";
 			}
@@ -1176,7 +1176,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "E")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "NE";
 			}
@@ -1187,7 +1187,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "SE")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "E";
 			}
@@ -1198,7 +1198,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "S")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "SE";
 			}
@@ -1209,7 +1209,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "SW")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "S";
 			}
@@ -1220,7 +1220,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "W")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "SW";
 			}
@@ -1231,7 +1231,7 @@ public class GrayOgreControl : MonoBehaviour
 		}
 		else if (theOrientation == "NW")
 		{
-			if (flag)
+			if (turnLeft)
 			{
 				result = "W";
 			}
@@ -1339,64 +1339,64 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void DieAnimation()
 	{
-		int num = default(int);
+		int activeMesh = default(int);
 		if (_orientation == "N")
 		{
-			num = 1;
+			activeMesh = 1;
 			this._animation1.dieAnimationStart = 16;
 			this._animation1.dieAnimationEnd = 24;
 			this._animation1.changeMaterial(this._animation1.atlas1, 1);
 		}
 		else if (_orientation == "NE")
 		{
-			num = 1;
+			activeMesh = 1;
 			this._animation1.dieAnimationStart = 40;
 			this._animation1.dieAnimationEnd = 48;
 			this._animation1.changeMaterial(this._animation1.atlas1, 1);
 		}
 		else if (_orientation == "E")
 		{
-			num = 2;
+			activeMesh = 2;
 			this._animation2.dieAnimationStart = 0;
 			this._animation2.dieAnimationEnd = 8;
 			this._animation2.changeMaterial(this._animation2.atlas2, 1);
 		}
 		else if (_orientation == "SE")
 		{
-			num = 2;
+			activeMesh = 2;
 			this._animation2.dieAnimationStart = 24;
 			this._animation2.dieAnimationEnd = 32;
 			this._animation2.changeMaterial(this._animation2.atlas2, 1);
 		}
 		else if (_orientation == "S")
 		{
-			num = 2;
+			activeMesh = 2;
 			this._animation2.dieAnimationStart = 48;
 			this._animation2.dieAnimationEnd = 56;
 			this._animation2.changeMaterial(this._animation2.atlas2, 1);
 		}
 		else if (_orientation == "SW")
 		{
-			num = 2;
+			activeMesh = 2;
 			this._animation2.dieAnimationStart = 24;
 			this._animation2.dieAnimationEnd = 32;
 			this._animation2.changeMaterial(this._animation2.atlas2, -1);
 		}
 		else if (_orientation == "W")
 		{
-			num = 2;
+			activeMesh = 2;
 			this._animation2.dieAnimationStart = 0;
 			this._animation2.dieAnimationEnd = 8;
 			this._animation2.changeMaterial(this._animation2.atlas2, -1);
 		}
 		else if (_orientation == "NW")
 		{
-			num = 1;
+			activeMesh = 1;
 			this._animation1.dieAnimationStart = 40;
 			this._animation1.dieAnimationEnd = 48;
 			this._animation1.changeMaterial(this._animation1.atlas1, -1);
 		}
-		if (num == 1)
+		if (activeMesh == 1)
 		{
 			if (!((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -1409,7 +1409,7 @@ public class GrayOgreControl : MonoBehaviour
 			_animation1.animationLoop = 3;
 			_animation2.animationLoop = 0;
 		}
-		else if (num == 2)
+		else if (activeMesh == 2)
 		{
 			if (((Renderer)this.SummonMesh1.renderer).enabled)
 			{
@@ -1511,26 +1511,26 @@ public class GrayOgreControl : MonoBehaviour
 	public virtual void changeSizeBarHP()
 	{
 		float x = 0f;
-		float num = _hp;
-		float num2 = default(float);
-		if (!(num > 0f))
+		float currentHp = _hp;
+		float maxHp = default(float);
+		if (!(currentHp > 0f))
 		{
-			num = 10f;
+			currentHp = 10f;
 		}
 		if (_bossState == 1)
 		{
-			num2 = this.State1.HealthPoints;
-			x = num / num2 * 0.5f;
+			maxHp = this.State1.HealthPoints;
+			x = currentHp / maxHp * 0.5f;
 		}
 		else if (_bossState == 2)
 		{
-			num2 = this.State2.HealthPoints;
-			x = num / num2 * 0.5f;
+			maxHp = this.State2.HealthPoints;
+			x = currentHp / maxHp * 0.5f;
 		}
 		else if (_bossState == 3)
 		{
-			num2 = this.State3.HealthPoints;
-			x = num / num2 * 0.5f;
+			maxHp = this.State3.HealthPoints;
+			x = currentHp / maxHp * 0.5f;
 		}
 		if (!this.RedBar.activeInHierarchy)
 		{
@@ -1576,28 +1576,28 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual GameObject SpawnMonstersInForest(GameObject monsterToSpawn, string theQuadrant)
 	{
-		GameObject gameObject = null;
+		GameObject spawnedMonster = null;
 		Vector3 fromQuadrant = LevelQuadrants.getFromQuadrant(theQuadrant, 3);
-		gameObject = (GameObject)UnityEngine.Object.Instantiate(monsterToSpawn, fromQuadrant, monsterToSpawn.transform.rotation);
-		((monsterControl)gameObject.GetComponent(typeof(monsterControl))).monsterData.setPosition(3);
-		((monsterControl)gameObject.GetComponent(typeof(monsterControl))).monsterData.setOrigin(theQuadrant);
-		((monsterControl)gameObject.GetComponent(typeof(monsterControl))).monsterData.monsterState = 1;
-		((monsterControl)gameObject.GetComponent(typeof(monsterControl))).ForcePositionUpdate();
-		((FadeColors)gameObject.GetComponentInChildren(typeof(FadeColors))).ChangeTime(1f);
-		MonsterPosition.AddRawMonster(gameObject, theQuadrant, 3);
-		return gameObject;
+		spawnedMonster = (GameObject)UnityEngine.Object.Instantiate(monsterToSpawn, fromQuadrant, monsterToSpawn.transform.rotation);
+		((monsterControl)spawnedMonster.GetComponent(typeof(monsterControl))).monsterData.setPosition(3);
+		((monsterControl)spawnedMonster.GetComponent(typeof(monsterControl))).monsterData.setOrigin(theQuadrant);
+		((monsterControl)spawnedMonster.GetComponent(typeof(monsterControl))).monsterData.monsterState = 1;
+		((monsterControl)spawnedMonster.GetComponent(typeof(monsterControl))).ForcePositionUpdate();
+		((FadeColors)spawnedMonster.GetComponentInChildren(typeof(FadeColors))).ChangeTime(1f);
+		MonsterPosition.AddRawMonster(spawnedMonster, theQuadrant, 3);
+		return spawnedMonster;
 	}
 
 	public virtual string GetLastMonsterOrientation()
 	{
 		string result = null;
-		Vector3 vector = default(Vector3);
+		Vector3 monsterQuadrant = default(Vector3);
 		for (int i = 0; i < _monstersList.Length; i++)
 		{
 			if (_monstersList[i] != null && !(((monsterControl)_monstersList[i].GetComponent(typeof(monsterControl))).GetHP() <= 0f))
 			{
-				vector = LevelQuadrants.getClosestQuadrant(_monstersList[i].transform.position);
-				result = LevelQuadrants.getOrientation(vector);
+				monsterQuadrant = LevelQuadrants.getClosestQuadrant(_monstersList[i].transform.position);
+				result = LevelQuadrants.getOrientation(monsterQuadrant);
 			}
 		}
 		if (result == string.Empty || result == null)
@@ -1610,20 +1610,20 @@ public class GrayOgreControl : MonoBehaviour
 	public virtual void CastRottingOnQuadrant()
 	{
 		Vector3 fromQuadrant = LevelQuadrants.getFromQuadrant(_orientation, _position);
-		bool flag = true;
-		int num = default(int);
-		num = 0;
-		while (num < 3)
+		bool needsRotting = true;
+		int rottingIndex = default(int);
+		rottingIndex = 0;
+		while (rottingIndex < 3)
 		{
-			if (!(this._rottingObjects[num] != null) || !(_rottingObjects[num].transform.position == fromQuadrant))
+			if (!(this._rottingObjects[rottingIndex] != null) || !(_rottingObjects[rottingIndex].transform.position == fromQuadrant))
 			{
-				num++;
+				rottingIndex++;
 				continue;
 			}
-			flag = false;
+			needsRotting = false;
 			break;
 		}
-		if (flag)
+		if (needsRotting)
 		{
 			if (_rottingObjects[2] != null)
 			{
@@ -1718,12 +1718,12 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			_spawnCounter++;
 			this._secondToSpawn += 2f;
-			int num = UnityEngine.Random.Range(0, 6);
-			string[] array = new string[6] { "NE", "E", "SE", "SW", "W", "NW" };
-			string theQuadrant = array[num];
-			int num2 = UnityEngine.Random.Range(0, 2);
+			int quadrantIndex = UnityEngine.Random.Range(0, 6);
+			string[] spawnQuadrants = new string[6] { "NE", "E", "SE", "SW", "W", "NW" };
+			string theQuadrant = spawnQuadrants[quadrantIndex];
+			int monsterChoice = UnityEngine.Random.Range(0, 2);
 			GameObject theMonster = null;
-			if (num2 == 0)
+			if (monsterChoice == 0)
 			{
 				theMonster = this.State1.MonsterToSpawn1;
 			}
@@ -1744,15 +1744,15 @@ public class GrayOgreControl : MonoBehaviour
 
 	public virtual void SpawnPermanentHoles()
 	{
-		Vector3 fromQuadrant = LevelQuadrants.getFromQuadrant("E", 2);
-		Vector3 fromQuadrant2 = LevelQuadrants.getFromQuadrant("W", 2);
-		_permanentHole1 = (GameObject)UnityEngine.Object.Instantiate(this.State3.HoleToSpawn, fromQuadrant, this.State3.HoleToSpawn.transform.rotation);
-		_permanentHole2 = (GameObject)UnityEngine.Object.Instantiate(this.State3.HoleToSpawn, fromQuadrant2, this.State3.HoleToSpawn.transform.rotation);
-		((HoleControl)_permanentHole1.GetComponent(typeof(HoleControl))).SetLocation(fromQuadrant);
+		Vector3 eastQuadrant = LevelQuadrants.getFromQuadrant("E", 2);
+		Vector3 westQuadrant = LevelQuadrants.getFromQuadrant("W", 2);
+		_permanentHole1 = (GameObject)UnityEngine.Object.Instantiate(this.State3.HoleToSpawn, eastQuadrant, this.State3.HoleToSpawn.transform.rotation);
+		_permanentHole2 = (GameObject)UnityEngine.Object.Instantiate(this.State3.HoleToSpawn, westQuadrant, this.State3.HoleToSpawn.transform.rotation);
+		((HoleControl)_permanentHole1.GetComponent(typeof(HoleControl))).SetLocation(eastQuadrant);
 		((HoleControl)_permanentHole1.GetComponent(typeof(HoleControl))).SetDuration(0f);
 		((HoleControl)_permanentHole1.GetComponent(typeof(HoleControl))).SetOrientation("E");
 		((HoleControl)_permanentHole1.GetComponent(typeof(HoleControl))).SetPosition(2);
-		((HoleControl)_permanentHole2.GetComponent(typeof(HoleControl))).SetLocation(fromQuadrant2);
+		((HoleControl)_permanentHole2.GetComponent(typeof(HoleControl))).SetLocation(westQuadrant);
 		((HoleControl)_permanentHole2.GetComponent(typeof(HoleControl))).SetDuration(0f);
 		((HoleControl)_permanentHole2.GetComponent(typeof(HoleControl))).SetOrientation("W");
 		((HoleControl)_permanentHole2.GetComponent(typeof(HoleControl))).SetPosition(2);
@@ -1765,15 +1765,15 @@ public class GrayOgreControl : MonoBehaviour
 		{
 			_permanentHoleCounter++;
 			_permanentHoleDefinedTime += 2f;
-			int num = UnityEngine.Random.Range(0, 2);
-			if (num == 0)
+			int chosenHole = UnityEngine.Random.Range(0, 2);
+			if (chosenHole == 0)
 			{
 				if (_permanentHole1 != null)
 				{
 					((bossHoleSpawner)_permanentHole1.GetComponent(typeof(bossHoleSpawner))).ForceSpawnMonster();
 				}
 			}
-			else if (num == 1 && _permanentHole2 != null)
+			else if (chosenHole == 1 && _permanentHole2 != null)
 			{
 				((bossHoleSpawner)_permanentHole2.GetComponent(typeof(bossHoleSpawner))).ForceSpawnMonster();
 			}
@@ -1934,25 +1934,25 @@ public class GrayOgreControl : MonoBehaviour
 				_fadeTimer += Time.deltaTime;
 				if (!(_fadeTimer >= 1f))
 				{
-					float a = 1f - _fadeTimer;
+					float mesh1Alpha = 1f - _fadeTimer;
 					Color color = ((Renderer)this.SummonMesh1.renderer).material.color;
-					color.a = a;
+					color.a = mesh1Alpha;
 					((Renderer)this.SummonMesh1.renderer).material.color = color;
-					float a3 = 1f - _fadeTimer;
-					Color color3 = ((Renderer)this.SummonMesh2.renderer).material.color;
-					color3.a = a3;
-					((Renderer)this.SummonMesh2.renderer).material.color = color3;
+					float mesh2Alpha = 1f - _fadeTimer;
+					Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+					mesh2Color.a = mesh2Alpha;
+					((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 				}
 				else
 				{
-					int num = 0;
-					Color color5 = ((Renderer)this.SummonMesh1.renderer).material.color;
-					color5.a = num;
-					((Renderer)this.SummonMesh1.renderer).material.color = color5;
-					int num2 = 0;
-					Color color7 = ((Renderer)this.SummonMesh2.renderer).material.color;
-					color7.a = num2;
-					((Renderer)this.SummonMesh2.renderer).material.color = color7;
+					int mesh1Alpha = 0;
+					Color mesh1Color = ((Renderer)this.SummonMesh1.renderer).material.color;
+					mesh1Color.a = mesh1Alpha;
+					((Renderer)this.SummonMesh1.renderer).material.color = mesh1Color;
+					int mesh2Alpha = 0;
+					Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+					mesh2Color.a = mesh2Alpha;
+					((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 					if (this.BossShield.activeInHierarchy)
 					{
 						this.BossShield.SetActive(false);
@@ -2004,25 +2004,25 @@ public class GrayOgreControl : MonoBehaviour
 					_fadeTimer += Time.deltaTime;
 					if (!(_fadeTimer >= 1f))
 					{
-						float a = _fadeTimer;
+						float mesh1Alpha = _fadeTimer;
 						Color color = ((Renderer)this.SummonMesh1.renderer).material.color;
-						color.a = a;
+						color.a = mesh1Alpha;
 						((Renderer)this.SummonMesh1.renderer).material.color = color;
-						float a3 = _fadeTimer;
-						Color color3 = ((Renderer)this.SummonMesh2.renderer).material.color;
-						color3.a = a3;
-						((Renderer)this.SummonMesh2.renderer).material.color = color3;
+						float mesh2Alpha = _fadeTimer;
+						Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+						mesh2Color.a = mesh2Alpha;
+						((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 					}
 					else
 					{
-						int num = 1;
-						Color color5 = ((Renderer)this.SummonMesh1.renderer).material.color;
-						color5.a = num;
-						((Renderer)this.SummonMesh1.renderer).material.color = color5;
-						int num2 = 1;
-						Color color7 = ((Renderer)this.SummonMesh2.renderer).material.color;
-						color7.a = num2;
-						((Renderer)this.SummonMesh2.renderer).material.color = color7;
+						int mesh1Alpha = 1;
+						Color mesh1Color = ((Renderer)this.SummonMesh1.renderer).material.color;
+						mesh1Color.a = mesh1Alpha;
+						((Renderer)this.SummonMesh1.renderer).material.color = mesh1Color;
+						int mesh2Alpha = 1;
+						Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+						mesh2Color.a = mesh2Alpha;
+						((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 					}
 					if (base.transform.position != _moveToFinal)
 					{
@@ -2146,25 +2146,25 @@ public class GrayOgreControl : MonoBehaviour
 				_fadeTimer += Time.deltaTime;
 				if (!(_fadeTimer >= 1f))
 				{
-					float a = 1f - _fadeTimer;
+					float mesh1Alpha = 1f - _fadeTimer;
 					Color color = ((Renderer)this.SummonMesh1.renderer).material.color;
-					color.a = a;
+					color.a = mesh1Alpha;
 					((Renderer)this.SummonMesh1.renderer).material.color = color;
-					float a3 = 1f - _fadeTimer;
-					Color color3 = ((Renderer)this.SummonMesh2.renderer).material.color;
-					color3.a = a3;
-					((Renderer)this.SummonMesh2.renderer).material.color = color3;
+					float mesh2Alpha = 1f - _fadeTimer;
+					Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+					mesh2Color.a = mesh2Alpha;
+					((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 				}
 				else
 				{
-					int num = 0;
-					Color color5 = ((Renderer)this.SummonMesh1.renderer).material.color;
-					color5.a = num;
-					((Renderer)this.SummonMesh1.renderer).material.color = color5;
-					int num2 = 0;
-					Color color7 = ((Renderer)this.SummonMesh2.renderer).material.color;
-					color7.a = num2;
-					((Renderer)this.SummonMesh2.renderer).material.color = color7;
+					int mesh1Alpha = 0;
+					Color mesh1Color = ((Renderer)this.SummonMesh1.renderer).material.color;
+					mesh1Color.a = mesh1Alpha;
+					((Renderer)this.SummonMesh1.renderer).material.color = mesh1Color;
+					int mesh2Alpha = 0;
+					Color mesh2Color = ((Renderer)this.SummonMesh2.renderer).material.color;
+					mesh2Color.a = mesh2Alpha;
+					((Renderer)this.SummonMesh2.renderer).material.color = mesh2Color;
 					if (this.BossShield.activeInHierarchy)
 					{
 						this.BossShield.SetActive(false);
@@ -2314,9 +2314,9 @@ public class GrayOgreControl : MonoBehaviour
 		if (newParticle != null)
 		{
 			_particleEffect = (GameObject)UnityEngine.Object.Instantiate(newParticle, base.transform.position, newParticle.transform.rotation);
-			float num = _particleEffect.transform.position.z - 0.2f;
+			float effectZ = _particleEffect.transform.position.z - 0.2f;
 			Vector3 position = _particleEffect.transform.position;
-			position.z = num;
+			position.z = effectZ;
 			_particleEffect.transform.position = position;
 			_particleEffect.transform.parent = base.transform;
 		}
@@ -2338,9 +2338,9 @@ public class GrayOgreControl : MonoBehaviour
 		if (!(_randomGruntTimer <= this.RandomGruntEach))
 		{
 			_randomGruntTimer = 0f;
-			float num = UnityEngine.Random.Range(0, 100);
-			num /= 100f;
-			if (!(num >= this.RandomGruntChance))
+			float gruntRoll = UnityEngine.Random.Range(0, 100);
+			gruntRoll /= 100f;
+			if (!(gruntRoll >= this.RandomGruntChance))
 			{
 				AudioSource.PlayClipAtPoint(this.RandomGrunt, base.transform.position);
 			}
