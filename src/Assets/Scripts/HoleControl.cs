@@ -80,114 +80,114 @@ public class HoleControl : MonoBehaviour
 	public virtual void MoveToRightPosition()
 	{
 		transform.position = _moveTo;
-		float num = (float)3;
+		float offsetDistance = (float)3;
 		if (_orientation == "N")
 		{
-			float num2 = (transform.position.y + num);
+			float northY = (transform.position.y + offsetDistance);
 			Vector3 position = transform.position;
-			position.y = num2;
+			position.y = northY;
 			transform.position = position;
 		}
 		else if (_orientation == "NE")
 		{
-			float num3 = (transform.position.x + num * 0.7f);
+			float northEastX = (transform.position.x + offsetDistance * 0.7f);
 			Vector3 position2 = transform.position;
-			position2.x = num3;
+			position2.x = northEastX;
 			transform.position = position2;
-			float num4 = (transform.position.y + num * 0.7f);
+			float northEastY = (transform.position.y + offsetDistance * 0.7f);
 			Vector3 position3 = transform.position;
-			position3.y = num4;
+			position3.y = northEastY;
 			transform.position = position3;
 		}
 		else if (_orientation == "E")
 		{
-			float num5 = (transform.position.x + num);
+			float eastX = (transform.position.x + offsetDistance);
 			Vector3 position4 = transform.position;
-			position4.x = num5;
+			position4.x = eastX;
 			transform.position = position4;
 		}
 		else if (_orientation == "SE")
 		{
-			float num6 = (transform.position.x + num * 0.7f);
+			float southEastX = (transform.position.x + offsetDistance * 0.7f);
 			Vector3 position5 = transform.position;
-			position5.x = num6;
+			position5.x = southEastX;
 			transform.position = position5;
-			float num7 = (transform.position.y - num * 0.7f);
+			float southEastY = (transform.position.y - offsetDistance * 0.7f);
 			Vector3 position6 = transform.position;
-			position6.y = num7;
+			position6.y = southEastY;
 			transform.position = position6;
 		}
 		else if (_orientation == "S")
 		{
-			float num8 = (transform.position.y - num);
+			float southY = (transform.position.y - offsetDistance);
 			Vector3 position7 = transform.position;
-			position7.y = num8;
+			position7.y = southY;
 			transform.position = position7;
 		}
 		else if (_orientation == "SW")
 		{
-			float num9 = (transform.position.x - num * 0.7f);
+			float southWestX = (transform.position.x - offsetDistance * 0.7f);
 			Vector3 position8 = transform.position;
-			position8.x = num9;
+			position8.x = southWestX;
 			transform.position = position8;
-			float num10 = (transform.position.y - num * 0.7f);
+			float southWestY = (transform.position.y - offsetDistance * 0.7f);
 			Vector3 position9 = transform.position;
-			position9.y = num10;
+			position9.y = southWestY;
 			transform.position = position9;
 		}
 		else if (_orientation == "W")
 		{
-			float num11 = (transform.position.x - num);
+			float westX = (transform.position.x - offsetDistance);
 			Vector3 position10 = transform.position;
-			position10.x = num11;
+			position10.x = westX;
 			transform.position = position10;
 		}
 		else if (_orientation == "NW")
 		{
-			float num12 = (transform.position.x - num * 0.7f);
+			float northWestX = (transform.position.x - offsetDistance * 0.7f);
 			Vector3 position11 = transform.position;
-			position11.x = num12;
+			position11.x = northWestX;
 			transform.position = position11;
-			float num13 = (transform.position.y + num * 0.7f);
+			float northWestY = (transform.position.y + offsetDistance * 0.7f);
 			Vector3 position12 = transform.position;
-			position12.y = num13;
+			position12.y = northWestY;
 			transform.position = position12;
 		}
-		int num14 = -1;
+		int holeZ = -1;
 		Vector3 position13 = transform.position;
-		position13.z = num14;
+		position13.z = holeZ;
 		transform.position = position13;
 	}
 
 	public virtual void SpawnAnimation()
 	{
-		float num = transform.position.z;
-		if (num != _moveTo.z)
+		float currentZ = transform.position.z;
+		if (currentZ != _moveTo.z)
 		{
-			num = _moveTo.z;
+			currentZ = _moveTo.z;
 			AddToList();
-			float num2 = num;
+			float targetZ = currentZ;
 			Vector3 position = transform.position;
-			position.z = num2;
+			position.z = targetZ;
 			transform.position = position;
 		}
 	}
 
 	public virtual void HideAnimation()
 	{
-		float num = transform.position.z;
-		if (!(num >= 0.2f))
+		float hideZ = transform.position.z;
+		if (!(hideZ >= 0.2f))
 		{
-			num += Time.deltaTime;
-			if (!(num <= 0.2f))
+			hideZ += Time.deltaTime;
+			if (!(hideZ <= 0.2f))
 			{
-				num = 0.2f;
+				hideZ = 0.2f;
 				DropFromList();
 				Destroy(gameObject);
 			}
-			float num2 = num;
+			float newHideZ = hideZ;
 			Vector3 position = transform.position;
-			position.z = num2;
+			position.z = newHideZ;
 			transform.position = position;
 		}
 	}
@@ -220,24 +220,24 @@ public class HoleControl : MonoBehaviour
 	{
 		if (!(_appearAnimationCounter >= 2))
 		{
-			Vector2 zero = default(Vector2);
+			Vector2 appearOffset = default(Vector2);
 			if (!(_appearAnimationCounter >= 0.5f))
 			{
-				zero = new Vector2((float)0, 0.5f);
+				appearOffset = new Vector2((float)0, 0.5f);
 			}
 			else if (!(_appearAnimationCounter >= 1))
 			{
-				zero = new Vector2(0.5f, 0.5f);
+				appearOffset = new Vector2(0.5f, 0.5f);
 			}
 			else if (!(_appearAnimationCounter >= 1.5f))
 			{
-				zero = new Vector2((float)0, (float)0);
+				appearOffset = new Vector2((float)0, (float)0);
 			}
 			else if (!(_appearAnimationCounter >= 2))
 			{
-				zero = new Vector2(0.5f, (float)0);
+				appearOffset = new Vector2(0.5f, (float)0);
 			}
-			HoleMesh.renderer.material.SetTextureOffset("_MainTex", zero);
+			HoleMesh.renderer.material.SetTextureOffset("_MainTex", appearOffset);
 		}
 		if (!_added)
 		{
@@ -250,24 +250,24 @@ public class HoleControl : MonoBehaviour
 	{
 		if (!(_hideAnimationCounter >= 2))
 		{
-			Vector2 zero = default(Vector2);
+			Vector2 fadeOffset = default(Vector2);
 			if (!(_hideAnimationCounter >= 0.5f))
 			{
-				zero = new Vector2(0.5f, (float)0);
+				fadeOffset = new Vector2(0.5f, (float)0);
 			}
 			else if (!(_hideAnimationCounter >= 1))
 			{
-				zero = new Vector2((float)0, (float)0);
+				fadeOffset = new Vector2((float)0, (float)0);
 			}
 			else if (!(_hideAnimationCounter >= 1.5f))
 			{
-				zero = new Vector2(0.5f, 0.5f);
+				fadeOffset = new Vector2(0.5f, 0.5f);
 			}
 			else if (!(_hideAnimationCounter >= 2))
 			{
-				zero = new Vector2((float)0, 0.5f);
+				fadeOffset = new Vector2((float)0, 0.5f);
 			}
-			HoleMesh.renderer.material.SetTextureOffset("_MainTex", zero);
+			HoleMesh.renderer.material.SetTextureOffset("_MainTex", fadeOffset);
 		}
 		else
 		{

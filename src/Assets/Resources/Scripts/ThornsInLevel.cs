@@ -87,67 +87,67 @@ public static class ThornsInLevel
 
 	public static void DropFromThornList(GameObject theThorn)
 	{
-		bool flag2 = false;
-		int num = 0;
-		int num2 = 0;
-		bool flag3 = false;
+		bool found = false;
+		int droppedIndex = 0;
+		int sourceIndex = 0;
+		bool isBloody = false;
 		if (((ThornsOfNature)theThorn.GetComponent(typeof(ThornsOfNature))).IsPercentageDamage)
 		{
-			flag3 = true;
+			isBloody = true;
 			for (int i = 0; i < ThornsInLevel.ActiveBloodyThorns.Length; i++)
 			{
 				if (ThornsInLevel.ActiveBloodyThorns[i] != null && ThornsInLevel.ActiveBloodyThorns[i] == theThorn)
 				{
 					ThornsInLevel.ActiveBloodyThorns[i] = null;
-					num = i;
-					flag2 = true;
+					droppedIndex = i;
+					found = true;
 					break;
 				}
 			}
 		}
 		else
 		{
-			flag3 = false;
+			isBloody = false;
 			for (int i = 0; i < ThornsInLevel.ActiveThorns.Length; i++)
 			{
 				if (ThornsInLevel.ActiveThorns[i] != null && ThornsInLevel.ActiveThorns[i] == theThorn)
 				{
 					ThornsInLevel.ActiveThorns[i] = null;
-					num = i;
-					flag2 = true;
+					droppedIndex = i;
+					found = true;
 					break;
 				}
 			}
 		}
-		GameObject[] array = new GameObject[4];
-		int num3 = 0;
-		if (flag2 && flag3 == true)
+		GameObject[] compactedThorns = new GameObject[4];
+		int keptCount = 0;
+		if (found && isBloody == true)
 		{
-			num2 = ThornsInLevel.LastBloodyThornIndex;
-			for (int j = 0; j < 4 && ThornsInLevel.ActiveBloodyThorns[num2] == null; j++)
+			sourceIndex = ThornsInLevel.LastBloodyThornIndex;
+			for (int j = 0; j < 4 && ThornsInLevel.ActiveBloodyThorns[sourceIndex] == null; j++)
 			{
-				num2 = (num2 + 1) % 4;
+				sourceIndex = (sourceIndex + 1) % 4;
 			}
-			if (num != ThornsInLevel.LastBloodyThornIndex)
+			if (droppedIndex != ThornsInLevel.LastBloodyThornIndex)
 			{
 				for (int i = 0; i < ThornsInLevel.ActiveBloodyThorns.Length - 1; i++)
 				{
-					array[i] = ThornsInLevel.ActiveBloodyThorns[num2];
-					if (array[i] != null)
+					compactedThorns[i] = ThornsInLevel.ActiveBloodyThorns[sourceIndex];
+					if (compactedThorns[i] != null)
 					{
-						num3++;
-						num2++;
-						if (num2 > 3)
+						keptCount++;
+						sourceIndex++;
+						if (sourceIndex > 3)
 						{
-							num2 = 0;
+							sourceIndex = 0;
 						}
-						if (num2 == num)
+						if (sourceIndex == droppedIndex)
 						{
-							num2++;
+							sourceIndex++;
 						}
-						if (num2 > 3)
+						if (sourceIndex > 3)
 						{
-							num2 = 0;
+							sourceIndex = 0;
 						}
 					}
 					else
@@ -155,37 +155,37 @@ public static class ThornsInLevel
 						break;
 					}
 				}
-				ThornsInLevel.ActiveBloodyThorns = array;
-				ThornsInLevel.LastBloodyThornIndex = num3;
+				ThornsInLevel.ActiveBloodyThorns = compactedThorns;
+				ThornsInLevel.LastBloodyThornIndex = keptCount;
 			}
 		}
-		else if (flag2 && !flag3)
+		else if (found && !isBloody)
 		{
-			num2 = ThornsInLevel.LastThornIndex;
-			for (int j = 0; j < 4 && ThornsInLevel.ActiveThorns[num2] == null; j++)
+			sourceIndex = ThornsInLevel.LastThornIndex;
+			for (int j = 0; j < 4 && ThornsInLevel.ActiveThorns[sourceIndex] == null; j++)
 			{
-				num2 = (num2 + 1) % 4;
+				sourceIndex = (sourceIndex + 1) % 4;
 			}
-			if (num != ThornsInLevel.LastThornIndex)
+			if (droppedIndex != ThornsInLevel.LastThornIndex)
 			{
 				for (int i = 0; i < ThornsInLevel.ActiveThorns.Length - 1; i++)
 				{
-					array[i] = ThornsInLevel.ActiveThorns[num2];
-					if (array[i] != null)
+					compactedThorns[i] = ThornsInLevel.ActiveThorns[sourceIndex];
+					if (compactedThorns[i] != null)
 					{
-						num3++;
-						num2++;
-						if (num2 > 3)
+						keptCount++;
+						sourceIndex++;
+						if (sourceIndex > 3)
 						{
-							num2 = 0;
+							sourceIndex = 0;
 						}
-						if (num2 == num)
+						if (sourceIndex == droppedIndex)
 						{
-							num2++;
+							sourceIndex++;
 						}
-						if (num2 > 3)
+						if (sourceIndex > 3)
 						{
-							num2 = 0;
+							sourceIndex = 0;
 						}
 					}
 					else
@@ -193,22 +193,22 @@ public static class ThornsInLevel
 						break;
 					}
 				}
-				ThornsInLevel.ActiveThorns = array;
-				ThornsInLevel.LastThornIndex = num3;
+				ThornsInLevel.ActiveThorns = compactedThorns;
+				ThornsInLevel.LastThornIndex = keptCount;
 			}
 		}
 	}
 
 	public static bool AddThorns(GameObject theObject, string theOrientation, int thePosition)
 	{
-		bool flag = false;
+		bool added = false;
 		if (theOrientation == "N")
 		{
 			if (ThornsInLevel.Thorns_N[thePosition] == null)
 			{
 				ThornsInLevel.Thorns_N[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "NE")
@@ -217,7 +217,7 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_NE[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "E")
@@ -226,7 +226,7 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_E[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "SE")
@@ -235,7 +235,7 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_SE[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "S")
@@ -244,7 +244,7 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_S[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "SW")
@@ -253,7 +253,7 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_SW[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "W")
@@ -262,27 +262,27 @@ public static class ThornsInLevel
 			{
 				ThornsInLevel.Thorns_W[thePosition] = theObject;
 				ThornsInLevel.AddThornsToUsableList(theObject);
-				flag = true;
+				added = true;
 			}
 		}
 		else if (theOrientation == "NW" && ThornsInLevel.Thorns_NW[thePosition] == null)
 		{
 			ThornsInLevel.Thorns_NW[thePosition] = theObject;
 			ThornsInLevel.AddThornsToUsableList(theObject);
-			flag = true;
+			added = true;
 		}
-		return flag;
+		return added;
 	}
 
 	public static bool DropThorns(GameObject theObject, string theOrientation, int thePosition)
 	{
-		bool flag = false;
+		bool dropped = false;
 		if (theOrientation == "N")
 		{
 			if (ThornsInLevel.Thorns_N[thePosition] != null && ThornsInLevel.Thorns_N[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_N[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "NE")
@@ -290,7 +290,7 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_NE[thePosition] != null && ThornsInLevel.Thorns_NE[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_NE[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "E")
@@ -298,7 +298,7 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_E[thePosition] != null && ThornsInLevel.Thorns_E[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_E[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "SE")
@@ -306,7 +306,7 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_SE[thePosition] != null && ThornsInLevel.Thorns_SE[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_SE[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "S")
@@ -314,7 +314,7 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_S[thePosition] != null && ThornsInLevel.Thorns_S[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_S[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "SW")
@@ -322,7 +322,7 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_SW[thePosition] != null && ThornsInLevel.Thorns_SW[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_SW[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "W")
@@ -330,19 +330,19 @@ public static class ThornsInLevel
 			if (ThornsInLevel.Thorns_W[thePosition] != null && ThornsInLevel.Thorns_W[thePosition] == theObject)
 			{
 				ThornsInLevel.Thorns_W[thePosition] = null;
-				flag = true;
+				dropped = true;
 			}
 		}
 		else if (theOrientation == "NW" && ThornsInLevel.Thorns_NW[thePosition] != null && ThornsInLevel.Thorns_NW[thePosition] == theObject)
 		{
 			ThornsInLevel.Thorns_NW[thePosition] = null;
-			flag = true;
+			dropped = true;
 		}
-		if (flag)
+		if (dropped)
 		{
 			ThornsInLevel.DropFromThornList(theObject);
 		}
-		return flag;
+		return dropped;
 	}
 
 	public static GameObject GetThornsFrom(string theOrientation, int thePosition)

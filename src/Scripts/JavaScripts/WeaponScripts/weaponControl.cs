@@ -85,9 +85,9 @@ public class weaponControl : UnityEngine.MonoBehaviour
 		{
 			return result;
 		}
-		UnityEngine.Vector3 vector = LevelQuadrants.getClosestQuadrant(base.transform.position);
-		int position = LevelQuadrants.getPosition(vector);
-		string orientation = LevelQuadrants.getOrientation(vector);
+		UnityEngine.Vector3 nearestQuadrant = LevelQuadrants.getClosestQuadrant(base.transform.position);
+		int position = LevelQuadrants.getPosition(nearestQuadrant);
+		string orientation = LevelQuadrants.getOrientation(nearestQuadrant);
 		if (UsedDefenses.GetFromQuadrant(orientation, position - 1) == 4)
 		{
 			UnityEngine.GameObject[] allObjectsFrom = ObjectsInLevel.GetAllObjectsFrom(orientation, position);
@@ -115,8 +115,8 @@ public class weaponControl : UnityEngine.MonoBehaviour
 			weaponData.CriticalMultiplier = 1f;
 			return;
 		}
-		int num = UnityEngine.Random.Range(0, 100);
-		if (!((float)num >= weaponData.CriticalChance))
+		int criticalRoll = UnityEngine.Random.Range(0, 100);
+		if (!((float)criticalRoll >= weaponData.CriticalChance))
 		{
 			return;
 		}
@@ -125,18 +125,18 @@ public class weaponControl : UnityEngine.MonoBehaviour
 
 	public virtual UnityEngine.GameObject CheckFlyingAvailability(UnityScript.Lang.Array theMonsters)
 	{
-		UnityEngine.GameObject gameObject = null;
+		UnityEngine.GameObject candidate = null;
 		UnityEngine.GameObject result = null;
 		for (int i = 0; i < theMonsters.length; i++)
 		{
-			gameObject = (theMonsters[i] as UnityEngine.GameObject);
-			if (!(gameObject.GetComponent(typeof(monsterControl)) as monsterControl))
+			candidate = (theMonsters[i] as UnityEngine.GameObject);
+			if (!(candidate.GetComponent(typeof(monsterControl)) as monsterControl))
 			{
 				continue;
 			}
-			if (!(gameObject.GetComponent(typeof(monsterControl)) as monsterControl).monsterData.IsFlying)
+			if (!(candidate.GetComponent(typeof(monsterControl)) as monsterControl).monsterData.IsFlying)
 			{
-				result = gameObject;
+				result = candidate;
 				break;
 			}
 		}
@@ -151,23 +151,23 @@ public class weaponControl : UnityEngine.MonoBehaviour
 			_destroyNow = true;
 			return;
 		}
-		UnityEngine.GameObject gameObject = monstersFrom[0] as UnityEngine.GameObject;
-		if (gameObject == (UnityEngine.Object)null)
+		UnityEngine.GameObject targetMonster = monstersFrom[0] as UnityEngine.GameObject;
+		if (targetMonster == (UnityEngine.Object)null)
 		{
 			_destroyNow = true;
 			return;
 		}
 		if (!weaponData.CanAttackFlying)
 		{
-			gameObject = CheckFlyingAvailability(monstersFrom);
-			if (gameObject == (UnityEngine.Object)null)
+			targetMonster = CheckFlyingAvailability(monstersFrom);
+			if (targetMonster == (UnityEngine.Object)null)
 			{
 				_destroyNow = true;
 				return;
 			}
 		}
-		_definedMonster = gameObject;
-		_definedLocation = gameObject.transform.position;
+		_definedMonster = targetMonster;
+		_definedLocation = targetMonster.transform.position;
 		weaponData.distance = UnityEngine.Vector3.Distance(base.transform.position, _definedLocation);
 		weaponData.isActive = true;
 		_moveToDefined = true;
@@ -199,8 +199,8 @@ public class weaponControl : UnityEngine.MonoBehaviour
 		_damageDuration = theStunDuration;
 		_effectKind = newEffectKind;
 		_stunColor = theColor;
-		int num = UnityEngine.Random.Range(0, 100);
-		if (!((float)num >= theCriticalChance * 100f))
+		int effectCriticalRoll = UnityEngine.Random.Range(0, 100);
+		if (!((float)effectCriticalRoll >= theCriticalChance * 100f))
 		{
 			_effectCriticalMultiplier = theCritical;
 		}
@@ -238,25 +238,25 @@ public class weaponControl : UnityEngine.MonoBehaviour
 			}
 			return;
 		}
-		float num = UnityEngine.Vector3.Distance(weaponData.startingPoint, base.transform.position);
-		float num2 = UnityEngine.Vector3.Distance(weaponData.startingPoint, _definedLocation);
-		float num3 = num / num2;
-		float num4 = 1f;
+		float travelledDistance = UnityEngine.Vector3.Distance(weaponData.startingPoint, base.transform.position);
+		float totalDistance = UnityEngine.Vector3.Distance(weaponData.startingPoint, _definedLocation);
+		float progress = travelledDistance / totalDistance;
+		float scale = 1f;
 		if (weaponData.ScalesWithDistance)
 		{
-			if (!(num3 >= 0.5f))
+			if (!(progress >= 0.5f))
 			{
-				num4 = theObject.transform.localScale.x;
-				num4 += UnityEngine.Time.deltaTime;
+				scale = theObject.transform.localScale.x;
+				scale += UnityEngine.Time.deltaTime;
 			}
-			else if (!(num3 >= 1f))
+			else if (!(progress >= 1f))
 			{
-				num4 = theObject.transform.localScale.x;
-				num4 -= UnityEngine.Time.deltaTime;
+				scale = theObject.transform.localScale.x;
+				scale -= UnityEngine.Time.deltaTime;
 			}
-			theObject.transform.localScale = new UnityEngine.Vector3(num4, num4, num4);
+			theObject.transform.localScale = new UnityEngine.Vector3(scale, scale, scale);
 		}
-		if (num3 == 1f)
+		if (progress == 1f)
 		{
 			attackMonsterList();
 		}
@@ -264,12 +264,12 @@ public class weaponControl : UnityEngine.MonoBehaviour
 
 	public virtual void moveForward()
 	{
-		float num = UnityEngine.Vector3.Distance(weaponData.startingPoint, base.transform.position);
+		float distanceFromStart = UnityEngine.Vector3.Distance(weaponData.startingPoint, base.transform.position);
 		if (CheckForUnpassableMountains())
 		{
 			return;
 		}
-		if (num < weaponData.distance)
+		if (distanceFromStart < weaponData.distance)
 		{
 			base.transform.Translate(0f, UnityEngine.Time.deltaTime * weaponData.speed, 0f);
 			if (object1 != (UnityEngine.Object)null)
@@ -294,23 +294,23 @@ public class weaponControl : UnityEngine.MonoBehaviour
 			attackMonsterList();
 			return;
 		}
-		int num2 = (int)weaponData.damage;
-		bool flag = false;
-		float num3 = 1f;
+		int baseDamage = (int)weaponData.damage;
+		bool hit = false;
+		float damageFactor = 1f;
 		weaponData.position = 1;
-		flag = attackMonsterList();
-		if (flag)
+		hit = attackMonsterList();
+		if (hit)
 		{
-			num3 = weaponData.SecondQuadrantReduction;
+			damageFactor = weaponData.SecondQuadrantReduction;
 		}
-		weaponData.damage = (float)num2 * num3;
+		weaponData.damage = (float)baseDamage * damageFactor;
 		weaponData.position = 2;
-		flag = attackMonsterList();
-		if (flag)
+		hit = attackMonsterList();
+		if (hit)
 		{
-			num3 = ((!((double)num3 == (double)weaponData.SecondQuadrantReduction)) ? weaponData.SecondQuadrantReduction : weaponData.ThirdQuadrantReduction);
+			damageFactor = ((!((double)damageFactor == (double)weaponData.SecondQuadrantReduction)) ? weaponData.SecondQuadrantReduction : weaponData.ThirdQuadrantReduction);
 		}
-		weaponData.damage = (float)num2 * num3;
+		weaponData.damage = (float)baseDamage * damageFactor;
 		weaponData.position = 3;
 		attackMonsterList();
 		_destroyNow = true;
@@ -320,155 +320,155 @@ public class weaponControl : UnityEngine.MonoBehaviour
 	{
 		bool result = false;
 		weaponData.damage = weaponData.damage * (weaponData.CriticalMultiplier + _effectCriticalMultiplier - 1f);
-		UnityScript.Lang.Array array = null;
+		UnityScript.Lang.Array monsters = null;
 		if (_moveToDefined && (weaponData.attackQuantity > 1f || weaponData.attackQuantity == 0f) && !weaponData.AttacksCloseMonsters)
 		{
 			UnityEngine.Vector3 closestQuadrant = LevelQuadrants.getClosestQuadrant(base.transform.position);
 			weaponData.position = LevelQuadrants.getPosition(closestQuadrant);
-			array = MonsterPosition.getMonstersFrom(weaponData.orientation, weaponData.position);
+			monsters = MonsterPosition.getMonstersFrom(weaponData.orientation, weaponData.position);
 		}
 		else if ((_moveToDefined && weaponData.attackQuantity == 1f) || weaponData.AttacksCloseMonsters)
 		{
-			array = MonsterPosition.GetAllMonstersFromOrientation(weaponData.orientation);
+			monsters = MonsterPosition.GetAllMonstersFromOrientation(weaponData.orientation);
 		}
 		else
 		{
-			array = MonsterPosition.getMonstersFrom(weaponData.orientation, weaponData.position);
+			monsters = MonsterPosition.getMonstersFrom(weaponData.orientation, weaponData.position);
 		}
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)array, (object)null))
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)monsters, (object)null))
 		{
 			_destroyNow = true;
 			return result;
 		}
-		UnityEngine.GameObject[] array2 = new UnityEngine.GameObject[array.length];
-		for (int i = 0; i < array.length; i++)
+		UnityEngine.GameObject[] monsterObjects = new UnityEngine.GameObject[monsters.length];
+		for (int i = 0; i < monsters.length; i++)
 		{
-			array2[i] = (array[i] as UnityEngine.GameObject);
+			monsterObjects[i] = (monsters[i] as UnityEngine.GameObject);
 		}
-		UnityEngine.GameObject gameObject = null;
-		int num = array2.Length;
-		if (weaponData.attackQuantity < num && weaponData.attackQuantity > 0f)
+		UnityEngine.GameObject target = null;
+		int attackCount = monsterObjects.Length;
+		if (weaponData.attackQuantity < attackCount && weaponData.attackQuantity > 0f)
 		{
-			num = (int)weaponData.attackQuantity;
+			attackCount = (int)weaponData.attackQuantity;
 		}
-		float num2 = 0f;
-		for (int j = 0; j < num; j++)
+		float monsterDistance = 0f;
+		for (int j = 0; j < attackCount; j++)
 		{
-			gameObject = array2[j];
-			if (!(gameObject != (UnityEngine.Object)null))
+			target = monsterObjects[j];
+			if (!(target != (UnityEngine.Object)null))
 			{
 				continue;
 			}
-			num2 = UnityEngine.Vector3.Distance(gameObject.transform.position, base.transform.position);
-			if (weaponData.AttacksCloseMonsters && !(num2 <= weaponData.MaxDistanceOfDamage))
+			monsterDistance = UnityEngine.Vector3.Distance(target.transform.position, base.transform.position);
+			if (weaponData.AttacksCloseMonsters && !(monsterDistance <= weaponData.MaxDistanceOfDamage))
 			{
 				continue;
 			}
-			if (gameObject.GetComponent(typeof(DarkInfernoEffectControl)) as DarkInfernoEffectControl)
+			if (target.GetComponent(typeof(DarkInfernoEffectControl)) as DarkInfernoEffectControl)
 			{
-				(gameObject.GetComponent(typeof(DarkInfernoEffectControl)) as DarkInfernoEffectControl).SetDamage((int)weaponData.damage, _effectKind);
+				(target.GetComponent(typeof(DarkInfernoEffectControl)) as DarkInfernoEffectControl).SetDamage((int)weaponData.damage, _effectKind);
 				result = true;
 			}
-			else if (gameObject.GetComponent(typeof(monsterControl)) as monsterControl)
+			else if (target.GetComponent(typeof(monsterControl)) as monsterControl)
 			{
-				if (weaponData.CanAttackFlying || (!weaponData.CanAttackFlying && !(gameObject.GetComponent(typeof(monsterControl)) as monsterControl).monsterData.IsFlying))
+				if (weaponData.CanAttackFlying || (!weaponData.CanAttackFlying && !(target.GetComponent(typeof(monsterControl)) as monsterControl).monsterData.IsFlying))
 				{
-					(gameObject.GetComponent(typeof(monsterControl)) as monsterControl).setDamage(weaponData.damage);
+					(target.GetComponent(typeof(monsterControl)) as monsterControl).setDamage(weaponData.damage);
 					result = true;
 					if (!((double)weaponData.effectTime <= 0.0))
 					{
-						(gameObject.GetComponent(typeof(monsterControl)) as monsterControl).setMonsterEffectTime(weaponData.effectTime);
-						(gameObject.GetComponent(typeof(monsterControl)) as monsterControl).AddParticleEffect(monsterEffectParticles);
-						AddToEffectList(gameObject);
+						(target.GetComponent(typeof(monsterControl)) as monsterControl).setMonsterEffectTime(weaponData.effectTime);
+						(target.GetComponent(typeof(monsterControl)) as monsterControl).AddParticleEffect(monsterEffectParticles);
+						AddToEffectList(target);
 					}
 				}
 			}
-			else if (gameObject.GetComponent(typeof(CageControl)) as CageControl)
+			else if (target.GetComponent(typeof(CageControl)) as CageControl)
 			{
-				(gameObject.GetComponent(typeof(CageControl)) as CageControl).SetDamage((int)weaponData.damage, _effectKind);
+				(target.GetComponent(typeof(CageControl)) as CageControl).SetDamage((int)weaponData.damage, _effectKind);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(CageControl)) as CageControl).SetEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(CageControl)) as CageControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(CageControl)) as CageControl).SetEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(CageControl)) as CageControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(EggControl)) as EggControl)
+			else if (target.GetComponent(typeof(EggControl)) as EggControl)
 			{
-				(gameObject.GetComponent(typeof(EggControl)) as EggControl).SetDamage((int)weaponData.damage, _effectKind);
+				(target.GetComponent(typeof(EggControl)) as EggControl).SetDamage((int)weaponData.damage, _effectKind);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0) && _effectKind == 1)
 				{
-					(gameObject.GetComponent(typeof(EggControl)) as EggControl).SetEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(EggControl)) as EggControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(EggControl)) as EggControl).SetEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(EggControl)) as EggControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(PumpkingControl)) as PumpkingControl)
+			else if (target.GetComponent(typeof(PumpkingControl)) as PumpkingControl)
 			{
-				(gameObject.GetComponent(typeof(PumpkingControl)) as PumpkingControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(PumpkingControl)) as PumpkingControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(PumpkingControl)) as PumpkingControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(PumpkingControl)) as PumpkingControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(PumpkingControl)) as PumpkingControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(PumpkingControl)) as PumpkingControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl)
+			else if (target.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl)
 			{
-				(gameObject.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(GrayOgreControl)) as GrayOgreControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl)
+			else if (target.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl)
 			{
-				(gameObject.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(HornedTurtleControl)) as HornedTurtleControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(SandGolemControl)) as SandGolemControl)
+			else if (target.GetComponent(typeof(SandGolemControl)) as SandGolemControl)
 			{
-				(gameObject.GetComponent(typeof(SandGolemControl)) as SandGolemControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(SandGolemControl)) as SandGolemControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(SandGolemControl)) as SandGolemControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(SandGolemControl)) as SandGolemControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(SandGolemControl)) as SandGolemControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(SandGolemControl)) as SandGolemControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(IceBearControl)) as IceBearControl)
+			else if (target.GetComponent(typeof(IceBearControl)) as IceBearControl)
 			{
-				(gameObject.GetComponent(typeof(IceBearControl)) as IceBearControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(IceBearControl)) as IceBearControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(IceBearControl)) as IceBearControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(IceBearControl)) as IceBearControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(IceBearControl)) as IceBearControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(IceBearControl)) as IceBearControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
-			else if (gameObject.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl)
+			else if (target.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl)
 			{
-				(gameObject.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).SetDamage(weaponData.damage);
+				(target.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).SetDamage(weaponData.damage);
 				result = true;
 				if (!((double)weaponData.effectTime <= 0.0))
 				{
-					(gameObject.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).SetMonsterEffectTime(weaponData.effectTime);
-					(gameObject.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).AddParticleEffect(monsterEffectParticles);
-					AddToEffectList(gameObject);
+					(target.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).SetMonsterEffectTime(weaponData.effectTime);
+					(target.GetComponent(typeof(BansheeHealthControl)) as BansheeHealthControl).AddParticleEffect(monsterEffectParticles);
+					AddToEffectList(target);
 				}
 			}
 		}
@@ -490,12 +490,12 @@ public class weaponControl : UnityEngine.MonoBehaviour
 
 	public virtual void CreateCurrentEffects()
 	{
-		UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(effectParticles, base.transform.position, effectParticles.transform.rotation);
-		float z = gameObject.transform.position.z - 0.2f;
-		UnityEngine.Vector3 position = gameObject.transform.position;
+		UnityEngine.GameObject effectInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(effectParticles, base.transform.position, effectParticles.transform.rotation);
+		float z = effectInstance.transform.position.z - 0.2f;
+		UnityEngine.Vector3 position = effectInstance.transform.position;
 		position.z = z;
-		gameObject.transform.position = position;
-		gameObject.transform.parent = base.transform;
+		effectInstance.transform.position = position;
+		effectInstance.transform.parent = base.transform;
 	}
 
 	public virtual void AddToEffectList(UnityEngine.GameObject theMonster)
@@ -518,94 +518,94 @@ public class weaponControl : UnityEngine.MonoBehaviour
 
 	public virtual void AddTrail()
 	{
-		UnityEngine.GameObject gameObject = null;
+		UnityEngine.GameObject trail = null;
 		if (_effectKind == 1)
 		{
 			if (FireEffectParticles != (UnityEngine.Object)null)
 			{
-				gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(FireEffectParticles, base.transform.position, FireEffectParticles.transform.rotation);
-				float z = gameObject.transform.position.z - 0.1f;
-				UnityEngine.Vector3 position = gameObject.transform.position;
+				trail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(FireEffectParticles, base.transform.position, FireEffectParticles.transform.rotation);
+				float z = trail.transform.position.z - 0.1f;
+				UnityEngine.Vector3 position = trail.transform.position;
 				position.z = z;
-				gameObject.transform.position = position;
-				gameObject.transform.parent = base.transform;
+				trail.transform.position = position;
+				trail.transform.parent = base.transform;
 			}
 			else if (TrailParticles != (UnityEngine.Object)null)
 			{
-				gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
-				float z2 = gameObject.transform.position.z - 0.1f;
-				UnityEngine.Vector3 position2 = gameObject.transform.position;
+				trail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
+				float z2 = trail.transform.position.z - 0.1f;
+				UnityEngine.Vector3 position2 = trail.transform.position;
 				position2.z = z2;
-				gameObject.transform.position = position2;
-				gameObject.transform.parent = base.transform;
+				trail.transform.position = position2;
+				trail.transform.parent = base.transform;
 			}
 		}
 		else if (_effectKind == 2)
 		{
 			if (IceEffectParticles != (UnityEngine.Object)null)
 			{
-				gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(IceEffectParticles, base.transform.position, IceEffectParticles.transform.rotation);
-				float z3 = gameObject.transform.position.z - 0.1f;
-				UnityEngine.Vector3 position3 = gameObject.transform.position;
+				trail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(IceEffectParticles, base.transform.position, IceEffectParticles.transform.rotation);
+				float z3 = trail.transform.position.z - 0.1f;
+				UnityEngine.Vector3 position3 = trail.transform.position;
 				position3.z = z3;
-				gameObject.transform.position = position3;
-				gameObject.transform.parent = base.transform;
+				trail.transform.position = position3;
+				trail.transform.parent = base.transform;
 			}
 			else if (TrailParticles != (UnityEngine.Object)null)
 			{
-				gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
-				float z4 = gameObject.transform.position.z - 0.1f;
-				UnityEngine.Vector3 position4 = gameObject.transform.position;
+				trail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
+				float z4 = trail.transform.position.z - 0.1f;
+				UnityEngine.Vector3 position4 = trail.transform.position;
 				position4.z = z4;
-				gameObject.transform.position = position4;
-				gameObject.transform.parent = base.transform;
+				trail.transform.position = position4;
+				trail.transform.parent = base.transform;
 			}
 		}
 		else if (TrailParticles != (UnityEngine.Object)null)
 		{
-			gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
-			float z5 = gameObject.transform.position.z - 0.1f;
-			UnityEngine.Vector3 position5 = gameObject.transform.position;
+			trail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(TrailParticles, base.transform.position, TrailParticles.transform.rotation);
+			float z5 = trail.transform.position.z - 0.1f;
+			UnityEngine.Vector3 position5 = trail.transform.position;
 			position5.z = z5;
-			gameObject.transform.position = position5;
-			gameObject.transform.parent = base.transform;
+			trail.transform.position = position5;
+			trail.transform.parent = base.transform;
 		}
 	}
 
 	public virtual void SetImpactParticles()
 	{
-		UnityEngine.GameObject gameObject = null;
+		UnityEngine.GameObject impactInstance = null;
 		if (WaterImpactParticles != (UnityEngine.Object)null && GUIControl.sceneToLoad.Contains("Kingdom3"))
 		{
-			gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(WaterImpactParticles, base.transform.position, WaterImpactParticles.transform.rotation);
-			float z = gameObject.transform.position.z - 0.1f;
-			UnityEngine.Vector3 position = gameObject.transform.position;
+			impactInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(WaterImpactParticles, base.transform.position, WaterImpactParticles.transform.rotation);
+			float z = impactInstance.transform.position.z - 0.1f;
+			UnityEngine.Vector3 position = impactInstance.transform.position;
 			position.z = z;
-			gameObject.transform.position = position;
-			gameObject.transform.parent = base.transform;
-			ImpactParticles = gameObject;
+			impactInstance.transform.position = position;
+			impactInstance.transform.parent = base.transform;
+			ImpactParticles = impactInstance;
 			ImpactParticles.SetActive(false);
 		}
 		else if (IceImpactParticles != (UnityEngine.Object)null && GUIControl.sceneToLoad.Contains("Kingdom5"))
 		{
-			gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(IceImpactParticles, base.transform.position, IceImpactParticles.transform.rotation);
-			float z2 = gameObject.transform.position.z - 0.1f;
-			UnityEngine.Vector3 position2 = gameObject.transform.position;
+			impactInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(IceImpactParticles, base.transform.position, IceImpactParticles.transform.rotation);
+			float z2 = impactInstance.transform.position.z - 0.1f;
+			UnityEngine.Vector3 position2 = impactInstance.transform.position;
 			position2.z = z2;
-			gameObject.transform.position = position2;
-			gameObject.transform.parent = base.transform;
-			ImpactParticles = gameObject;
+			impactInstance.transform.position = position2;
+			impactInstance.transform.parent = base.transform;
+			ImpactParticles = impactInstance;
 			ImpactParticles.SetActive(false);
 		}
 		else if (ImpactParticles != (UnityEngine.Object)null)
 		{
-			gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ImpactParticles, base.transform.position, ImpactParticles.transform.rotation);
-			float z3 = gameObject.transform.position.z - 0.1f;
-			UnityEngine.Vector3 position3 = gameObject.transform.position;
+			impactInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ImpactParticles, base.transform.position, ImpactParticles.transform.rotation);
+			float z3 = impactInstance.transform.position.z - 0.1f;
+			UnityEngine.Vector3 position3 = impactInstance.transform.position;
 			position3.z = z3;
-			gameObject.transform.position = position3;
-			gameObject.transform.parent = base.transform;
-			ImpactParticles = gameObject;
+			impactInstance.transform.position = position3;
+			impactInstance.transform.parent = base.transform;
+			ImpactParticles = impactInstance;
 			ImpactParticles.SetActive(false);
 		}
 	}
@@ -637,14 +637,14 @@ public class weaponControl : UnityEngine.MonoBehaviour
 			{
 				if (FireObjectMaterial != (UnityEngine.Object)null)
 				{
-					UnityEngine.Component component = theObject.GetComponentInChildren(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer;
-					component.renderer.material = FireObjectMaterial;
+					UnityEngine.Component fireRenderer = theObject.GetComponentInChildren(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer;
+					fireRenderer.renderer.material = FireObjectMaterial;
 				}
 			}
 			else if (_effectKind == 2 && IceObjectMaterial != (UnityEngine.Object)null)
 			{
-				UnityEngine.Component component2 = theObject.GetComponentInChildren(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer;
-				component2.renderer.material = IceObjectMaterial;
+				UnityEngine.Component iceRenderer = theObject.GetComponentInChildren(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer;
+				iceRenderer.renderer.material = IceObjectMaterial;
 			}
 		}
 		if (!(theObject != (UnityEngine.Object)null) || !(shadow != (UnityEngine.Object)null))
@@ -655,36 +655,36 @@ public class weaponControl : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		UnityEngine.Vector2 vector = UnityEngine.Random.insideUnitCircle * 2f;
-		float x = base.transform.position.x + vector.x;
-		float y = base.transform.position.y + vector.y;
+		UnityEngine.Vector2 offset = UnityEngine.Random.insideUnitCircle * 2f;
+		float x = base.transform.position.x + offset.x;
+		float y = base.transform.position.y + offset.y;
 		UnityEngine.Vector3 position = base.transform.position;
 		UnityEngine.Vector3 position2 = new UnityEngine.Vector3(x, y, position.z);
 		object1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(theObject.gameObject, position2, base.transform.rotation);
 		shadow1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(shadow.gameObject, position2, base.transform.rotation);
 		object1.transform.parent = base.transform;
 		shadow1.transform.parent = base.transform;
-		vector = UnityEngine.Random.insideUnitCircle * 2f;
-		float x2 = base.transform.position.x + vector.x;
-		float y2 = base.transform.position.y + vector.y;
+		offset = UnityEngine.Random.insideUnitCircle * 2f;
+		float x2 = base.transform.position.x + offset.x;
+		float y2 = base.transform.position.y + offset.y;
 		UnityEngine.Vector3 position3 = base.transform.position;
 		position2 = new UnityEngine.Vector3(x2, y2, position3.z);
 		object2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(theObject.gameObject, position2, base.transform.rotation);
 		shadow2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(shadow.gameObject, position2, base.transform.rotation);
 		object2.transform.parent = base.transform;
 		shadow2.transform.parent = base.transform;
-		vector = UnityEngine.Random.insideUnitCircle * 2f;
-		float x3 = base.transform.position.x + vector.x;
-		float y3 = base.transform.position.y + vector.y;
+		offset = UnityEngine.Random.insideUnitCircle * 2f;
+		float x3 = base.transform.position.x + offset.x;
+		float y3 = base.transform.position.y + offset.y;
 		UnityEngine.Vector3 position4 = base.transform.position;
 		position2 = new UnityEngine.Vector3(x3, y3, position4.z);
 		object3 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(theObject.gameObject, position2, base.transform.rotation);
 		shadow3 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(shadow.gameObject, position2, base.transform.rotation);
 		object3.transform.parent = base.transform;
 		shadow3.transform.parent = base.transform;
-		vector = UnityEngine.Random.insideUnitCircle * 2f;
-		float x4 = base.transform.position.x + vector.x;
-		float y4 = base.transform.position.y + vector.y;
+		offset = UnityEngine.Random.insideUnitCircle * 2f;
+		float x4 = base.transform.position.x + offset.x;
+		float y4 = base.transform.position.y + offset.y;
 		UnityEngine.Vector3 position5 = base.transform.position;
 		position2 = new UnityEngine.Vector3(x4, y4, position5.z);
 		object4 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(theObject.gameObject, position2, base.transform.rotation);
