@@ -218,130 +218,130 @@ public abstract class LevelQuadrants
 
 	public static Vector3 getClosestQuadrant(Vector3 theCoordinates)
 	{
-		Vector3 vector = default(Vector3);
-		Vector3 vector2 = default(Vector3);
-		Vector3 vector3 = default(Vector3);
-		string text = null;
+		Vector3 firstCandidate = default(Vector3);
+		Vector3 secondCandidate = default(Vector3);
+		Vector3 thirdCandidate = default(Vector3);
+		string quarter = null;
 		if (!(theCoordinates.x < 0f) && !(theCoordinates.y < 0f))
 		{
-			vector = N_innerQuadrant;
-			vector2 = NE_innerQuadrant;
-			vector3 = E_innerQuadrant;
-			text = "NE";
+			firstCandidate = N_innerQuadrant;
+			secondCandidate = NE_innerQuadrant;
+			thirdCandidate = E_innerQuadrant;
+			quarter = "NE";
 		}
 		else if (!(theCoordinates.x < 0f) && !(theCoordinates.y > 0f))
 		{
-			vector = E_innerQuadrant;
-			vector2 = SE_innerQuadrant;
-			vector3 = S_innerQuadrant;
-			text = "SE";
+			firstCandidate = E_innerQuadrant;
+			secondCandidate = SE_innerQuadrant;
+			thirdCandidate = S_innerQuadrant;
+			quarter = "SE";
 		}
 		else if (!(theCoordinates.x > 0f) && !(theCoordinates.y > 0f))
 		{
-			vector = S_innerQuadrant;
-			vector2 = SW_innerQuadrant;
-			vector3 = W_innerQuadrant;
-			text = "SW";
+			firstCandidate = S_innerQuadrant;
+			secondCandidate = SW_innerQuadrant;
+			thirdCandidate = W_innerQuadrant;
+			quarter = "SW";
 		}
 		else if (!(theCoordinates.x > 0f) && !(theCoordinates.y < 0f))
 		{
-			vector = W_innerQuadrant;
-			vector2 = NW_innerQuadrant;
-			vector3 = N_innerQuadrant;
-			text = "NW";
+			firstCandidate = W_innerQuadrant;
+			secondCandidate = NW_innerQuadrant;
+			thirdCandidate = N_innerQuadrant;
+			quarter = "NW";
 		}
-		float num = Vector3.Distance(theCoordinates, vector);
-		float num2 = Vector3.Distance(theCoordinates, vector2);
-		float num3 = Vector3.Distance(theCoordinates, vector3);
-		if (!(num > num2) && !(num > num3))
+		float firstDistance = Vector3.Distance(theCoordinates, firstCandidate);
+		float secondDistance = Vector3.Distance(theCoordinates, secondCandidate);
+		float thirdDistance = Vector3.Distance(theCoordinates, thirdCandidate);
+		if (!(firstDistance > secondDistance) && !(firstDistance > thirdDistance))
 		{
-			if (text == "NE")
+			if (quarter == "NE")
 			{
-				vector = N_innerQuadrant;
-				vector2 = N_middleQuadrant;
-				vector3 = N_outerQuadrant;
+				firstCandidate = N_innerQuadrant;
+				secondCandidate = N_middleQuadrant;
+				thirdCandidate = N_outerQuadrant;
 			}
-			else if (text == "SE")
+			else if (quarter == "SE")
 			{
-				vector = E_innerQuadrant;
-				vector2 = E_middleQuadrant;
-				vector3 = E_outerQuadrant;
+				firstCandidate = E_innerQuadrant;
+				secondCandidate = E_middleQuadrant;
+				thirdCandidate = E_outerQuadrant;
 			}
-			else if (text == "SW")
+			else if (quarter == "SW")
 			{
-				vector = S_innerQuadrant;
-				vector2 = S_middleQuadrant;
-				vector3 = S_outerQuadrant;
+				firstCandidate = S_innerQuadrant;
+				secondCandidate = S_middleQuadrant;
+				thirdCandidate = S_outerQuadrant;
 			}
-			else if (text == "NW")
+			else if (quarter == "NW")
 			{
-				vector = W_innerQuadrant;
-				vector2 = W_middleQuadrant;
-				vector3 = W_outerQuadrant;
-			}
-		}
-		else if (!(num2 > num) && !(num2 > num3))
-		{
-			if (text == "NE")
-			{
-				vector = NE_innerQuadrant;
-				vector2 = NE_middleQuadrant;
-				vector3 = NE_outerQuadrant;
-			}
-			else if (text == "SE")
-			{
-				vector = SE_innerQuadrant;
-				vector2 = SE_middleQuadrant;
-				vector3 = SE_outerQuadrant;
-			}
-			else if (text == "SW")
-			{
-				vector = SW_innerQuadrant;
-				vector2 = SW_middleQuadrant;
-				vector3 = SW_outerQuadrant;
-			}
-			else if (text == "NW")
-			{
-				vector = NW_innerQuadrant;
-				vector2 = NW_middleQuadrant;
-				vector3 = NW_outerQuadrant;
+				firstCandidate = W_innerQuadrant;
+				secondCandidate = W_middleQuadrant;
+				thirdCandidate = W_outerQuadrant;
 			}
 		}
-		else if (!(num3 > num) && !(num3 > num2))
+		else if (!(secondDistance > firstDistance) && !(secondDistance > thirdDistance))
 		{
-			if (text == "NE")
+			if (quarter == "NE")
 			{
-				vector = E_innerQuadrant;
-				vector2 = E_middleQuadrant;
-				vector3 = E_outerQuadrant;
+				firstCandidate = NE_innerQuadrant;
+				secondCandidate = NE_middleQuadrant;
+				thirdCandidate = NE_outerQuadrant;
 			}
-			else if (text == "SE")
+			else if (quarter == "SE")
 			{
-				vector = S_innerQuadrant;
-				vector2 = S_middleQuadrant;
-				vector3 = S_outerQuadrant;
+				firstCandidate = SE_innerQuadrant;
+				secondCandidate = SE_middleQuadrant;
+				thirdCandidate = SE_outerQuadrant;
 			}
-			else if (text == "SW")
+			else if (quarter == "SW")
 			{
-				vector = W_innerQuadrant;
-				vector2 = W_middleQuadrant;
-				vector3 = W_outerQuadrant;
+				firstCandidate = SW_innerQuadrant;
+				secondCandidate = SW_middleQuadrant;
+				thirdCandidate = SW_outerQuadrant;
 			}
-			else if (text == "NW")
+			else if (quarter == "NW")
 			{
-				vector = N_innerQuadrant;
-				vector2 = N_middleQuadrant;
-				vector3 = N_outerQuadrant;
+				firstCandidate = NW_innerQuadrant;
+				secondCandidate = NW_middleQuadrant;
+				thirdCandidate = NW_outerQuadrant;
+			}
+		}
+		else if (!(thirdDistance > firstDistance) && !(thirdDistance > secondDistance))
+		{
+			if (quarter == "NE")
+			{
+				firstCandidate = E_innerQuadrant;
+				secondCandidate = E_middleQuadrant;
+				thirdCandidate = E_outerQuadrant;
+			}
+			else if (quarter == "SE")
+			{
+				firstCandidate = S_innerQuadrant;
+				secondCandidate = S_middleQuadrant;
+				thirdCandidate = S_outerQuadrant;
+			}
+			else if (quarter == "SW")
+			{
+				firstCandidate = W_innerQuadrant;
+				secondCandidate = W_middleQuadrant;
+				thirdCandidate = W_outerQuadrant;
+			}
+			else if (quarter == "NW")
+			{
+				firstCandidate = N_innerQuadrant;
+				secondCandidate = N_middleQuadrant;
+				thirdCandidate = N_outerQuadrant;
 			}
 		}
 		else
 		{
-			return vector;
+			return firstCandidate;
 		}
-		num = Vector3.Distance(theCoordinates, vector);
-		num2 = Vector3.Distance(theCoordinates, vector2);
-		num3 = Vector3.Distance(theCoordinates, vector3);
-		return (!(num > num2) && !(num > num3)) ? vector : ((!(num2 > num) && !(num2 > num3)) ? vector2 : ((!(num3 > num) && !(num3 > num2)) ? vector3 : vector));
+		firstDistance = Vector3.Distance(theCoordinates, firstCandidate);
+		secondDistance = Vector3.Distance(theCoordinates, secondCandidate);
+		thirdDistance = Vector3.Distance(theCoordinates, thirdCandidate);
+		return (!(firstDistance > secondDistance) && !(firstDistance > thirdDistance)) ? firstCandidate : ((!(secondDistance > firstDistance) && !(secondDistance > thirdDistance)) ? secondCandidate : ((!(thirdDistance > firstDistance) && !(thirdDistance > secondDistance)) ? thirdCandidate : firstCandidate));
 	}
 
 	public static Vector3 getFromQuadrant(string theOrientation, int thePosition)

@@ -100,49 +100,49 @@ public abstract class WeaponOrbs
 
     public static Vector3 getOrbPosition(Vector3 theCoordinates)
     {
-        Vector3 vector = default(Vector3);
-        Vector3 vector2 = default(Vector3);
-        Vector3 vector3 = default(Vector3);
+        Vector3 firstCandidate = default(Vector3);
+        Vector3 secondCandidate = default(Vector3);
+        Vector3 thirdCandidate = default(Vector3);
         if (theCoordinates.x >= 0f && theCoordinates.y >= 0f)
         {
-            vector = WeaponOrbs.N_position;
-            vector2 = WeaponOrbs.NE_position;
-            vector3 = WeaponOrbs.E_position;
+            firstCandidate = WeaponOrbs.N_position;
+            secondCandidate = WeaponOrbs.NE_position;
+            thirdCandidate = WeaponOrbs.E_position;
         }
         else if (theCoordinates.x >= 0f && theCoordinates.y <= 0f)
         {
-            vector = WeaponOrbs.E_position;
-            vector2 = WeaponOrbs.SE_position;
-            vector3 = WeaponOrbs.S_position;
+            firstCandidate = WeaponOrbs.E_position;
+            secondCandidate = WeaponOrbs.SE_position;
+            thirdCandidate = WeaponOrbs.S_position;
         }
         else if (theCoordinates.x <= 0f && theCoordinates.y <= 0f)
         {
-            vector = WeaponOrbs.S_position;
-            vector2 = WeaponOrbs.SW_position;
-            vector3 = WeaponOrbs.W_position;
+            firstCandidate = WeaponOrbs.S_position;
+            secondCandidate = WeaponOrbs.SW_position;
+            thirdCandidate = WeaponOrbs.W_position;
         }
         else if (theCoordinates.x <= 0f && theCoordinates.y >= 0f)
         {
-            vector = WeaponOrbs.W_position;
-            vector2 = WeaponOrbs.NW_position;
-            vector3 = WeaponOrbs.N_position;
+            firstCandidate = WeaponOrbs.W_position;
+            secondCandidate = WeaponOrbs.NW_position;
+            thirdCandidate = WeaponOrbs.N_position;
         }
-        float num = Vector3.Distance(theCoordinates, vector);
-        float num2 = Vector3.Distance(theCoordinates, vector2);
-        float num3 = Vector3.Distance(theCoordinates, vector3);
-        if (num <= num2 && num <= num3)
+        float firstDistance = Vector3.Distance(theCoordinates, firstCandidate);
+        float secondDistance = Vector3.Distance(theCoordinates, secondCandidate);
+        float thirdDistance = Vector3.Distance(theCoordinates, thirdCandidate);
+        if (firstDistance <= secondDistance && firstDistance <= thirdDistance)
         {
-            return vector;
+            return firstCandidate;
         }
-        if (num2 <= num && num2 <= num3)
+        if (secondDistance <= firstDistance && secondDistance <= thirdDistance)
         {
-            return vector2;
+            return secondCandidate;
         }
-        if (num3 <= num && num3 <= num2)
+        if (thirdDistance <= firstDistance && thirdDistance <= secondDistance)
         {
-            return vector3;
+            return thirdCandidate;
         }
-        return vector;
+        return firstCandidate;
     }
 
     public static string getTheDirection(Vector3 theCoordinates)
@@ -184,38 +184,38 @@ public abstract class WeaponOrbs
 
     public static float getPositionAngle(string usedPosition)
     {
-        float num = 45f;
+        float angleStep = 45f;
         if (usedPosition == "N")
         {
             return 0f;
         }
         if (usedPosition == "NE")
         {
-            return 360f - num;
+            return 360f - angleStep;
         }
         if (usedPosition == "E")
         {
-            return 360f - num * 2f;
+            return 360f - angleStep * 2f;
         }
         if (usedPosition == "SE")
         {
-            return 360f - num * 3f;
+            return 360f - angleStep * 3f;
         }
         if (usedPosition == "S")
         {
-            return 360f - num * 4f;
+            return 360f - angleStep * 4f;
         }
         if (usedPosition == "SW")
         {
-            return 360f - num * 5f;
+            return 360f - angleStep * 5f;
         }
         if (usedPosition == "W")
         {
-            return 360f - num * 6f;
+            return 360f - angleStep * 6f;
         }
         if (usedPosition == "NW")
         {
-            return 360f - num * 7f;
+            return 360f - angleStep * 7f;
         }
         return 0f;
     }

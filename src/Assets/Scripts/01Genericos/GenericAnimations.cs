@@ -16,132 +16,132 @@ public class GenericAnimations : MonoBehaviour
 	private bool _doScale;
 	public virtual void RotateInDirection()
 	{
-		float num = _passedTime*RotationSpeed;
-		if (num > (float)360 && RotationSpeed > 0)
+		float angle = _passedTime*RotationSpeed;
+		if (angle > (float)360 && RotationSpeed > 0)
 		{
-			num -= (float)360;
-			_passedTime = num / RotationSpeed;
+			angle -= (float)360;
+			_passedTime = angle / RotationSpeed;
 		}
-		if (num < 0 && RotationSpeed < 0)
+		if (angle < 0 && RotationSpeed < 0)
 		{
-			num += (float)360;
-			_passedTime = num / RotationSpeed;
+			angle += (float)360;
+			_passedTime = angle / RotationSpeed;
 		}
 		if (RotationDirection == AnimationStyle.RotateX)
 		{
-			float num2 = num;
-			Vector3 vector = base.transform.localEulerAngles;
-			float num3;
-			vector.x = (num3 = num2);
-			Vector3 vector2;
-			base.transform.localEulerAngles = (vector2 = vector);
+			float angleToSet = angle;
+			Vector3 eulerAngles = base.transform.localEulerAngles;
+			float assignedAngle;
+			eulerAngles.x = (assignedAngle = angleToSet);
+			Vector3 assignedEulerAngles;
+			base.transform.localEulerAngles = (assignedEulerAngles = eulerAngles);
 		}
 		if (RotationDirection == AnimationStyle.RotateY)
 		{
-			float num4 = num;
-			Vector3 vector3 = base.transform.localEulerAngles;
-			float num5;
-			vector3.y = (num5 = num4);
-			Vector3 vector4;
-			base.transform.localEulerAngles = (vector4 = vector3);
+			float angleToSet = angle;
+			Vector3 eulerAngles = base.transform.localEulerAngles;
+			float assignedAngle;
+			eulerAngles.y = (assignedAngle = angleToSet);
+			Vector3 assignedEulerAngles;
+			base.transform.localEulerAngles = (assignedEulerAngles = eulerAngles);
 		}
 		if (RotationDirection == AnimationStyle.RotateZ)
 		{
-			float num6 = num;
-			Vector3 vector5 = base.transform.localEulerAngles;
-			float num7;
-			vector5.z = (num7 = num6);
-			Vector3 vector6;
-			base.transform.localEulerAngles = (vector6 = vector5);
+			float angleToSet = angle;
+			Vector3 eulerAngles = base.transform.localEulerAngles;
+			float assignedAngle;
+			eulerAngles.z = (assignedAngle = angleToSet);
+			Vector3 assignedEulerAngles;
+			base.transform.localEulerAngles = (assignedEulerAngles = eulerAngles);
 		}
 	}
 	public virtual void MakeAbsoluteRotation()
 	{
-		float num = _passedTime*RotationSpeed;
-		if (num > (float)360 && RotationSpeed > 0)
+		float angle = _passedTime*RotationSpeed;
+		if (angle > (float)360 && RotationSpeed > 0)
 		{
-			num -= (float)360;
-			_passedTime = num / RotationSpeed;
+			angle -= (float)360;
+			_passedTime = angle / RotationSpeed;
 		}
-		if (num < 0 && RotationSpeed < 0)
+		if (angle < 0 && RotationSpeed < 0)
 		{
-			num += (float)360;
-			_passedTime = num / RotationSpeed;
+			angle += (float)360;
+			_passedTime = angle / RotationSpeed;
 		}
 		if (RotationDirection == AnimationStyle.RotateX)
 		{
-			base.transform.localEulerAngles = new Vector3(num, (float)0, (float)0);
+			base.transform.localEulerAngles = new Vector3(angle, (float)0, (float)0);
 		}
 		if (RotationDirection == AnimationStyle.RotateY)
 		{
-			base.transform.localEulerAngles = new Vector3((float)0, num, (float)0);
+			base.transform.localEulerAngles = new Vector3((float)0, angle, (float)0);
 		}
 		if (RotationDirection == AnimationStyle.RotateZ)
 		{
-			base.transform.localEulerAngles = new Vector3((float)0, (float)0, num);
+			base.transform.localEulerAngles = new Vector3((float)0, (float)0, angle);
 		}
 	}
 	public virtual void MoveToDirection()
 	{
-		float num = Vector3.Distance(base.transform.position, _moveTo);
-		base.transform.position = Vector3.MoveTowards(base.transform.position, _moveTo, MoveSpeed*Time.deltaTime*num);
+		float distance = Vector3.Distance(base.transform.position, _moveTo);
+		base.transform.position = Vector3.MoveTowards(base.transform.position, _moveTo, MoveSpeed*Time.deltaTime*distance);
 	}
 	public virtual void ManageScale()
 	{
 		if (_doScale)
 		{
-			float num = ScaleTo.x;
+			float scaleX = ScaleTo.x;
 			if (base.transform.localScale.x < ScaleTo.x)
 			{
-				num = GetNewScaleValue(base.transform.localScale.x, 1);
-				if (num > ScaleTo.x)
+				scaleX = GetNewScaleValue(base.transform.localScale.x, 1);
+				if (scaleX > ScaleTo.x)
 				{
-					num = ScaleTo.x;
+					scaleX = ScaleTo.x;
 				}
 			}
 			else if (base.transform.localScale.x > ScaleTo.x)
 			{
-				num = GetNewScaleValue(base.transform.localScale.x, -1);
-				if (num < ScaleTo.x)
+				scaleX = GetNewScaleValue(base.transform.localScale.x, -1);
+				if (scaleX < ScaleTo.x)
 				{
-					num = ScaleTo.x;
+					scaleX = ScaleTo.x;
 				}
 			}
-			float num2 = ScaleTo.y;
+			float scaleY = ScaleTo.y;
 			if (base.transform.localScale.y < ScaleTo.y)
 			{
-				num2 = GetNewScaleValue(base.transform.localScale.y, 1);
-				if (num2 > ScaleTo.y)
+				scaleY = GetNewScaleValue(base.transform.localScale.y, 1);
+				if (scaleY > ScaleTo.y)
 				{
-					num2 = ScaleTo.y;
+					scaleY = ScaleTo.y;
 				}
 			}
 			else if (base.transform.localScale.y > ScaleTo.y)
 			{
-				num2 = GetNewScaleValue(base.transform.localScale.y, -1);
-				if (num2 < ScaleTo.y)
+				scaleY = GetNewScaleValue(base.transform.localScale.y, -1);
+				if (scaleY < ScaleTo.y)
 				{
-					num2 = ScaleTo.y;
+					scaleY = ScaleTo.y;
 				}
 			}
-			float num3 = ScaleTo.z;
+			float scaleZ = ScaleTo.z;
 			if (base.transform.localScale.z < ScaleTo.z)
 			{
-				num3 = GetNewScaleValue(base.transform.localScale.z, 1);
-				if (num3 > ScaleTo.z)
+				scaleZ = GetNewScaleValue(base.transform.localScale.z, 1);
+				if (scaleZ > ScaleTo.z)
 				{
-					num3 = ScaleTo.z;
+					scaleZ = ScaleTo.z;
 				}
 			}
 			else if (base.transform.localScale.z > ScaleTo.z)
 			{
-				num3 = GetNewScaleValue(base.transform.localScale.z, -1);
-				if (num3 < ScaleTo.z)
+				scaleZ = GetNewScaleValue(base.transform.localScale.z, -1);
+				if (scaleZ < ScaleTo.z)
 				{
-					num3 = ScaleTo.z;
+					scaleZ = ScaleTo.z;
 				}
 			}
-			base.transform.localScale = new Vector3(num, num2, num3);
+			base.transform.localScale = new Vector3(scaleX, scaleY, scaleZ);
 			if (base.transform.localScale == ScaleTo)
 			{
 				_doScale = false;
@@ -150,8 +150,8 @@ public class GenericAnimations : MonoBehaviour
 	}
 	public virtual float GetNewScaleValue(float startValue, int multiplier)
 	{
-		float num = Time.deltaTime*ScaleSpeed*(float)multiplier;
-		return startValue + num;
+		float scaleStep = Time.deltaTime*ScaleSpeed*(float)multiplier;
+		return startValue + scaleStep;
 	}
 	public virtual void Start()
 	{

@@ -15,33 +15,33 @@ public class ManageTransparency : MonoBehaviour
 	}
 	public virtual void ManageTransparentValue()
 	{
-		float num = _theTimer/TimeToChange;
-		float num2;
-		if (num > (float)1)
+		float fadeAmount = _theTimer/TimeToChange;
+		float alpha;
+		if (fadeAmount > (float)1)
 		{
-			num = (float)1;
+			fadeAmount = (float)1;
 			_isDone = true;
 		}
-		num *= _theDistance;
+		fadeAmount *= _theDistance;
 		if (StartTransparency > EndTransparency)
 		{
-			num2 = StartTransparency - num;
-			float num3 = num2;
+			alpha = StartTransparency - fadeAmount;
+			float alphaToSet = alpha;
 			Color color = base.transform.renderer.material.color;
-			float num4;
-			color.a = (num4 = num3);
-			Color color2;
-			base.transform.renderer.material.color = (color2 = color);
+			float assignedAlpha;
+			color.a = (assignedAlpha = alphaToSet);
+			Color assignedColor;
+			base.transform.renderer.material.color = (assignedColor = color);
 		}
 		else
 		{
-			num2 = StartTransparency + num;
-			float num5 = num2;
-			Color color3 = base.transform.renderer.material.color;
-			float num6;
-			color3.a = (num6 = num5);
-			Color color4;
-			base.transform.renderer.material.color = (color4 = color3);
+			alpha = StartTransparency + fadeAmount;
+			float alphaToSet = alpha;
+			Color currentColor = base.transform.renderer.material.color;
+			float assignedAlpha;
+			currentColor.a = (assignedAlpha = alphaToSet);
+			Color assignedColor;
+			base.transform.renderer.material.color = (assignedColor = currentColor);
 		}
 	}
 	public virtual void Start()
@@ -50,12 +50,12 @@ public class ManageTransparency : MonoBehaviour
 		{
 			if (base.transform.renderer.material.HasProperty("_Color"))
 			{
-				float num = StartTransparency;
+				float startAlpha = StartTransparency;
 				Color color = base.transform.renderer.material.color;
-				float num2;
-				color.a = (num2 = num);
-				Color color2;
-				base.transform.renderer.material.color = (color2 = color);
+				float assignedAlpha;
+				color.a = (assignedAlpha = startAlpha);
+				Color assignedColor;
+				base.transform.renderer.material.color = (assignedColor = color);
 				_theDistance = StartTransparency - EndTransparency;
 				if (_theDistance < 0)
 				{
@@ -78,12 +78,12 @@ public class ManageTransparency : MonoBehaviour
 		ManageTransparentValue();
 		if (_isDone)
 		{
-			float num = EndTransparency;
+			float endAlpha = EndTransparency;
 			Color color = base.transform.renderer.material.color;
-			float num2;
-			color.a = (num2 = num);
-			Color color2;
-			base.transform.renderer.material.color = (color2 = color);
+			float assignedAlpha;
+			color.a = (assignedAlpha = endAlpha);
+			Color assignedColor;
+			base.transform.renderer.material.color = (assignedColor = color);
 			UnityEngine.Object.Destroy(this);
 		}
 	}

@@ -49,46 +49,46 @@ public class animationControl : MonoBehaviour
 	}
 	public virtual void animateFromTo(int theStart, int theEnd)
 	{
-		float num = theStart + (Time.time*framesPerSecond - reducer);
-		int num2 = (int)num;
-		if (num2 >= theEnd)
+		float framePosition = theStart + (Time.time*framesPerSecond - reducer);
+		int frame = (int)framePosition;
+		if (frame >= theEnd)
 		{
 			reducer = reducer + theEnd - theStart;
-			num2 = theStart;
+			frame = theStart;
 		}
-		int num3 = num2%atlasTileX;
-		int num4 = num2/atlasTileX;
-		Vector2 vector = new Vector2(num3*size.x, 1f - size.y - num4*size.y);
-		base.renderer.material.SetTextureOffset("_MainTex", vector);
+		int tileColumn = frame%atlasTileX;
+		int tileRow = frame/atlasTileX;
+		Vector2 offset = new Vector2(tileColumn*size.x, 1f - size.y - tileRow*size.y);
+		base.renderer.material.SetTextureOffset("_MainTex", offset);
 		base.renderer.material.SetTextureScale("_MainTex", size);
 	}
 	public virtual void newAnimation(int theStart, int theEnd)
 	{
 		_passedTime += Time.deltaTime;
-		float num = theStart + _passedTime*framesPerSecond;
-		int num2 = (int)num;
-		if (num2 >= theEnd)
+		float framePosition = theStart + _passedTime*framesPerSecond;
+		int frame = (int)framePosition;
+		if (frame >= theEnd)
 		{
-			num2 = theStart;
+			frame = theStart;
 			_passedTime = 0;
 			ChangeIdleState(true);
 		}
-		int num3 = num2%atlasTileX;
-		int num4 = num2/atlasTileX;
-		Vector2 vector = new Vector2(num3*size.x, 1f - size.y - num4*size.y);
-		base.renderer.material.SetTextureOffset("_MainTex", vector);
+		int tileColumn = frame%atlasTileX;
+		int tileRow = frame/atlasTileX;
+		Vector2 offset = new Vector2(tileColumn*size.x, 1f - size.y - tileRow*size.y);
+		base.renderer.material.SetTextureOffset("_MainTex", offset);
 		base.renderer.material.SetTextureScale("_MainTex", size);
 	}
 	public virtual void deadAnimation()
 	{
-		float num = (Time.time - reducer)*framesPerSecond + dieAnimationStart;
-		int num2 = (int)num;
-		if (num2 < dieAnimationEnd)
+		float framePosition = (Time.time - reducer)*framesPerSecond + dieAnimationStart;
+		int frame = (int)framePosition;
+		if (frame < dieAnimationEnd)
 		{
-			int num3 = num2%atlasTileX;
-			int num4 = num2/atlasTileX;
-			Vector2 vector = new Vector2(num3*size.x, 1f - size.y - num4*size.y);
-			base.renderer.material.SetTextureOffset("_MainTex", vector);
+			int tileColumn = frame%atlasTileX;
+			int tileRow = frame/atlasTileX;
+			Vector2 offset = new Vector2(tileColumn*size.x, 1f - size.y - tileRow*size.y);
+			base.renderer.material.SetTextureOffset("_MainTex", offset);
 			base.renderer.material.SetTextureScale("_MainTex", size);
 		}
 	}
@@ -101,12 +101,12 @@ public class animationControl : MonoBehaviour
 		}
 		if (sizeChange*startSize != base.transform.localScale.x)
 		{
-			float num = startSize*sizeChange;
-			Vector3 vector = base.transform.localScale;
-			float num2;
-			vector.x = (num2 = num);
-			Vector3 vector2;
-			base.transform.localScale = (vector2 = vector);
+			float newScaleX = startSize*sizeChange;
+			Vector3 scale = base.transform.localScale;
+			float assignedScaleX;
+			scale.x = (assignedScaleX = newScaleX);
+			Vector3 assignedScale;
+			base.transform.localScale = (assignedScale = scale);
 		}
 	}
 	public virtual void SetDefaultColor(int newValue)
@@ -148,9 +148,9 @@ public class animationControl : MonoBehaviour
 	}
 	public virtual void SpecialFunctionToUndo()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		vector.z = 0;
-		base.transform.LookAt(vector);
+		Vector3 mouseWorldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		mouseWorldPoint.z = 0;
+		base.transform.LookAt(mouseWorldPoint);
 	}
 	public virtual void Start()
 	{

@@ -173,8 +173,8 @@ public abstract class MonsterPosition : object
 	{
 		for (int i = 0; i < list.length; i++)
 		{
-			UnityEngine.GameObject gameObject = list[i] as UnityEngine.GameObject;
-			if (gameObject == monster)
+			UnityEngine.GameObject listedMonster = list[i] as UnityEngine.GameObject;
+			if (listedMonster == monster)
 			{
 				return true;
 			}
@@ -1273,52 +1273,52 @@ public abstract class MonsterPosition : object
 
 	public static UnityScript.Lang.Array GetAllMonstersFromOrientation(string orientation)
 	{
-		UnityScript.Lang.Array array = null;
+		UnityScript.Lang.Array allMonsters = null;
 		if (orientation == "N")
 		{
-			array = MonsterPosition.N_innerMonsters.concat(MonsterPosition.N_middleMonsters, MonsterPosition.N_outerMonsters);
+			allMonsters = MonsterPosition.N_innerMonsters.concat(MonsterPosition.N_middleMonsters, MonsterPosition.N_outerMonsters);
 		}
 		else
 		{
 			if (orientation == "NE")
 			{
-				array = MonsterPosition.NE_innerMonsters.concat(MonsterPosition.NE_middleMonsters, MonsterPosition.NE_outerMonsters);
+				allMonsters = MonsterPosition.NE_innerMonsters.concat(MonsterPosition.NE_middleMonsters, MonsterPosition.NE_outerMonsters);
 			}
 			else
 			{
 				if (orientation == "E")
 				{
-					array = MonsterPosition.E_innerMonsters.concat(MonsterPosition.E_middleMonsters, MonsterPosition.E_outerMonsters);
+					allMonsters = MonsterPosition.E_innerMonsters.concat(MonsterPosition.E_middleMonsters, MonsterPosition.E_outerMonsters);
 				}
 				else
 				{
 					if (orientation == "SE")
 					{
-						array = MonsterPosition.SE_innerMonsters.concat(MonsterPosition.SE_middleMonsters, MonsterPosition.SE_outerMonsters);
+						allMonsters = MonsterPosition.SE_innerMonsters.concat(MonsterPosition.SE_middleMonsters, MonsterPosition.SE_outerMonsters);
 					}
 					else
 					{
 						if (orientation == "S")
 						{
-							array = MonsterPosition.S_innerMonsters.concat(MonsterPosition.S_middleMonsters, MonsterPosition.S_outerMonsters);
+							allMonsters = MonsterPosition.S_innerMonsters.concat(MonsterPosition.S_middleMonsters, MonsterPosition.S_outerMonsters);
 						}
 						else
 						{
 							if (orientation == "SW")
 							{
-								array = MonsterPosition.SW_innerMonsters.concat(MonsterPosition.SW_middleMonsters, MonsterPosition.SW_outerMonsters);
+								allMonsters = MonsterPosition.SW_innerMonsters.concat(MonsterPosition.SW_middleMonsters, MonsterPosition.SW_outerMonsters);
 							}
 							else
 							{
 								if (orientation == "W")
 								{
-									array = MonsterPosition.W_innerMonsters.concat(MonsterPosition.W_middleMonsters, MonsterPosition.W_outerMonsters);
+									allMonsters = MonsterPosition.W_innerMonsters.concat(MonsterPosition.W_middleMonsters, MonsterPosition.W_outerMonsters);
 								}
 								else
 								{
 									if (orientation == "NW")
 									{
-										array = MonsterPosition.NW_innerMonsters.concat(MonsterPosition.NW_middleMonsters, MonsterPosition.NW_outerMonsters);
+										allMonsters = MonsterPosition.NW_innerMonsters.concat(MonsterPosition.NW_middleMonsters, MonsterPosition.NW_outerMonsters);
 									}
 								}
 							}
@@ -1327,29 +1327,29 @@ public abstract class MonsterPosition : object
 				}
 			}
 		}
-		return array;
+		return allMonsters;
 	}
 
 	public static void killMonsterFrom(UnityEngine.GameObject deadMonster, string orientation, int position)
 	{
-		UnityScript.Lang.Array array = null;
+		UnityScript.Lang.Array monsters = null;
 		if (orientation == "N")
 		{
 			if (position == 1)
 			{
-				array = MonsterPosition.N_innerMonsters;
+				monsters = MonsterPosition.N_innerMonsters;
 			}
 			else
 			{
 				if (position == 2)
 				{
-					array = MonsterPosition.N_middleMonsters;
+					monsters = MonsterPosition.N_middleMonsters;
 				}
 				else
 				{
 					if (position == 3)
 					{
-						array = MonsterPosition.N_outerMonsters;
+						monsters = MonsterPosition.N_outerMonsters;
 					}
 				}
 			}
@@ -1360,19 +1360,19 @@ public abstract class MonsterPosition : object
 			{
 				if (position == 1)
 				{
-					array = MonsterPosition.NE_innerMonsters;
+					monsters = MonsterPosition.NE_innerMonsters;
 				}
 				else
 				{
 					if (position == 2)
 					{
-						array = MonsterPosition.NE_middleMonsters;
+						monsters = MonsterPosition.NE_middleMonsters;
 					}
 					else
 					{
 						if (position == 3)
 						{
-							array = MonsterPosition.NE_outerMonsters;
+							monsters = MonsterPosition.NE_outerMonsters;
 						}
 					}
 				}
@@ -1383,19 +1383,19 @@ public abstract class MonsterPosition : object
 				{
 					if (position == 1)
 					{
-						array = MonsterPosition.E_innerMonsters;
+						monsters = MonsterPosition.E_innerMonsters;
 					}
 					else
 					{
 						if (position == 2)
 						{
-							array = MonsterPosition.E_middleMonsters;
+							monsters = MonsterPosition.E_middleMonsters;
 						}
 						else
 						{
 							if (position == 3)
 							{
-								array = MonsterPosition.E_outerMonsters;
+								monsters = MonsterPosition.E_outerMonsters;
 							}
 						}
 					}
@@ -1406,19 +1406,19 @@ public abstract class MonsterPosition : object
 					{
 						if (position == 1)
 						{
-							array = MonsterPosition.SE_innerMonsters;
+							monsters = MonsterPosition.SE_innerMonsters;
 						}
 						else
 						{
 							if (position == 2)
 							{
-								array = MonsterPosition.SE_middleMonsters;
+								monsters = MonsterPosition.SE_middleMonsters;
 							}
 							else
 							{
 								if (position == 3)
 								{
-									array = MonsterPosition.SE_outerMonsters;
+									monsters = MonsterPosition.SE_outerMonsters;
 								}
 							}
 						}
@@ -1429,19 +1429,19 @@ public abstract class MonsterPosition : object
 						{
 							if (position == 1)
 							{
-								array = MonsterPosition.S_innerMonsters;
+								monsters = MonsterPosition.S_innerMonsters;
 							}
 							else
 							{
 								if (position == 2)
 								{
-									array = MonsterPosition.S_middleMonsters;
+									monsters = MonsterPosition.S_middleMonsters;
 								}
 								else
 								{
 									if (position == 3)
 									{
-										array = MonsterPosition.S_outerMonsters;
+										monsters = MonsterPosition.S_outerMonsters;
 									}
 								}
 							}
@@ -1452,19 +1452,19 @@ public abstract class MonsterPosition : object
 							{
 								if (position == 1)
 								{
-									array = MonsterPosition.SW_innerMonsters;
+									monsters = MonsterPosition.SW_innerMonsters;
 								}
 								else
 								{
 									if (position == 2)
 									{
-										array = MonsterPosition.SW_middleMonsters;
+										monsters = MonsterPosition.SW_middleMonsters;
 									}
 									else
 									{
 										if (position == 3)
 										{
-											array = MonsterPosition.SW_outerMonsters;
+											monsters = MonsterPosition.SW_outerMonsters;
 										}
 									}
 								}
@@ -1475,19 +1475,19 @@ public abstract class MonsterPosition : object
 								{
 									if (position == 1)
 									{
-										array = MonsterPosition.W_innerMonsters;
+										monsters = MonsterPosition.W_innerMonsters;
 									}
 									else
 									{
 										if (position == 2)
 										{
-											array = MonsterPosition.W_middleMonsters;
+											monsters = MonsterPosition.W_middleMonsters;
 										}
 										else
 										{
 											if (position == 3)
 											{
-												array = MonsterPosition.W_outerMonsters;
+												monsters = MonsterPosition.W_outerMonsters;
 											}
 										}
 									}
@@ -1498,19 +1498,19 @@ public abstract class MonsterPosition : object
 									{
 										if (position == 1)
 										{
-											array = MonsterPosition.NW_innerMonsters;
+											monsters = MonsterPosition.NW_innerMonsters;
 										}
 										else
 										{
 											if (position == 2)
 											{
-												array = MonsterPosition.NW_middleMonsters;
+												monsters = MonsterPosition.NW_middleMonsters;
 											}
 											else
 											{
 												if (position == 3)
 												{
-													array = MonsterPosition.NW_outerMonsters;
+													monsters = MonsterPosition.NW_outerMonsters;
 												}
 											}
 										}
@@ -1522,12 +1522,12 @@ public abstract class MonsterPosition : object
 				}
 			}
 		}
-		for (int i = 0; i < array.length; i++)
+		for (int i = 0; i < monsters.length; i++)
 		{
-			UnityEngine.GameObject gameObject = array[i] as UnityEngine.GameObject;
-			if (gameObject == deadMonster)
+			UnityEngine.GameObject listedMonster = monsters[i] as UnityEngine.GameObject;
+			if (listedMonster == deadMonster)
 			{
-				array.Splice(i, 1);
+				monsters.Splice(i, 1);
 			}
 		}
 	}
