@@ -24,51 +24,51 @@ public partial class higlightControl : MonoBehaviour
 	{
 		if (theOrientation == "N")
 		{
-			Vector3 vector = base.transform.parent.localEulerAngles;
-			vector.z = 0f;
-			base.transform.parent.localEulerAngles = vector;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 0f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "NE")
 		{
-			Vector3 vector2 = base.transform.parent.localEulerAngles;
-			vector2.z = 315f;
-			base.transform.parent.localEulerAngles = vector2;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 315f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "E")
 		{
-			Vector3 vector3 = base.transform.parent.localEulerAngles;
-			vector3.z = 270f;
-			base.transform.parent.localEulerAngles = vector3;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 270f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "SE")
 		{
-			Vector3 vector4 = base.transform.parent.localEulerAngles;
-			vector4.z = 225f;
-			base.transform.parent.localEulerAngles = vector4;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 225f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "S")
 		{
-			Vector3 vector5 = base.transform.parent.localEulerAngles;
-			vector5.z = 180f;
-			base.transform.parent.localEulerAngles = vector5;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 180f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "SW")
 		{
-			Vector3 vector6 = base.transform.parent.localEulerAngles;
-			vector6.z = 135f;
-			base.transform.parent.localEulerAngles = vector6;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 135f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "W")
 		{
-			Vector3 vector7 = base.transform.parent.localEulerAngles;
-			vector7.z = 90f;
-			base.transform.parent.localEulerAngles = vector7;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 90f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 		else if (theOrientation == "NW")
 		{
-			Vector3 vector8 = base.transform.parent.localEulerAngles;
-			vector8.z = 45f;
-			base.transform.parent.localEulerAngles = vector8;
+			Vector3 parentAngles = base.transform.parent.localEulerAngles;
+			parentAngles.z = 45f;
+			base.transform.parent.localEulerAngles = parentAngles;
 		}
 	}
 

@@ -139,9 +139,9 @@ public class ObjectLevelAllower : MonoBehaviour
 
     public virtual bool LevelApplies(int currentLevel, int newLevel)
     {
-        var num = currentLevel + 1;
+        var nextLevel = currentLevel + 1;
         var result = false;
-        if (num == newLevel)
+        if (nextLevel == newLevel)
             result = true;
         return result;
     }

@@ -953,13 +953,13 @@ public class BansheeState1 : MonoBehaviour
 		
 		this._hp = newHP;
 		
-		float aux = this._hp;
-		if (aux < 0) {
-			aux = 0;
+		float clampedHp = this._hp;
+		if (clampedHp < 0) {
+			clampedHp = 0;
 			this._hp = 0;
 		}
-		float aux2 = this.HealthPoints;
-		float pieceTocut = aux / aux2;
+		float maxHp = this.HealthPoints;
+		float pieceTocut = clampedHp / maxHp;
 		newScale = pieceTocut * 0.5f;
 
 		if (this._hp > 0 && this._hp < this._nextDissapear[this._nextDissapearIndex]) {
@@ -1021,11 +1021,11 @@ public class BansheeState1 : MonoBehaviour
 	public virtual void MonsterDying ()
 	{
 		if (this.BansheeTransitionEffects != null) {
-			GameObject obj = (GameObject)GameObject.Instantiate(this.BansheeTransitionEffects,this.transform.position,this.BansheeTransitionEffects.transform.rotation);
+			GameObject transitionEffect = (GameObject)GameObject.Instantiate(this.BansheeTransitionEffects,this.transform.position,this.BansheeTransitionEffects.transform.rotation);
 			//Lift a little bit our effects to make them visible
 
-			float liftSpawn = obj.transform.position.z - 0.3f;
-			obj.transform.position = new Vector3(obj.transform.position.x,obj.transform.position.y,liftSpawn);
+			float liftSpawn = transitionEffect.transform.position.z - 0.3f;
+			transitionEffect.transform.position = new Vector3(transitionEffect.transform.position.x,transitionEffect.transform.position.y,liftSpawn);
 		}
 
 		GameObject newSpawn = (GameObject)GameObject.Instantiate(this.SecondBanshee,this.transform.position,this.SecondBanshee.transform.rotation);

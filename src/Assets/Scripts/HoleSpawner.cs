@@ -40,13 +40,13 @@ public class HoleSpawner : MonoBehaviour
 				if (_usedIndexes[i] == 0)
 				{
 					_usedIndexes[i] = 1;
-					GameObject gameObject = (GameObject)Instantiate(HoleObject, transform.position, transform.rotation);
-					((HoleControl)gameObject.GetComponent(typeof(HoleControl))).HoleName = RuntimeServices.op_Addition("H", _holeCounter.ToString());
-					((HoleControl)gameObject.GetComponent(typeof(HoleControl))).SetDuration(Durations[i]);
-					((HoleControl)gameObject.GetComponent(typeof(HoleControl))).SetOrientation(Orientations[i]);
-					((HoleControl)gameObject.GetComponent(typeof(HoleControl))).SetPosition(Positions[i]);
-					Vector3 vector = LevelQuadrants.getFromQuadrant(Orientations[i], Positions[i]);
-					((HoleControl)gameObject.GetComponent(typeof(HoleControl))).SetLocation(vector);
+					GameObject newHole = (GameObject)Instantiate(HoleObject, transform.position, transform.rotation);
+					((HoleControl)newHole.GetComponent(typeof(HoleControl))).HoleName = RuntimeServices.op_Addition("H", _holeCounter.ToString());
+					((HoleControl)newHole.GetComponent(typeof(HoleControl))).SetDuration(Durations[i]);
+					((HoleControl)newHole.GetComponent(typeof(HoleControl))).SetOrientation(Orientations[i]);
+					((HoleControl)newHole.GetComponent(typeof(HoleControl))).SetPosition(Positions[i]);
+					Vector3 holeLocation = LevelQuadrants.getFromQuadrant(Orientations[i], Positions[i]);
+					((HoleControl)newHole.GetComponent(typeof(HoleControl))).SetLocation(holeLocation);
 					_holeCounter++;
 				}
 			}

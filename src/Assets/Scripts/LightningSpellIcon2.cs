@@ -187,20 +187,20 @@ public class LightningSpellIcon : MonoBehaviour
 	/// </summary>
 	public virtual void ShowMoney()
 	{
-		GameObject temp = (GameObject)Object.Instantiate(MoneyObject, this.transform.position, MoneyObject.transform.rotation);
-		GameObject obj = null;
+		GameObject moneyInstance = (GameObject)Object.Instantiate(MoneyObject, this.transform.position, MoneyObject.transform.rotation);
+		GameObject moneyTextInstance = null;
 		float tempFloat;
 		
-		temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, temp.transform.position.z - 1);
-		tempFloat = temp.transform.position.y + 3;
-		temp.transform.position = new Vector3(temp.transform.position.x, tempFloat, temp.transform.position.z);
+		moneyInstance.transform.position = new Vector3(moneyInstance.transform.position.x, moneyInstance.transform.position.y, moneyInstance.transform.position.z - 1);
+		tempFloat = moneyInstance.transform.position.y + 3;
+		moneyInstance.transform.position = new Vector3(moneyInstance.transform.position.x, tempFloat, moneyInstance.transform.position.z);
 		
-		obj = (GameObject)Object.Instantiate(MoneyText, temp.transform.position, MoneyText.transform.rotation);
-		tempFloat = obj.transform.position.x + 0.95f;
-		obj.transform.position = new Vector3(tempFloat, obj.transform.position.y, obj.transform.position.z);
-		obj.transform.parent = temp.transform;
+		moneyTextInstance = (GameObject)Object.Instantiate(MoneyText, moneyInstance.transform.position, MoneyText.transform.rotation);
+		tempFloat = moneyTextInstance.transform.position.x + 0.95f;
+		moneyTextInstance.transform.position = new Vector3(tempFloat, moneyTextInstance.transform.position.y, moneyTextInstance.transform.position.z);
+		moneyTextInstance.transform.parent = moneyInstance.transform;
 		
-		((TextMesh)obj.GetComponent(typeof(TextMesh))).text = "-" + GoldCost.ToString();
+		((TextMesh)moneyTextInstance.GetComponent(typeof(TextMesh))).text = "-" + GoldCost.ToString();
 	}
 	
 	/// <summary>

@@ -235,25 +235,25 @@ public class MagicOrbSelector : MonoBehaviour {
 
 		GameObject currentOrb = null;
 		float insideSeparation = 3;
-		Vector3 position2 = new Vector3 (1.5f - _sceneWidth / 2, _sceneHeight*0.25f - _sceneHeight / 2, -5.5f);
+		Vector3 iconBasePosition = new Vector3 (1.5f - _sceneWidth / 2, _sceneHeight*0.25f - _sceneHeight / 2, -5.5f);
 		
 		if(_selectedOrbIndexesList[0] != -1)
 		{
 			currentOrb = GetTheOrb(_selectedOrbIndexesList[0]);
-			_shownIconsList[0] = (GameObject)Instantiate(currentOrb, position2, currentOrb.transform.rotation);
+			_shownIconsList[0] = (GameObject)Instantiate(currentOrb, iconBasePosition, currentOrb.transform.rotation);
 			_shownIconsList[0].transform.localScale = _shownIconsList[0].transform.localScale * 0.6f;
 		}
 		if(_selectedOrbIndexesList[1] != -1)
 		{
 			currentOrb = GetTheOrb(_selectedOrbIndexesList[1]);
-			_shownIconsList[1] = (GameObject)Instantiate(currentOrb, position2, currentOrb.transform.rotation);
+			_shownIconsList[1] = (GameObject)Instantiate(currentOrb, iconBasePosition, currentOrb.transform.rotation);
 			_shownIconsList[1].transform.position = new Vector3 (_shownIconsList[1].transform.position.x, _shownIconsList[1].transform.position.y + insideSeparation, _shownIconsList[1].transform.position.z);
 			_shownIconsList[1].transform.localScale = _shownIconsList[1].transform.localScale * 0.6f;
 		}
 		if(_selectedOrbIndexesList[2] != -1)
 		{
 			currentOrb = GetTheOrb(_selectedOrbIndexesList[2]);
-			_shownIconsList[2] = (GameObject)Instantiate(currentOrb, position2, currentOrb.transform.rotation);
+			_shownIconsList[2] = (GameObject)Instantiate(currentOrb, iconBasePosition, currentOrb.transform.rotation);
 			_shownIconsList[2].transform.position = new Vector3 (_shownIconsList[2].transform.position.x, _shownIconsList[2].transform.position.y + insideSeparation*2, _shownIconsList[2].transform.position.z);
 			_shownIconsList[2].transform.localScale = _shownIconsList[2].transform.localScale * 0.6f;
 		}
@@ -477,25 +477,25 @@ public class MagicOrbSelector : MonoBehaviour {
 		int count2 = 0; //Stores orbs in second row.
 		int count3 = 0; //Stores orbs in third row.
 
-		Vector3[] positionList3;
-		Vector3[] positionList5;
+		Vector3[] firstRowPositions;
+		Vector3[] secondRowPositions;
 		Vector3 traySelectionPosition = _theElementals.elementGUI.elementTray.position;
-		Vector3[] positionList6 = new Vector3[3] { Vector3.zero, Vector3.zero, Vector3.zero };
+		Vector3[] selectedTrayPositions = new Vector3[3] { Vector3.zero, Vector3.zero, Vector3.zero };
 		float positionJump = 3.5f;
 		if(_isSmaller)
 			positionJump *= 0.6f;
 
-		positionList6[0] = traySelectionPosition;
-		positionList6[0].x += positionJump;
-		positionList6[0].z = -5.5f;
+		selectedTrayPositions[0] = traySelectionPosition;
+		selectedTrayPositions[0].x += positionJump;
+		selectedTrayPositions[0].z = -5.5f;
 		
-		positionList6[1] = positionList6[0];
-		positionList6[1].x += positionJump;
-		positionList6[1].z = -5.5f;
+		selectedTrayPositions[1] = selectedTrayPositions[0];
+		selectedTrayPositions[1].x += positionJump;
+		selectedTrayPositions[1].z = -5.5f;
 		
-		positionList6[2] = positionList6[1];
-		positionList6[2].x += positionJump;
-		positionList6[2].z = -5.5f;
+		selectedTrayPositions[2] = selectedTrayPositions[1];
+		selectedTrayPositions[2].x += positionJump;
+		selectedTrayPositions[2].z = -5.5f;
 		
 		int countOrbs;
 		int countOrbsIndexes;
@@ -536,8 +536,8 @@ public class MagicOrbSelector : MonoBehaviour {
 			}
 		}
 		
-		positionList3 = GetOrbListPositions(count1, LocationY1);
-		positionList5 = GetOrbListPositions(count2, LocationY2);
+		firstRowPositions = GetOrbListPositions(count1, LocationY1);
+		secondRowPositions = GetOrbListPositions(count2, LocationY2);
 		
 		int countOrbs1 = 0;
 		int countOrbs2 = 0;
@@ -545,11 +545,11 @@ public class MagicOrbSelector : MonoBehaviour {
 		for(countOrbs = 0; countOrbs < _activeOrbsInList.Length; countOrbs++){
 			if(_activeOrbsInList[countOrbs] != -1){
 				if(_activeOrbsInList[countOrbs] < 3){
-					_activeOrbsList[auxIndex[countOrbs]].transform.position = positionList3[countOrbs1];
+					_activeOrbsList[auxIndex[countOrbs]].transform.position = firstRowPositions[countOrbs1];
 					countOrbs1++;
 				}
 				else{
-					_activeOrbsList[auxIndex[countOrbs]].transform.position = positionList5[countOrbs2];
+					_activeOrbsList[auxIndex[countOrbs]].transform.position = secondRowPositions[countOrbs2];
 					countOrbs2++;
 				}
 				
@@ -577,7 +577,7 @@ public class MagicOrbSelector : MonoBehaviour {
 			}
 			
 			if(_selectedOrbIndexesList[countOrbsIndexes] != -1){
-				_activeOrbsList[auxSelectedIndex[countOrbsIndexes]].transform.position = positionList6[countOrbsPositions];
+				_activeOrbsList[auxSelectedIndex[countOrbsIndexes]].transform.position = selectedTrayPositions[countOrbsPositions];
 				countOrbsPositions++;
 			}
 		}
@@ -637,18 +637,18 @@ public class MagicOrbSelector : MonoBehaviour {
 	}
 
 	public virtual int GetSelectedOrb(GameObject theSelectedObject){
-		int i = -1;
+		int orbIndex = -1;
 		
 		if(theSelectedObject.transform.parent == null)
-			return i;
+			return orbIndex;
 		
 		for(int z = 0; z < _activeOrbsList.Length; z++){
 			if(theSelectedObject.transform.parent.gameObject == _activeOrbsList[z]){
-				i = z;
+				orbIndex = z;
 				break;
 			}
 		}
-		return i;
+		return orbIndex;
 	}
 
 	public virtual void FollowMouse(){

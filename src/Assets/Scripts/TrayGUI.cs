@@ -66,37 +66,37 @@ public class TrayGUI
 
     private Vector4 elementButtonBounds6;
 
-    public virtual void setBounds(int @object, Vector4 newBounds)
+    public virtual void setBounds(int buttonIndex, Vector4 newBounds)
     {
-        if (@object == 0)
+        if (buttonIndex == 0)
         {
             defenseButtonBounds = newBounds;
         }
-        else if (@object == 1)
+        else if (buttonIndex == 1)
         {
             defenseButtonBounds1 = newBounds;
         }
-        else if (@object == 2)
+        else if (buttonIndex == 2)
         {
             defenseButtonBounds2 = newBounds;
         }
-        else if (@object == 3)
+        else if (buttonIndex == 3)
         {
             defenseButtonBounds3 = newBounds;
         }
-        else if (@object == 4)
+        else if (buttonIndex == 4)
         {
             elementButtonBounds4 = newBounds;
         }
-        else if (@object == 5)
+        else if (buttonIndex == 5)
         {
             elementButtonBounds5 = newBounds;
         }
-        else if (@object == 6)
+        else if (buttonIndex == 6)
         {
             elementButtonBounds6 = newBounds;
         }
-        else if (@object == 7)
+        else if (buttonIndex == 7)
         {
             elementButtonBounds = newBounds;
         }
@@ -145,44 +145,44 @@ public class TrayGUI
         position6 = new Vector3(position5.x + 3.5f, position5.y, position5.z);
     }
 
-    public virtual bool isAvailable(int @object)
+    public virtual bool isAvailable(int buttonIndex)
     {
-        if (@object == 1)
+        if (buttonIndex == 1)
         {
             if (defenseObject1 != null && defenseButton1 != null)
             {
                 return true;
             }
         }
-        else if (@object == 2)
+        else if (buttonIndex == 2)
         {
             if (defenseObject2 != null && defenseButton2 != null)
             {
                 return true;
             }
         }
-        else if (@object == 3)
+        else if (buttonIndex == 3)
         {
             if (defenseObject3 != null && defenseButton3 != null)
             {
                 return true;
             }
         }
-        else if (@object == 4)
+        else if (buttonIndex == 4)
         {
             if (elementObject4 != null && elementButton4 != null)
             {
                 return true;
             }
         }
-        else if (@object == 5)
+        else if (buttonIndex == 5)
         {
             if (elementObject5 != null && elementButton5 != null)
             {
                 return true;
             }
         }
-        else if (@object == 6 && elementObject6 != null && elementButton6 != null)
+        else if (buttonIndex == 6 && elementObject6 != null && elementButton6 != null)
         {
             return true;
         }

@@ -123,8 +123,8 @@ public class ItemDataControl : MonoBehaviour
         {
             return false;
         }
-        int num = LevelPrice[_currentIndex];
-        return num <= GUIControl.CurrentKingsFavor;
+        int price = LevelPrice[_currentIndex];
+        return price <= GUIControl.CurrentKingsFavor;
     }
 
     public virtual int CheckIfLocked()

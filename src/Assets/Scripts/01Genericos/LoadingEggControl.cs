@@ -11,12 +11,12 @@ public class LoadingEggControl : MonoBehaviour
 		{
 			if (base.transform.localEulerAngles.z < 15)
 			{
-				float num = base.transform.localEulerAngles.z + Time.deltaTime*120;
-				Vector3 vector = base.transform.localEulerAngles;
+				float raisedZ = base.transform.localEulerAngles.z + Time.deltaTime*120;
+				Vector3 raisedAngles = base.transform.localEulerAngles;
 				float num2;
-				vector.z = (num2 = num);
+				raisedAngles.z = (num2 = raisedZ);
 				Vector3 vector2;
-				base.transform.localEulerAngles = (vector2 = vector);
+				base.transform.localEulerAngles = (vector2 = raisedAngles);
 			}
 			else
 			{
@@ -29,22 +29,22 @@ public class LoadingEggControl : MonoBehaviour
 			{
 				if (base.transform.localEulerAngles.z < 30)
 				{
-					float num3 = base.transform.localEulerAngles.z - Time.deltaTime*120;
-					Vector3 vector3 = base.transform.localEulerAngles;
+					float loweredZ = base.transform.localEulerAngles.z - Time.deltaTime*120;
+					Vector3 loweredAngles = base.transform.localEulerAngles;
 					float num4;
-					vector3.z = (num4 = num3);
+					loweredAngles.z = (num4 = loweredZ);
 					Vector3 vector4;
-					base.transform.localEulerAngles = (vector4 = vector3);
+					base.transform.localEulerAngles = (vector4 = loweredAngles);
 					return;
 				}
 			}
 			_moveStart = true;
-			int num5 = 0;
-			Vector3 vector5 = base.transform.localEulerAngles;
+			int restZ = 0;
+			Vector3 restAngles = base.transform.localEulerAngles;
 			float num6;
-			vector5.z = (num6 = num5);
+			restAngles.z = (num6 = restZ);
 			Vector3 vector6;
-			base.transform.localEulerAngles = (vector6 = vector5);
+			base.transform.localEulerAngles = (vector6 = restAngles);
 			_waitTimer = 0;
 		}
 	}

@@ -111,51 +111,51 @@ public class castleControl : MonoBehaviour
 	{
 		if (_animateHearth)
 		{
-			float num = Time.deltaTime*8;
-			Vector3 vector;
-			vector = default(Vector3);
+			float scaleStep = Time.deltaTime*8;
+			Vector3 newScale;
+			newScale = default(Vector3);
 			if (_hearthState == 0)
 			{
-				vector = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(1.3f, 1.3f, 1.3f), num);
+				newScale = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(1.3f, 1.3f, 1.3f), scaleStep);
 				if (_theHearth.transform.localScale == new Vector3(1.3f, 1.3f, 1.3f))
 				{
 					_hearthState = 1;
 				}
-				_theHearth.transform.localScale = vector;
+				_theHearth.transform.localScale = newScale;
 			}
 			else
 			{
 				if (_hearthState == 1)
 				{
-					vector = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(0.8f, 0.8f, 0.8f), num);
+					newScale = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(0.8f, 0.8f, 0.8f), scaleStep);
 					if (_theHearth.transform.localScale == new Vector3(0.8f, 0.8f, 0.8f))
 					{
 						_hearthState = 2;
 					}
-					_theHearth.transform.localScale = vector;
+					_theHearth.transform.localScale = newScale;
 				}
 				else
 				{
 					if (_hearthState == 2)
 					{
-						vector = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(1.6f, 1.6f, 1.6f), num);
+						newScale = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(1.6f, 1.6f, 1.6f), scaleStep);
 						if (_theHearth.transform.localScale == new Vector3(1.6f, 1.6f, 1.6f))
 						{
 							_hearthState = 3;
 						}
-						_theHearth.transform.localScale = vector;
+						_theHearth.transform.localScale = newScale;
 					}
 					else
 					{
 						if (_hearthState == 3)
 						{
-							vector = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(0.92f, 0.92f, 0.92f), num);
+							newScale = Vector3.MoveTowards(_theHearth.transform.localScale, new Vector3(0.92f, 0.92f, 0.92f), scaleStep);
 							if (_theHearth.transform.localScale == new Vector3(0.92f, 0.92f, 0.92f))
 							{
 								_hearthState = 0;
 								_animateHearth = false;
 							}
-							_theHearth.transform.localScale = vector;
+							_theHearth.transform.localScale = newScale;
 						}
 					}
 				}

@@ -36,8 +36,8 @@ public class DefensePriceShowingControl : MonoBehaviour
 	public virtual void CreateTheText()
 	{
 		int theAmount = default(int);
-		float x = _theScale.x;
-		x *= 0.6f;
+		float digitSpacing = _theScale.x;
+		digitSpacing *= 0.6f;
 		if (_theCost < 10)
 		{
 			theAmount = 1;
@@ -58,31 +58,31 @@ public class DefensePriceShowingControl : MonoBehaviour
 		}
 		int[] theDigits = GetTheDigits(_theCost, theAmount);
 		_textObjects = new GameObject[theAmount];
-		int num = 0;
-		while (num < theAmount)
+		int digitIndex = 0;
+		while (digitIndex < theAmount)
 		{
-			if (num == 0)
+			if (digitIndex == 0)
 			{
-				_textObjects[num] = TextAreaObject;
+				_textObjects[digitIndex] = TextAreaObject;
 			}
 			else
 			{
-				_textObjects[num] = (GameObject)(Instantiate(TextAreaObject, TextAreaObject.transform.position, TextAreaObject.transform.rotation));
+				_textObjects[digitIndex] = (GameObject)(Instantiate(TextAreaObject, TextAreaObject.transform.position, TextAreaObject.transform.rotation));
 			}
-			_textObjects[num].transform.parent = transform;
-			_textObjects[num].transform.localScale = _theScale;
-			num++;
+			_textObjects[digitIndex].transform.parent = transform;
+			_textObjects[digitIndex].transform.localScale = _theScale;
+			digitIndex++;
 		}
-		float y = _theScale.y * -0.8f;
-		float x2 = _theScale.x * -0.8f;
+		float offsetY = _theScale.y * -0.8f;
+		float offsetX = _theScale.x * -0.8f;
 		int theIndex;
 		Vector3 position;
 		if (theAmount == 1)
 		{
 			position = transform.position;
 			position.z -= 0.5f;
-			position.y += y;
-			position.x += x2;
+			position.y += offsetY;
+			position.x += offsetX;
 			_textObjects[0].transform.position = position;
 		}
 		else
@@ -91,16 +91,16 @@ public class DefensePriceShowingControl : MonoBehaviour
 			{
 				position = transform.position;
 				position.z -= 0.5f;
-				position.x -= x / 2;
-				position.y += y;
-				position.x += x2;
+				position.x -= digitSpacing / 2;
+				position.y += offsetY;
+				position.x += offsetX;
 				_textObjects[0].transform.position = position;
 
 				position = transform.position;
 				position.z -= 0.5f;
-				position.x += x / 2;
-				position.y += y;
-				position.x += x2;
+				position.x += digitSpacing / 2;
+				position.y += offsetY;
+				position.x += offsetX;
 				_textObjects[1].transform.position = position;
 			}
 			else
@@ -109,32 +109,32 @@ public class DefensePriceShowingControl : MonoBehaviour
 				{
 					position = transform.position;
 					position.z -= 0.5f;
-					position.x -= x;
-					position.y += y;
-					position.x += x2;
+					position.x -= digitSpacing;
+					position.y += offsetY;
+					position.x += offsetX;
 					_textObjects[0].transform.position = position;
 
 					position = transform.position;
 					position.z -= 0.5f;
-					position.y += y;
-					position.x += x2;
+					position.y += offsetY;
+					position.x += offsetX;
 					_textObjects[1].transform.position = position;
 
 					position = transform.position;
 					position.z -= 0.5f;
-					position.x += x;
-					position.y += y;
-					position.x += x2;
+					position.x += digitSpacing;
+					position.y += offsetY;
+					position.x += offsetX;
 					_textObjects[2].transform.position = position;
 				}
 			}
 		}
-		num = 0;
-		while (num < theAmount)
+		digitIndex = 0;
+		while (digitIndex < theAmount)
 		{
-			theIndex = theDigits[num];
-			SetMaterialValuesToObject(_textObjects[num], theIndex);
-			num++;
+			theIndex = theDigits[digitIndex];
+			SetMaterialValuesToObject(_textObjects[digitIndex], theIndex);
+			digitIndex++;
 		}
 	}
 
@@ -154,20 +154,20 @@ public class DefensePriceShowingControl : MonoBehaviour
 	public virtual int[] GetTheDigits(int theNumber, int theAmount)
 	{
 		int[] result = new int[theAmount];
-		string s = theNumber.ToString();
-		char[] array = s.ToCharArray();
+		string numberText = theNumber.ToString();
+		char[] digitChars = numberText.ToCharArray();
 		for (int i = 0; i < theAmount; i++)
 		{
-			result[i] = int.Parse(array[i].ToString());
+			result[i] = int.Parse(digitChars[i].ToString());
 		}
 		return result;
 	}
 
 	public virtual void SetMaterialValuesToObject(GameObject theObject, int theIndex)
 	{
-		int num = theIndex % 4;
-		int num2 = theIndex / 4;
-		Vector2 value = new Vector2((float)(num) * _theSize.x, 1f - _theSize.y - (float)(num2) * _theSize.y);
+		int column = theIndex % 4;
+		int row = theIndex / 4;
+		Vector2 value = new Vector2((float)(column) * _theSize.x, 1f - _theSize.y - (float)(row) * _theSize.y);
 		theObject.renderer.material.SetTextureOffset("_MainTex", value);
 		theObject.renderer.material.SetTextureScale("_MainTex", _theSize);
 	}

@@ -53,23 +53,23 @@ public void SetStartValues(){
 	
 	
 	float coordZ=0;
-	Vector3 position3=MainCamera.transform.position;
-	position3.x=coordZ;
-	MainCamera.transform.position=position3;
+	Vector3 cameraPositionX=MainCamera.transform.position;
+	cameraPositionX.x=coordZ;
+	MainCamera.transform.position=cameraPositionX;
 	float coordZ2=0;
-	Vector3 position4=MainCamera.transform.position;
-	position4.y=coordZ2;
-	MainCamera.transform.position=position4;
+	Vector3 cameraPositionY=MainCamera.transform.position;
+	cameraPositionY.y=coordZ2;
+	MainCamera.transform.position=cameraPositionY;
 	MainCamera.camera.orthographicSize=10;
 	
 	BansheeBackgroundEffects.SetActive(false);
 	
 	int sWidth=Screen.width;
 	int sHeight=Screen.height;
-	Vector3 posBounds1=MainCamera.camera.ScreenToWorldPoint(new Vector3(sWidth,sHeight,0));
-	Vector3 posBounds2=MainCamera.camera.ScreenToWorldPoint(new Vector3(0,0,0));
-	float sceneWidth= posBounds1.x-posBounds2.x;
-	float sceneHeight = posBounds1.y-posBounds2.y;
+	Vector3 upperRight=MainCamera.camera.ScreenToWorldPoint(new Vector3(sWidth,sHeight,0));
+	Vector3 lowerLeft=MainCamera.camera.ScreenToWorldPoint(new Vector3(0,0,0));
+	float sceneWidth= upperRight.x-lowerLeft.x;
+	float sceneHeight = upperRight.y-lowerLeft.y;
 	
 	GhostTalkingImage.transform.position=new Vector3(sceneWidth/2+5,0,0);
 

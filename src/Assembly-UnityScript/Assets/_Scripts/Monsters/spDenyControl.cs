@@ -65,8 +65,8 @@ public class DenyControl : MonoBehaviour
 		Vector3 auxValue = _usedEffect.transform.position;
 		float zValue;
 		auxValue.z = zValue = backValue;
-		Vector3 vector2;
-		_usedEffect.transform.position = vector2 = auxValue;
+		Vector3 effectPosition;
+		_usedEffect.transform.position = effectPosition = auxValue;
 		_usedEffect.transform.parent = _selectedOrb.transform;
 
 	}
@@ -122,8 +122,8 @@ public class DenyControl : MonoBehaviour
 		Vector3 value = _usedEffect.transform.position;
 		float valueZ;
 		value.z = valueZ = backValue;
-		Vector3 aux;
-		_usedEffect.transform.position = aux = value;
+		Vector3 effectPosition;
+		_usedEffect.transform.position = effectPosition = value;
 		_usedEffect.layer = 1;
 	}
 
@@ -183,8 +183,8 @@ public class DenyControl : MonoBehaviour
 		Vector3 value = _usedEffect.transform.position;
 		float valueZ;
 		value.z = valueZ = backValue;
-		Vector3 aux;
-		_usedEffect.transform.position = aux = value;
+		Vector3 effectPosition;
+		_usedEffect.transform.position = effectPosition = value;
 		_usedEffect.layer = 1;
 	}
 

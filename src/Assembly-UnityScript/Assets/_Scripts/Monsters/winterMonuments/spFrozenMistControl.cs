@@ -31,8 +31,8 @@ public class FrozenMistControl : MonoBehaviour {
 			Vector3 auxValue = _usedEffect.transform.position;
 			float zValue;
 			auxValue.z = zValue = backValue;
-			Vector3 vector2;
-			_usedEffect.transform.position = vector2 = auxValue;
+			Vector3 effectPosition;
+			_usedEffect.transform.position = effectPosition = auxValue;
 			_usedEffect.transform.parent = AffectedOrb.transform;
 		}
 	}
