@@ -94,11 +94,11 @@ public class monsterProjectile : MonoBehaviour{//2D
 			angle += 180;
 		}
 		
-		float currentY = angle;
+		float angleZ = angle;
 		
-		Vector3 newPosition = transform.localEulerAngles;
-		newPosition.z = currentY;
-		transform.localEulerAngles = newPosition;
+		Vector3 newAngles = transform.localEulerAngles;
+		newAngles.z = angleZ;
+		transform.localEulerAngles = newAngles;
 	}
 
 	public virtual void moveForward(){

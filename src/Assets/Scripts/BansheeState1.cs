@@ -959,8 +959,8 @@ public class BansheeState1 : MonoBehaviour
 			this._hp = 0;
 		}
 		float maxHp = this.HealthPoints;
-		float pieceTocut = clampedHp / maxHp;
-		newScale = pieceTocut * 0.5f;
+		float healthFraction = clampedHp / maxHp;
+		newScale = healthFraction * 0.5f;
 
 		if (this._hp > 0 && this._hp < this._nextDissapear[this._nextDissapearIndex]) {
 			UnityEngine.Debug.Log("just changed because health is: " + this._hp + ", and theSaveControl change occurs at: " + this._nextDissapear[this._nextDissapearIndex]);

@@ -145,7 +145,7 @@ public class NewKingdomSelect : MonoBehaviour
 	public virtual void OrderKingdoms()
 	{
 		// calculate the distance between kingdoms
-		float kingdoidsDistance = _averageSize + Separation;
+		float kingdomSpacing = _averageSize + Separation;
 		
 		// iterate and place each kingdom in their corresponding position
 		for (int i = 0; i < _maxValue; i++)
@@ -154,7 +154,7 @@ public class NewKingdomSelect : MonoBehaviour
 			KingdomsList[i].transform.position = new Vector3 (0f, KingdomsHeight, 1f);
 
 			// calculate next distance
-			float dist = i * kingdoidsDistance;
+			float dist = i * kingdomSpacing;
 			Vector3 newPos = KingdomsList[i].transform.position;
 			newPos.x = dist;
 			KingdomsList[i].transform.position = newPos;

@@ -18,8 +18,8 @@ public class DeadMonsterExplosion : MonoBehaviour
             breaking = true;
 
             {
-                GameObject subH = (GameObject)(Instantiate(_theExplosionEffects, transform.position, _theExplosionEffects.transform.rotation));
-                subH.transform.parent = transform.parent;
+                GameObject explosionEffect = (GameObject)(Instantiate(_theExplosionEffects, transform.position, _theExplosionEffects.transform.rotation));
+                explosionEffect.transform.parent = transform.parent;
             }
         }
         return breaking;

@@ -221,9 +221,9 @@ public class EggControl : MonoBehaviour
 			if (EggMesh.transform.localEulerAngles.z < 15)
 			{
 				//
-				float newZPosition = EggMesh.transform.localEulerAngles.z + Time.deltaTime * 120;
+				float newZAngle = EggMesh.transform.localEulerAngles.z + Time.deltaTime * 120;
 				Vector3 eggAngles = EggMesh.transform.localEulerAngles;
-				eggAngles.z = newZPosition;
+				eggAngles.z = newZAngle;
 				EggMesh.transform.localEulerAngles = eggAngles;
 			}
 			else _moveStart = false;
@@ -234,18 +234,18 @@ public class EggControl : MonoBehaviour
 			if ((EggMesh.transform.localEulerAngles.z > 0) && (EggMesh.transform.localEulerAngles.z < 30))
 			{
 				//
-				float newZPosition = EggMesh.transform.localEulerAngles.z - Time.deltaTime * 120;
+				float newZAngle = EggMesh.transform.localEulerAngles.z - Time.deltaTime * 120;
 				Vector3 eggAngles = EggMesh.transform.localEulerAngles;
-				eggAngles.z = newZPosition;
+				eggAngles.z = newZAngle;
 				EggMesh.transform.localEulerAngles = eggAngles;
 			}
 			else
 			{
 				_movingEgg = false;
 				
-				int newZPosition = 0;
+				int newZAngle = 0;
 				Vector3 eggAngles = EggMesh.transform.localEulerAngles;
-				eggAngles.z = newZPosition;
+				eggAngles.z = newZAngle;
 				EggMesh.transform.localEulerAngles = eggAngles;
 			}
 		}

@@ -18,19 +18,19 @@ public class ShadowOrbModifier : MonoBehaviour
 		_fadeEffect.transform.parent = transform;
 		
 		/*adjust the particles for overlap on the weapon*/
-		float newPerX = _perfectEffect.transform.position.z - 0.2f;
+		float newPerZ = _perfectEffect.transform.position.z - 0.2f;
 		Vector3 posUpdate1 = _perfectEffect.transform.position;
-		posUpdate1.z = newPerX;
+		posUpdate1.z = newPerZ;
 		_perfectEffect.transform.position = posUpdate1;
 		
-		float newWeakX = _weakEffect.transform.position.z + 0.2f;
+		float newWeakZ = _weakEffect.transform.position.z + 0.2f;
 		Vector3 posUpdate2 = _weakEffect.transform.position;
-		posUpdate2.z = newWeakX;
+		posUpdate2.z = newWeakZ;
 		_weakEffect.transform.position = posUpdate2;
 		
-		float newFadeX = _fadeEffect.transform.position.z - 0.2f;
+		float newFadeZ = _fadeEffect.transform.position.z - 0.2f;
 		Vector3 posUpdate3 = _fadeEffect.transform.position;
-		posUpdate3.z = newFadeX;
+		posUpdate3.z = newFadeZ;
 		_fadeEffect.transform.position = posUpdate3;
 		
 		if (_perfectEffect.activeInHierarchy == false)

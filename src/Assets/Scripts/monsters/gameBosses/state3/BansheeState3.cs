@@ -609,23 +609,23 @@ public class BansheeState3 : MonoBehaviour
 	public string RandomNextOrientation(string theOrientation)
 	{
 		int selectedIndex = UnityEngine.Random.Range(0, 2);
-		bool lefted;
-		lefted = default(bool);
+		bool movingLeft;
+		movingLeft = default(bool);
 		string selectedString = null;
 		
 		if (selectedIndex == 0)
 		{
-			lefted = true;
+			movingLeft = true;
 		}
 		else
 		{
-			lefted = false;
+			movingLeft = false;
 		}
-		_movingLeft = lefted;
+		_movingLeft = movingLeft;
 		
 		if (theOrientation == "N")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "NW";
 			}
@@ -636,7 +636,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "NE")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "N";
 			}
@@ -647,7 +647,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "E")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "NE";
 			}
@@ -658,7 +658,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "SE")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "E";
 			}
@@ -669,7 +669,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "S")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "SE";
 			}
@@ -680,7 +680,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "SW")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "S";
 			}
@@ -691,7 +691,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "W")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "SW";
 			}
@@ -702,7 +702,7 @@ public class BansheeState3 : MonoBehaviour
 		}
 		else if (theOrientation == "NW")
 		{
-			if (lefted == true)
+			if (movingLeft == true)
 			{
 				selectedString = "W";
 			}
