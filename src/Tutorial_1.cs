@@ -297,13 +297,13 @@ public class Tutorial_1 : MonoBehaviour
 	}
 	public virtual void MoveCameraToCenter()
 	{
-		float test = MainCamera.position.x - Time.deltaTime * (2 );
-		if(test < 0 )
+		float cameraX = MainCamera.position.x - Time.deltaTime * (2 );
+		if(cameraX < 0 )
 		{
-			test = 0;
+			cameraX = 0;
 		}
 		Vector3 cameraPosition = MainCamera.position;
-		cameraPosition.x = test;
+		cameraPosition.x = cameraX;
 		MainCamera.position = cameraPosition;
 	}
 	public virtual void Awake()
