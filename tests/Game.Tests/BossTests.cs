@@ -81,6 +81,25 @@ namespace Game.Tests
 			LastBlowWins(() => boss.SetDamage(boss.State3.HealthPoints));
 		}
 
+		// With the dragon in the tray, sent to the south road before the Pumpking comes back that way in its second
+		// phase: the boss strikes the dragon, whose icon shows it hurt.
+		[Fact]
+		public void PumpkingStrikesTheDragonInItsWay()
+		{
+			GUIControl.DragonFound = true;
+			GUIControl.MaxDragonLevel = 1;
+			GUIControl.LastUsedDefenses = new[] { 13, -1, -1 };
+			var boss = PlayBossLevel<PumpkingControl>(10);
+			WaitUntil(() => GUIControl.currentState == 1, 10);
+			boss.SetDamage(boss.State1.HealthPoints);
+			Commands.Wait(4);
+			Tap("ClawIcon");
+			Vector3 road = Camera.main.WorldToScreenPoint(LevelQuadrants.getFromQuadrant("S", 2));
+			Commands.Click(road.x, road.y);
+			WaitUntil(() => GameObject.Find("HpMask") != null, 30);
+			NoErrors();
+		}
+
 		[Fact]
 		public void GrayOgreHitsTheCastleHidesInTheForestsAndDiesWinningTheLevel()
 		{

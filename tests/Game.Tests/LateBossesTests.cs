@@ -105,10 +105,22 @@ namespace Game.Tests
 			Assert.Equal(0, Count("CrystalOverOrb(Clone)"));
 			Assert.Equal(0, Count("FrostNovaTapArea"));
 			Assert.True(WaitFor(() => Count("MinionIceling(Clone)") >= 1, 20));
-			// The bear turns to its second state where it stands (SetSecondValues is never called), so it keeps its
-			// first state's attack.
-			Assert.Equal(bear.State1.AttackValue, StrikeOnTheCastle(40));
+			// In its second state it comes back from the north and strikes with that state's attack.
+			Assert.Equal(bear.State2.AttackValue, StrikeOnTheCastle(40));
 			bear.SetDamage(600);
+			Commands.Wait(4);
+			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
+			NoErrors();
+		}
+
+		// One blow from full health kills the bear in its first state: it dies and wins the level all the same.
+		[Fact]
+		public void IceBearKilledAtOneBlowWinsTheLevel()
+		{
+			LoadBossLevel(50);
+			var bear = Host.SceneObjects().First(go => go.name == "IceBear").GetComponent<IceBearControl>();
+			Commands.Wait(5);
+			bear.SetDamage(bear.State1.HealthPoints);
 			Commands.Wait(4);
 			Assert.True(ManageLevel.isGameEnded && ManageLevel.isGameWon);
 			NoErrors();

@@ -798,6 +798,8 @@ public class NewLevelSelect : MonoBehaviour {
 		
 		if(_selectedKingdom == 0 && _selectedIndex == 10)
 			newLevel = 51;
+		else if(_selectedIndex > 9)
+			newLevel = 100 + _selectedKingdom;
 
         if (newLevel <= _maxLevelReached)
         {

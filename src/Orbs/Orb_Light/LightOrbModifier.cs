@@ -115,6 +115,10 @@ public class LightOrbModifier : MonoBehaviour {
 				((GrayOgreControl)theMonster.GetComponent(typeof(GrayOgreControl))).SetDamage(_damageValue);
 				attacked = true;
 			}
+			else if(theMonster.GetComponent(typeof(HornedTurtleControl))as HornedTurtleControl){
+				((HornedTurtleControl)theMonster.GetComponent(typeof(HornedTurtleControl))).SetDamage(_damageValue);
+				attacked = true;
+			}
 			else if(theMonster.GetComponent(typeof(SandGolemControl))as SandGolemControl){
 				((SandGolemControl)theMonster.GetComponent(typeof(SandGolemControl))).SetDamage(_damageValue);
 				attacked = true;

@@ -225,7 +225,7 @@ public class PumpkingControl : MonoBehaviour
 									_animationChanged = false;
 								}
 							}
-							else if ((bool)_monsterTarget.GetComponent(typeof(DragonSummonControl)) && !((SummonMonster)_monsterTarget.GetComponent(typeof(SummonMonster))).SetDamage(Attack))
+							else if ((bool)_monsterTarget.GetComponent(typeof(DragonSummonControl)) && !((DragonSummonControl)_monsterTarget.GetComponent(typeof(DragonSummonControl))).SetDamage(Attack))
 							{
 								_isAttacking = false;
 								_attackFinished = true;

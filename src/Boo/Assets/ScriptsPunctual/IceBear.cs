@@ -1267,6 +1267,7 @@ public class IceBearControl : MonoBehaviour
 				_isDead = true;
 				_isAttacking = false;
 				_innerState = 0;
+				_bossState = 2;
 
 				MonsterPosition.DropRawMonster(gameObject, _orientation, _position);
 
@@ -1817,6 +1818,8 @@ public class IceBearControl : MonoBehaviour
 
 				_frostAnimationTimer = 0f;
 
+				MonsterPosition.DropRawMonster(gameObject, _orientation, _position);
+				SetSecondValues();
 				_bossState = 2;
 				_lastInnerState = 0;
 				_innerState = 0;
